@@ -1,0 +1,9 @@
+using HIPAABase;
+
+namespace EDI_Exchange.Classes
+{
+  internal class HelpExchange : HelpBase
+  {
+    private HelpExchange() { }
+  }
+}
