@@ -381,13 +381,13 @@ namespace HIPAABase.License
 
         public DialogResult ShowFrmLicense()
         {
-            using (var frmLicenseReg = new FrmLicenseRegistration(Lv, Details))
+            using (var frmLicenseReg = new FrmLicenseRegistrationNoTrial(Lv, Details))
                 return frmLicenseReg.ShowDialog();
         }
 
         public DialogResult ShowFrmLicenseCE()
         {
-            using (var frmLicenseReg = new FrmLicenseRegistrationCE(Lv, Details))
+            using (var frmLicenseReg = new FrmLicenseRegistrationNoTrial(Lv, Details))
                 return frmLicenseReg.ShowDialog();
         }
 
@@ -406,7 +406,7 @@ namespace HIPAABase.License
                 return DialogResult.None;
             }
 
-            using (var frmLicenseReg = new FrmLicenseRegistration(LvEdiExchange, _detailsEdiExchange))
+            using (var frmLicenseReg = new FrmLicenseRegistrationNoTrial(LvEdiExchange, _detailsEdiExchange))
                 return frmLicenseReg.ShowDialog();
         }
 
@@ -418,13 +418,13 @@ namespace HIPAABase.License
                 return DialogResult.None;
             }
 
-            using (var frmLicenseReg = new FrmLicenseRegistration(LvDashboard, _detailsDashboard))
+            using (var frmLicenseReg = new FrmLicenseRegistrationNoTrial(LvDashboard, _detailsDashboard))
                 return frmLicenseReg.ShowDialog();
         }
 
         public void ShowControlFeatures(string helpPath = "")
         {
-            var frmControlFeatures = new FrmControlFeatures(this, helpPath);
+            var frmControlFeatures = new FrmControlFeaturesNoTrial(this, helpPath);
             frmControlFeatures.ShowDialog();
         }
 

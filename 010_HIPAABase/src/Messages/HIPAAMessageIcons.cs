@@ -15,6 +15,7 @@ namespace HIPAABase.Messages
         RevokedKey,
         Information,
         Question,
-        Warning
+        Warning,
+        Exclamation
     }
 }

@@ -1,0 +1,9 @@
+// Stand-in for the licence models of the commercial licence library QlmLicenseLib.
+namespace QlmLicenseLib
+{
+    public enum ELicenseModel
+    {
+        none,
+        subscription
+    }
+}
