@@ -19,7 +19,7 @@ namespace Security.Tests.HIPAABase
         {
             var log = new RecordingLog(false);
             var stopped = false;
-            var license = ProgramLicenseCreator.License999(log, RegistryBase.GetInstance("HIPAA 999 Master"));
+            var license = ProgramLicenseCreator.License999(log, new TestRegistry("HIPAA 999 Master"));
             new ProgramLicenseChecker(license, true, log, () => stopped = true);
 
             Assert.True(license.CheckIncorrectLicenseInCmd(log));
@@ -31,10 +31,24 @@ namespace Security.Tests.HIPAABase
         }
 
         [Fact]
+        public void CommandLineStartWithARevokedKeyLogsTheRevocationAndAborts()
+        {
+            var log = new RecordingLog(false);
+            var settings = new TestRegistry("HIPAA 999 Master");
+            settings["Rev"] = 1;
+            var license = ProgramLicenseCreator.License999(log, settings);
+
+            Assert.True(license.MainKeyIsRevoked);
+            Assert.True(license.CheckIncorrectLicenseInCmd(log));
+            Assert.Contains(log.Errors, e => e.Contains("Your license has been revoked") && e.Contains("Aborting at"));
+            Assert.DoesNotContain(log.Errors, e => e.Contains("Registration key"));
+        }
+
+        [Fact]
         public void WindowStartOfEligibilityResponderOpensTheRegistrationFormAndIsRefused()
         {
             var log = new RecordingLog(true);
-            var license = ProgramLicenseCreator.License270(log, RegistryBase.GetInstance("HIPAA Eligibility Responder"));
+            var license = ProgramLicenseCreator.License270(log, new TestRegistry("HIPAA Eligibility Responder"));
             var checker = new ProgramLicenseChecker(license, false, log, () => { });
             using (var mainForm = new TestMainForm())
             {
@@ -42,7 +56,7 @@ namespace Security.Tests.HIPAABase
 
                 Assert.True(checker.ShowLicenseOnStartIfNeeded());
 
-                Assert.Contains("FrmLicenseRegistrationNoTrial", mainForm.DialogsSeen);
+                Assert.Contains(mainForm.DialogsSeen, d => d.StartsWith("FrmLicenseRegistrationNoTrial"));
                 Assert.False(mainForm.ElementsSet);
             }
             Assert.False(license.EdiExchangeIsLicensed);

@@ -8,7 +8,7 @@ namespace Security.Tests.HIPAABase
     /// <summary>
     /// Stands for a program's main form at the licence gate. While a dialog is open, its timer
     /// presses the registration form's Close button and closes any message box, keeping the type
-    /// names of the forms it met.
+    /// name and caption of each form it met.
     /// </summary>
     public class TestMainForm : Form, ILicenseMainForm
     {
@@ -32,7 +32,7 @@ namespace Security.Tests.HIPAABase
             {
                 if (form == this || !form.Visible)
                     continue;
-                DialogsSeen.Add(form.GetType().Name);
+                DialogsSeen.Add(form.GetType().Name + ": " + form.Text);
                 var close = form.Controls.Find("btnClose", true);
                 if (close.Length > 0)
                     ((Button)close[0]).PerformClick();
