@@ -8,7 +8,7 @@ namespace Security.Tests.HIPAABase
     /// <summary>
     /// Stands for a program's main form at the licence gate. While a dialog is open, its timer
     /// presses the registration form's Close button and closes any message box, keeping the type
-    /// name and caption of each form it met.
+    /// name and caption of each form it met. Forms of other threads are left alone.
     /// </summary>
     public class TestMainForm : Form, ILicenseMainForm
     {
@@ -30,7 +30,7 @@ namespace Security.Tests.HIPAABase
         {
             foreach (var form in ToList(Application.OpenForms))
             {
-                if (form == this || !form.Visible)
+                if (form == this || !form.Visible || form.InvokeRequired)
                     continue;
                 DialogsSeen.Add(form.GetType().Name + ": " + form.Text);
                 var close = form.Controls.Find("btnClose", true);
