@@ -33,6 +33,7 @@ namespace HIPAAUtilities.Print
         {
             _log = log;
             imagePathProvider.SetImageFormat("PDF");
+            PdfSharp.Fonts.GlobalFontSettings.FontResolver = new FontConfigFontResolver();
         }
 
         public override bool Initialize()
