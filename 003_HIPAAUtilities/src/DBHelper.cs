@@ -104,24 +104,24 @@ namespace HIPAAUtilities
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
                         }
                     }
                     if (endProcessDate.HasValue)
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
                         }
                     }
                     cmd.CommandText += " order by PROCESS_DATE desc, Process_Time desc";
@@ -239,23 +239,23 @@ namespace HIPAAUtilities
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
                 }
             }
             if (endProcessDate.HasValue)
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
                 }
                 else
                 {
-                    cmd += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
                 }
             }
             cmd += " order by PROCESS_DATE desc, Process_Time desc";
@@ -344,24 +344,24 @@ namespace HIPAAUtilities
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND  SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " AND  SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
                         }
                     }
                     if (endProcessDate.HasValue)
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " AND SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
                         }
                     }
                     cmd.CommandText += " order by SENT_DATE desc, SENT_TIME desc";
@@ -441,23 +441,23 @@ namespace HIPAAUtilities
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND  SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " AND  SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
                 }
             }
             if (endProcessDate.HasValue)
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
                 }
                 else
                 {
-                    cmd += " AND SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " AND SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
                 }
             }
             cmd += " order by SENT_DATE desc, SENT_TIME desc";
@@ -618,7 +618,7 @@ namespace HIPAAUtilities
 
         public bool SaveWarningRealTimeLog(string payloadId, string writtenAt, string warningText, bool showWarning = false)
         {
-            string logText = ConsoleBox.InformationBox(warningText, allowUserToBreak: false).Replace("'", "''");
+            string logText = ConsoleBox.InformationBox(warningText).Replace("'", "''");
             if ((writtenAt.IsSQLInjection()) || (payloadId.IsSQLInjection()) || string.IsNullOrEmpty(payloadId))
             {
                 return false;

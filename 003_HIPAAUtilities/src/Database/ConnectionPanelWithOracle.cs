@@ -1,3 +1,4 @@
+using HIPAABase;
 using HIPAABase.Messages;
 using System;
 using System.ComponentModel;

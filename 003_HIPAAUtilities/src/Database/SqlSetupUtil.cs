@@ -1,5 +1,4 @@
 using DynamicArrayNamespace;
-using HIPAAUtilities.Config;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
