@@ -29,5 +29,6 @@ CREATE TABLE COMPANY_SETUP (
     SourceID VARCHAR(80),
     BankName VARCHAR(100),
     RoutingNo VARCHAR(20),
-    AccountNo VARCHAR(30)
+    AccountNo VARCHAR(30),
+    InsuranceType VARCHAR(10)
 )

@@ -29,5 +29,6 @@ CREATE TABLE COMPANY_SETUP (
     SourceID VARCHAR2(80) NULL,
     BankName VARCHAR2(100) NULL,
     RoutingNo VARCHAR2(20) NULL,
-    AccountNo VARCHAR2(30) NULL
+    AccountNo VARCHAR2(30) NULL,
+    InsuranceType VARCHAR2(10) NULL
 )

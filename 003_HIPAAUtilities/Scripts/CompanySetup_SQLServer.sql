@@ -29,5 +29,6 @@ CREATE TABLE COMPANY_SETUP (
     [SourceID] varchar(80) NULL,
     [BankName] varchar(100) NULL,
     [RoutingNo] varchar(20) NULL,
-    [AccountNo] varchar(30) NULL
+    [AccountNo] varchar(30) NULL,
+    [InsuranceType] varchar(10) NULL
 )
