@@ -8,7 +8,6 @@ using Xunit;
 
 namespace Security.Tests.Database
 {
-    [Collection("MariaDB")]
     public class DBHelperTests
     {
         [Fact]

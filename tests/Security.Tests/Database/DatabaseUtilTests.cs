@@ -9,7 +9,6 @@ using Xunit;
 
 namespace Security.Tests.Database
 {
-    [Collection("MariaDB")]
     public class DatabaseUtilTests
     {
         [Fact]
