@@ -504,13 +504,17 @@ namespace HIPAAUtilities
                 DbDataReader reader;
                 using (DbCommand cmd = dbU.CurrentConnection.CreateCommand())
                 {
-                    cmd.CommandText = (payloadId.ToLower() == "all" ? "SELECT TOP(200) * FROM RealTime_Log " : "SELECT * FROM RealTime_Log ");
+                    cmd.CommandText = (payloadId.ToLower() == "all" && DBSettings.ServerType.Contains("SQL Server") ? "SELECT TOP(200) * FROM RealTime_Log " : "SELECT * FROM RealTime_Log ");
                     if (!string.IsNullOrEmpty(payloadId) && payloadId.ToLower() != "all")
                     {
                         cmd.CommandText += " WHERE PayloadID = '" + payloadId + "' ";
                     }
 
                     cmd.CommandText += "order by WrittenOn asc, Id desc";
+                    if (payloadId.ToLower() == "all" && !DBSettings.ServerType.Contains("SQL Server"))
+                    {
+                        cmd.CommandText += DBSettings.ServerType.Contains("Oracle") ? " FETCH FIRST 200 ROWS ONLY" : " LIMIT 200";
+                    }
 
                     reader = cmd.ExecuteReader();
                     while (reader.Read())
@@ -543,12 +547,16 @@ namespace HIPAAUtilities
             payloadId = EscapeSqlValue(payloadId);
 
             //Create the command string
-            string cmd = (payloadId.ToLower() == "all" ? "SELECT TOP(200) * FROM TRANS_LOG_ERRORS " : "SELECT * FROM TRANS_LOG_ERRORS ");
+            string cmd = (payloadId.ToLower() == "all" && DBSettings.ServerType.Contains("SQL Server") ? "SELECT TOP(200) * FROM TRANS_LOG_ERRORS " : "SELECT * FROM TRANS_LOG_ERRORS ");
             if (!string.IsNullOrEmpty(payloadId) && payloadId.ToLower() != "all")
             {
                 cmd += " WHERE TRANS_LOG_ID like '%_" + payloadId + "_%' ";
             }
             cmd += "order by ID desc";
+            if (payloadId.ToLower() == "all" && !DBSettings.ServerType.Contains("SQL Server"))
+            {
+                cmd += DBSettings.ServerType.Contains("Oracle") ? " FETCH FIRST 200 ROWS ONLY" : " LIMIT 200";
+            }
 
             //DatabaseUtil login and read
             DatabaseUtil dbU = null;

@@ -30,6 +30,9 @@ namespace Security.Tests.Database
                 Assert.Contains(WebUtility.HtmlEncode(text), html);
                 Assert.DoesNotContain("other payload", html);
                 Assert.Contains("other payload", helper.SearchRealTimeLogHtml("PAY-2"));
+                string all = helper.SearchRealTimeLogHtml("ALL");
+                Assert.Contains("other payload", all);
+                Assert.Contains(WebUtility.HtmlEncode(text), all);
             }
         }
 
