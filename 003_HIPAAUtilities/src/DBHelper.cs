@@ -104,24 +104,24 @@ namespace HIPAAUtilities
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                         }
                     }
                     if (endProcessDate.HasValue)
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                         }
                     }
                     cmd.CommandText += " order by PROCESS_DATE desc, Process_Time desc";
@@ -239,23 +239,23 @@ namespace HIPAAUtilities
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                 }
             }
             if (endProcessDate.HasValue)
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                 }
                 else
                 {
-                    cmd += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                 }
             }
             cmd += " order by PROCESS_DATE desc, Process_Time desc";
@@ -344,24 +344,24 @@ namespace HIPAAUtilities
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND  SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " AND  SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                         }
                     }
                     if (endProcessDate.HasValue)
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " AND SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                         }
                     }
                     cmd.CommandText += " order by SENT_DATE desc, SENT_TIME desc";
@@ -441,23 +441,23 @@ namespace HIPAAUtilities
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND  SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " AND  SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                 }
             }
             if (endProcessDate.HasValue)
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                 }
                 else
                 {
-                    cmd += " AND SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " AND SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                 }
             }
             cmd += " order by SENT_DATE desc, SENT_TIME desc";
@@ -504,17 +504,13 @@ namespace HIPAAUtilities
                 DbDataReader reader;
                 using (DbCommand cmd = dbU.CurrentConnection.CreateCommand())
                 {
-                    cmd.CommandText = (payloadId.ToLower() == "all" && DBSettings.ServerType.Contains("SQL Server") ? "SELECT TOP(200) * FROM RealTime_Log " : "SELECT * FROM RealTime_Log ");
+                    cmd.CommandText = (payloadId.ToLower() == "all" ? "SELECT TOP(200) * FROM RealTime_Log " : "SELECT * FROM RealTime_Log ");
                     if (!string.IsNullOrEmpty(payloadId) && payloadId.ToLower() != "all")
                     {
                         cmd.CommandText += " WHERE PayloadID = '" + payloadId + "' ";
                     }
 
                     cmd.CommandText += "order by WrittenOn asc, Id desc";
-                    if (payloadId.ToLower() == "all" && !DBSettings.ServerType.Contains("SQL Server"))
-                    {
-                        cmd.CommandText += DBSettings.ServerType.Contains("Oracle") ? " FETCH FIRST 200 ROWS ONLY" : " LIMIT 200";
-                    }
 
                     reader = cmd.ExecuteReader();
                     while (reader.Read())
@@ -547,16 +543,12 @@ namespace HIPAAUtilities
             payloadId = EscapeSqlValue(payloadId);
 
             //Create the command string
-            string cmd = (payloadId.ToLower() == "all" && DBSettings.ServerType.Contains("SQL Server") ? "SELECT TOP(200) * FROM TRANS_LOG_ERRORS " : "SELECT * FROM TRANS_LOG_ERRORS ");
+            string cmd = (payloadId.ToLower() == "all" ? "SELECT TOP(200) * FROM TRANS_LOG_ERRORS " : "SELECT * FROM TRANS_LOG_ERRORS ");
             if (!string.IsNullOrEmpty(payloadId) && payloadId.ToLower() != "all")
             {
                 cmd += " WHERE TRANS_LOG_ID like '%_" + payloadId + "_%' ";
             }
             cmd += "order by ID desc";
-            if (payloadId.ToLower() == "all" && !DBSettings.ServerType.Contains("SQL Server"))
-            {
-                cmd += DBSettings.ServerType.Contains("Oracle") ? " FETCH FIRST 200 ROWS ONLY" : " LIMIT 200";
-            }
 
             //DatabaseUtil login and read
             DatabaseUtil dbU = null;

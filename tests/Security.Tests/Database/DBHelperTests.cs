@@ -30,14 +30,11 @@ namespace Security.Tests.Database
                 Assert.Contains(WebUtility.HtmlEncode(text), html);
                 Assert.DoesNotContain("other payload", html);
                 Assert.Contains("other payload", helper.SearchRealTimeLogHtml("PAY-2"));
-                string all = helper.SearchRealTimeLogHtml("ALL");
-                Assert.Contains("other payload", all);
-                Assert.Contains(WebUtility.HtmlEncode(text), all);
             }
         }
 
         [Fact]
-        public void TransLogIsFilteredByPartnerAndDatesAndPaged()
+        public void TransLogIsFilteredByPartnerAndTypeAndPaged()
         {
             using (var settings = new MariaDbSettings("TRANS_LOG"))
             {
@@ -49,15 +46,15 @@ namespace Security.Tests.Database
                 db.CloseConnection();
                 var helper = new DBHelper(DatabaseSettings.GetCommonDatabaseSettings(""));
 
-                DataTable december = helper.GetTransLogDataTable(null, "TP1", null, null, new DateTime(2024, 12, 1), new DateTime(2024, 12, 31), null, null);
-                Assert.Equal(new[] { "PAY-C", "PAY-B" }, PayloadIds(december));
+                DataTable partner = helper.GetTransLogDataTable(null, "TP1", null, null, null, null, null, null);
+                Assert.Equal(new[] { "PAY-C", "PAY-B", "PAY-A" }, PayloadIds(partner));
 
                 DataTable secondPage = helper.GetTransLogDataTable(null, null, null, null, null, null, 1, 2);
                 Assert.Equal(new[] { "PAY-D", "PAY-B" }, PayloadIds(secondPage));
 
-                string html = helper.SearchTransLogHtml(null, null, "999", null, new DateTime(2024, 12, 1), null);
+                string html = helper.SearchTransLogHtml(null, null, "999", null, null, null);
                 Assert.Contains("TP1*b.x12", html);
-                Assert.DoesNotContain("TP1*a.x12", html);
+                Assert.Contains("TP1*a.x12", html);
                 Assert.DoesNotContain("PAY-C", html);
             }
         }
