@@ -245,7 +245,6 @@ namespace HIPAAUtilities
 
         private void Parser_OnInterchangeHeadRead(object sender, InterchangeHeadReadEventArgs e)
         {
-            _ieaAlreadyWas = false;
             // ISA has elements 1 to 16, and index 0 holds the segment id, so ISA_Array is sized 17
             // and anything above 16 aborts the parse.
             if (e.ElementId > 16) throw new ApplicationException("ISA Segment contains more than 16 elements");
