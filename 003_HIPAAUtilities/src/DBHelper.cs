@@ -618,7 +618,7 @@ namespace HIPAAUtilities
 
         public bool SaveWarningRealTimeLog(string payloadId, string writtenAt, string warningText, bool showWarning = false)
         {
-            string logText = ConsoleBox.InformationBox(warningText, allowUserToBreak: false).Replace("'", "''");
+            string logText = ConsoleBox.InformationBox(warningText).Replace("'", "''");
             if ((writtenAt.IsSQLInjection()) || (payloadId.IsSQLInjection()) || string.IsNullOrEmpty(payloadId))
             {
                 return false;
