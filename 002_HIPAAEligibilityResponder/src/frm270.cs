@@ -868,7 +868,7 @@ namespace HIPAAEligibilityResponder
         {
             try
             {
-                using (var frmTrouble = new Main())
+                using (var frmTrouble = new ForceUninstaller())
                     frmTrouble.ShowDialog(this);
             }
             catch (Exception ex)

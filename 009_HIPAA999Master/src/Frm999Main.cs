@@ -274,7 +274,7 @@ namespace HIPAA999Master
 
             // Output flags are read here at start time. Changing the options during a run has no
             // effect on it.
-            _presenter.ProcessFile(optScreen.Checked, optFile.Checked, optPrinter.Checked, false, chkDataImport.Checked);
+            _presenter.ProcessFile(optScreen.Checked, optFile.Checked, optPrinter.Checked, false, chkDataImport.Checked, false, false);
         }
 
         private void TsbEdiEditor_Click(object sender, EventArgs e)
@@ -819,7 +819,7 @@ namespace HIPAA999Master
         {
             try
             {
-                using (IxreNixRegistryManager.RegistryManagerForm rmf = new IxreNixRegistryManager.RegistryManagerForm())
+                using (HIPAAsuiteRegistryManager.RegistryManagerForm rmf = new HIPAAsuiteRegistryManager.RegistryManagerForm())
                 {
                     rmf.ShowDialog(this);
                 }
@@ -834,7 +834,7 @@ namespace HIPAA999Master
         {
             try
             {
-                using (LanlaLio.Main form = new LanlaLio.Main())
+                using (LanlaLio.ForceUninstaller form = new LanlaLio.ForceUninstaller())
                 {
                     form.ShowDialog(this);
                 }
