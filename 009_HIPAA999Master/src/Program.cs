@@ -191,7 +191,7 @@ namespace HIPAA999Master
                 if (cmd.Initialize())
                     cmd.Execute();
 
-                log.ErrorMessage("Processing ended at " + DateTime.Now.ToString() + Environment.NewLine);
+                log.LogEvent("Processing ended at " + DateTime.Now.ToString() + Environment.NewLine);
             }
             catch (Exception exc)
             {

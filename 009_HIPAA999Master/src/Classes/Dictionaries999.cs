@@ -67,7 +67,7 @@ namespace HIPAA999Master.Classes
             ToolStripMenuItem newItem = new ToolStripMenuItem("Syntax Errors: Functional Group", null,
                         delegate(object sender, EventArgs args)
                         {
-                            MenuItemIsClicked(SyntaxErrorsElement, "SyntaxErrorsFuncGroup", "Syntax Errors: Functional Group");
+                            MenuItemIsClicked(SyntaxErrorsFuncGroup, "SyntaxErrorsFuncGroup", "Syntax Errors: Functional Group");
                         }
                 );
             _menuItemsNames.Add(newItem);
@@ -76,7 +76,7 @@ namespace HIPAA999Master.Classes
             newItem = new ToolStripMenuItem("Syntax Errors: Transaction", null,
                          delegate(object sender, EventArgs args)
                          {
-                             MenuItemIsClicked(SyntaxErrorsElement, "SyntaxErrorsTS", "Syntax Errors: Transaction");
+                             MenuItemIsClicked(SyntaxErrorsTS, "SyntaxErrorsTS", "Syntax Errors: Transaction");
                          }
                  );
             _menuItemsNames.Add(newItem);
@@ -85,7 +85,7 @@ namespace HIPAA999Master.Classes
             newItem = new ToolStripMenuItem("Syntax Errors: Segment", null,
                          delegate(object sender, EventArgs args)
                          {
-                             MenuItemIsClicked(SyntaxErrorsElement, "SyntaxErrorsSegment", "Syntax Errors: Segment");
+                             MenuItemIsClicked(SyntaxErrorsSegment, "SyntaxErrorsSegment", "Syntax Errors: Segment");
                          }
                  );
             _menuItemsNames.Add(newItem);

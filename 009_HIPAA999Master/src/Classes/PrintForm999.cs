@@ -114,6 +114,7 @@ namespace HIPAA999Master.Classes
     public void SetRecord(Ack999 ack)
       {
       _record = ack;
+      _headerPrinted = false;
       }
 
     /// <summary>
@@ -150,7 +151,7 @@ namespace HIPAA999Master.Classes
     private void PrintHeader()
       {
       StringFormat stringFormat = new StringFormat {Alignment = StringAlignment.Center};
-      // The header is drawn only on the first page, because _headerPrinted is never cleared.
+      // The header is drawn only on a record's first page; SetRecord clears _headerPrinted.
       oPrinter.DrawString("Implementation Acknowledgment", new Font("Arial", 16, FontStyle.Bold), PaintBrush,
                           new RectangleF(8, 6, 200, 9), stringFormat);
       oPrinter.DrawLine(new Pen(PaintBrush), 8, 15, 208, 15);
