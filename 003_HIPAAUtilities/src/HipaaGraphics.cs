@@ -171,19 +171,19 @@ namespace HIPAAUtilities
         {
             // The width is always converted from millimetres, even when useMm is false. Only the
             // dash lengths follow useMm.
-            var xPen = new XPen(pen.Color, MmToPoint(pen.Width));
+            var xPen = new XPen(XColor.FromArgb(pen.Color.ToArgb()), MmToPoint(pen.Width));
             if (pen.DashStyle == DashStyle.Dot)
             {
                 // Thin dotted or custom lines (under 1 pt) are drawn in a lighter colour in the
                 // PDF.
                 if(xPen.Width < 1)
-                    xPen.Color = XColor.FromArgb(GetLightColor(pen.Color, 200));
+                    xPen.Color = XColor.FromArgb(GetLightColor(pen.Color, 200).ToArgb());
                 xPen.DashStyle = XDashStyle.Dot;
             }
             else if (pen.DashStyle == DashStyle.Custom)
             {
                 if (xPen.Width < 1)
-                    xPen.Color = XColor.FromArgb(GetLightColor(pen.Color, 200));
+                    xPen.Color = XColor.FromArgb(GetLightColor(pen.Color, 200).ToArgb());
                 xPen.DashStyle = XDashStyle.Custom;
                 var len = pen.DashPattern.Length;
                 var dash = new double[len];
@@ -212,12 +212,12 @@ namespace HIPAAUtilities
             {
                 if (_pageUnit == GraphicsUnit.Millimeter)
                 {
-                    var xPen = new PdfSharp.Drawing.XPen(pen.Color, MmToPoint(pen.Width));
+                    var xPen = new PdfSharp.Drawing.XPen(XColor.FromArgb(pen.Color.ToArgb()), MmToPoint(pen.Width));
                     _xgr.DrawRectangle(xPen, MmToPoint(NewX), MmToPoint(y), MmToPoint(width), MmToPoint(height));
                 }
                 else
                 {
-                    var xPen = new PdfSharp.Drawing.XPen(pen.Color, pen.Width);
+                    var xPen = new PdfSharp.Drawing.XPen(XColor.FromArgb(pen.Color.ToArgb()), pen.Width);
                     _xgr.DrawRectangle(xPen, NewX, y, width, height);
                 }
             }
@@ -239,7 +239,7 @@ namespace HIPAAUtilities
                 if (brush is HatchBrush horzBrush)
                     b = new SolidBrush(Color.FromArgb(125, horzBrush.ForegroundColor));
 
-                var xBrush = (PdfSharp.Drawing.XBrush)b;
+                var xBrush = new XSolidBrush(XColor.FromArgb(((SolidBrush)b).Color.ToArgb()));
                 if (_pageUnit == GraphicsUnit.Millimeter)
                 {                    
                     _xgr.DrawRectangle(xBrush, MmToPoint(newX), MmToPoint(y), MmToPoint(width), MmToPoint(height));
@@ -277,11 +277,11 @@ namespace HIPAAUtilities
                 return;
             }
 
-            var xBrush = (PdfSharp.Drawing.XBrush)brush;
+            var xBrush = new XSolidBrush(XColor.FromArgb(((SolidBrush)brush).Color.ToArgb()));
             // The font is rebuilt in world units before it is converted to XFont, so that its size
             // is not rescaled a second time.
             var newFont = new Font(font.FontFamily, font.Size, font.Style, GraphicsUnit.World);
-            var xFont = (XFont)newFont;
+            var xFont = new XFont(newFont.Name, newFont.Size, (XFontStyleEx)newFont.Style);
 
             if (_pageUnit == GraphicsUnit.Millimeter)
             {                
@@ -323,9 +323,9 @@ namespace HIPAAUtilities
                 return;
             }
 
-            var xBrush = (PdfSharp.Drawing.XBrush)brush;
+            var xBrush = new XSolidBrush(XColor.FromArgb(((SolidBrush)brush).Color.ToArgb()));
             var newFont = new Font(font.FontFamily, font.Size, font.Style, GraphicsUnit.World);
-            var xFont = (XFont)newFont;
+            var xFont = new XFont(newFont.Name, newFont.Size, (XFontStyleEx)newFont.Style);
 
             var xFormat = new XStringFormat();
             switch (format.Alignment)
@@ -378,7 +378,7 @@ namespace HIPAAUtilities
             {
                 // In units other than millimetres the text goes straight to PdfSharp, with no
                 // trimming or wrapping.
-                _xgr.DrawString(s, xFont, xBrush, newRect, xFormat);
+                _xgr.DrawString(s, xFont, xBrush, new XRect(newRect.X, newRect.Y, newRect.Width, newRect.Height), xFormat);
             }
 
             newFont.Dispose();
@@ -410,7 +410,7 @@ namespace HIPAAUtilities
             // Without trimming the whole text is handed to PdfSharp in one call.
             if (stndFormat.Trimming == StringTrimming.None)
             {
-                zGFX.DrawString(zText, zFont, zBrush, rectF, zFormat);
+                zGFX.DrawString(zText, zFont, zBrush, new XRect(rectF.X, rectF.Y, rectF.Width, rectF.Height), zFormat);
                 return;
             }
 
@@ -440,7 +440,7 @@ namespace HIPAAUtilities
             var lines = new System.Collections.Generic.List<string>();
             // Line height is taken from the first word.
             var singleLineMesure = zGFX.MeasureString(words[0], zFont, zFormat).Height;
-            var rectHeight = rectF.Height;
+            double rectHeight = rectF.Height;
             double lineWidth = 0;
             var lineText = "";
             for (int i = 0; i < words.Length; i++)
@@ -468,7 +468,7 @@ namespace HIPAAUtilities
             // Every line is drawn into the same rectangle with the same format.
             foreach (var line in lines)
             {
-                zGFX.DrawString(line, zFont, zBrush, rectF, zFormat);
+                zGFX.DrawString(line, zFont, zBrush, new XRect(rectF.X, rectF.Y, rectF.Width, rectF.Height), zFormat);
             }
         }
         #endregion
@@ -487,10 +487,18 @@ namespace HIPAAUtilities
                 // Conversion to XImage happens on each call, and the PDF path converts the
                 // rectangle to points.
                 if (_pageUnit == GraphicsUnit.Millimeter)
-                    _xgr.DrawImage(XImage.FromGdiPlusImage(image), MmToPoint(newX), MmToPoint(y), MmToPoint(width), MmToPoint(height));
+                    _xgr.DrawImage(FromGdiPlusImage(image), MmToPoint(newX), MmToPoint(y), MmToPoint(width), MmToPoint(height));
                 else
-                    _xgr.DrawImage(XImage.FromGdiPlusImage(image), newX, y, width, height);
+                    _xgr.DrawImage(FromGdiPlusImage(image), newX, y, width, height);
             }
+        }
+
+        private static XImage FromGdiPlusImage(Image image)
+        {
+            var stream = new System.IO.MemoryStream();
+            image.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+            stream.Position = 0;
+            return XImage.FromStream(stream);
         }
 
         #endregion

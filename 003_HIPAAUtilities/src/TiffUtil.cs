@@ -177,7 +177,7 @@ namespace HIPAAUtilities {
        tif.SetField(TiffTag.XRESOLUTION, pageImage.HorizontalResolution);
        tif.SetField(TiffTag.YRESOLUTION, pageImage.VerticalResolution);
        tif.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
-       tif.SetField(TiffTag.FILETYPE, FileType.PAGE);
+       tif.SetField(TiffTag.SUBFILETYPE, FileType.PAGE);
 
        byte[] bits = GetImageRasterBytes(pageImage, bpp);
        // Stride is GDI+'s padded row length. For example, 24-bit at width 1701 gives 5103 bytes,

@@ -1,9 +1,8 @@
 using HIPAABase;
-using HIPAAUtilities.PdfConvert.Interfaces;
 using System;
 using System.IO;
 using System.Windows.Forms;
-using static HIPAABase.RegistryUtil;
+using static HIPAAUtilities.RegistryUtil;
 
 namespace HIPAAUtilities.Print {
     public partial class FrmHipaaImageFileOptions : Form, IImageFileForm {

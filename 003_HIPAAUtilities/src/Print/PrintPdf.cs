@@ -1,4 +1,5 @@
 using DynamicArrayNamespace;
+using PdfSharp;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using PdfSharp.Drawing;

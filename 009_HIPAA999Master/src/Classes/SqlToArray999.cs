@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 
 using HIPAAUtilities.Database;
-using HIPAAUtilities.Logs;
 
 namespace HIPAA999Master.Classes
 {
