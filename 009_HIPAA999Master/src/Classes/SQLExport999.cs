@@ -760,10 +760,10 @@ namespace HIPAA999Master.Classes
             System.Data.DataTable table = newRow.Table;
 
             // The column check uses the logical name, before the mapping. In the stand-alone app a
-            // renamed column must therefore also exist under its logical name, or this throws.
+            // mapped field whose column is missing throws; an unmapped one is skipped.
             if (!table.Columns.Contains(currentField))
             {
-                if (Program.IsStandAloneApp)
+                if (Program.IsStandAloneApp && dict.ContainsKey(currentField))
                     throw new ArgumentException("Table " + table.TableName + " does not contain field " + currentField + ".");
                 else
                     return;

@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using HIPAA999Master;
+using HIPAA999Master.Classes;
+using HIPAABase.License;
+using HIPAAUtilities;
+using HIPAAUtilities.Database;
+
+namespace Security.Tests.Master999
+{
+    /// <summary>
+    /// What the 999 Master tests share: the start just behind the licence gate, the saved database
+    /// connection, the four tables made from the program's scripts, and the cleanup.
+    /// </summary>
+    public class Master999Env : IDisposable
+    {
+        public static readonly string[] Tables = { "ImplementationAck", "TransactionResponse", "SegmentErrors", "ElementNotes" };
+        private static readonly string[] Keys = { "Type", "DSN", "Database", "Username", "Password", "Tested", "999Ack", "999Transaction",
+            "999Segment", "999Element", "999AckFields", "999TransactionFields", "999SegmentFields", "999ElementFields", "ProcessedFiles",
+            "Screen", "Print", "ProcessedFilesDir", "Log", "LastDirectory", "InfoBar", "OutputMode", "NeverCheckForUpdate" };
+
+        public Master999Env(bool window)
+        {
+            // As Program.Main does before and at the gate; the refused licence still grants the
+            // base features (database, images) that the jobs need.
+            Program.IsStandAloneApp = true;
+            Reg = Registry999.GetRegistryWrapper999();
+            LogUtil.FormIsVisible = window;
+            LogUtil.ErrorsHappened = false;
+            Program.License = ProgramLicenseCreator.License999(Log999.GetLog(), Registry999.GetRegistryWrapper());
+            Reg["ProcessedFiles"] = "Leave";
+            Folder = Path.Combine(Path.GetTempPath(), "m999-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Folder);
+        }
+
+        public Registry999 Reg { get; }
+        public string Folder { get; }
+
+        public static string Sample => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Master999", "Data", "ack.999");
+
+        public string CopySample(string name = "ack.999")
+        {
+            var path = Path.Combine(Folder, name);
+            File.Copy(Sample, path, true);
+            return path;
+        }
+
+        public void SaveConnection()
+        {
+            Reg["Type"] = new DatabaseUtil(true, true).DatabaseTypes["ODBC"];
+            Reg["DSN"] = "Security";
+            Reg["Database"] = "security";
+            Reg["Username"] = "security";
+            Reg["Password"] = "security";
+            Reg["Tested"] = true;
+            for (var i = 0; i < Tables.Length; i++)
+                Reg[Keys[6 + i]] = Tables[i];
+        }
+
+        /// <summary>
+        /// The field maps as the connection setup saves them with every field selected.
+        /// </summary>
+        public void SaveAllFields()
+        {
+            using (var setup = new Frm999SQLSetup())
+            {
+                setup.Show();
+                foreach (var tree in new[] { "tvwHeader", "tvwTransaction", "tvwSegment", "tvwElement" })
+                    SQLSetupUtil.SelectAll((TreeView)setup.Controls.Find(tree, true)[0]);
+                Invoke(setup, "SaveFields");
+            }
+        }
+
+        public void CreateTables()
+        {
+            DropTables();
+            WithDatabase(db =>
+            {
+                foreach (var table in Tables)
+                    db.ExecuteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", table + "_MySQL.sql")), false);
+            });
+        }
+
+        public DataTable Query(string sql)
+        {
+            DataTable result = null;
+            WithDatabase(db => result = db.GetData(sql));
+            return result;
+        }
+
+        public static object Invoke(object target, string method, params object[] args)
+        {
+            var type = target as Type ?? target.GetType();
+            return type.GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(target is Type ? null : target, args);
+        }
+
+        /// <summary>
+        /// Lets the window's messages run until done() holds or the time is up.
+        /// </summary>
+        public static bool WaitFor(Func<bool> done, int seconds = 60)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        private void WithDatabase(Action<DatabaseUtil> action)
+        {
+            var db = new DatabaseUtil(true, true);
+            db.OpenSQLConnection(new DatabaseSettings(db.DatabaseTypes["ODBC"], "Security", "security", "security", "security", false, ""));
+            try
+            {
+                action(db);
+            }
+            finally
+            {
+                db.CloseConnection();
+            }
+        }
+
+        private void DropTables()
+        {
+            WithDatabase(db =>
+            {
+                foreach (var table in Tables)
+                    db.ExecuteCommand("DROP TABLE IF EXISTS " + table, false);
+            });
+        }
+
+        public void Dispose()
+        {
+            DropTables();
+            foreach (var key in Keys)
+                Reg[key] = null;
+            Directory.Delete(Folder, true);
+        }
+    }
+}
