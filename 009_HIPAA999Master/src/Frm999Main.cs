@@ -274,7 +274,7 @@ namespace HIPAA999Master
 
             // Output flags are read here at start time. Changing the options during a run has no
             // effect on it.
-            _presenter.ProcessFile(optScreen.Checked, optFile.Checked, optPrinter.Checked, false, chkDataImport.Checked, false, false);
+            _presenter.ProcessFile(optScreen.Checked, optFile.Checked, optPrinter.Checked, false, chkDataImport.Checked);
         }
 
         private void TsbEdiEditor_Click(object sender, EventArgs e)

@@ -104,9 +104,9 @@ namespace HIPAAUtilities.MainForm
 
             if (!UseDirectory)
             {
-                // A name without a backslash counts as no file. For "C:\Data\in.edi" this stores
-                // "C:\Data".
-                int index = FileName.LastIndexOf('\\');
+                // A name without a directory separator counts as no file. For "C:\Data\in.edi" this
+                // stores "C:\Data".
+                int index = FileName.LastIndexOf(Path.DirectorySeparatorChar);
                 if (index < 0)
                 {
                     HIPAAMessageBox.ShowWarning("Please select a file to process first", "No File selected");

@@ -409,9 +409,9 @@ namespace HIPAA999Master.Classes
       {
       //set file name to the transaction set
       var shortFileName = parser.Configuration.FileName;
-      // For "C:\in\a.x12" the name becomes "a.x12". A backslash at index 0 gives a start of 1, so
+      // For "C:\in\a.x12" the name becomes "a.x12". A separator at index 0 gives a start of 1, so
       // the name is kept as it is.
-      var filenameStart = shortFileName.LastIndexOf('\\') + 1;
+      var filenameStart = shortFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
       if (filenameStart > 1 && filenameStart < shortFileName.Length)
         shortFileName = shortFileName.Substring(filenameStart);
       _ack.FileName = shortFileName;

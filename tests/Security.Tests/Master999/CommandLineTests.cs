@@ -61,7 +61,7 @@ namespace Security.Tests.Master999
 
                 RunCommandLine(env.Folder + ",x");
 
-                var files = env.Query("SELECT FileName FROM ImplementationAck").Rows.Cast<System.Data.DataRow>().Select(r => Path.GetFileName((string)r[0]));
+                var files = env.Query("SELECT FileName FROM ImplementationAck").Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]);
                 Assert.Equal(new[] { "first.999", "first.999", "second.999", "second.999" }, files.OrderBy(f => f));
             }
         }
@@ -76,7 +76,8 @@ namespace Security.Tests.Master999
                 Assert.Equal(-1, StartProgram());
                 Assert.Contains(watcher.Seen, d => d.StartsWith("FrmLicenseRegistrationNoTrial"));
 
-                var log = Path.Combine(Application.StartupPath, "Logs", DateTime.Now.Year.ToString(),
+                var programData = Master999Env.ProgramData(typeof(LogUtil));
+                var log = Path.Combine(Directory.Exists(programData) ? programData : Application.StartupPath, "Logs", DateTime.Now.Year.ToString(),
                     DateTime.Now.ToString("MMMM", CultureInfo.InvariantCulture), DateTime.Now.ToString("yyyyMMdd") + ".log");
                 var logged = File.Exists(log) ? new FileInfo(log).Length : 0;
                 Assert.Equal(-1, StartProgram(sample + ",X"));

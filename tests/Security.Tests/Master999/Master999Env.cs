@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using HIPAA999Master;
@@ -35,7 +36,24 @@ namespace Security.Tests.Master999
             Reg["ProcessedFiles"] = "Leave";
             Folder = Path.Combine(Path.GetTempPath(), "m999-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
+            if (window)
+            {
+                // The main window reads the code lists from the program's data folder.
+                Directory.CreateDirectory(CodeSetsFolder);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration", "AckCodeSets.xml"), CodeSets, true);
+            }
         }
+
+        /// <summary>
+        /// The program's data folder as the code of one assembly sees it: under a test host
+        /// Application.ProductName is the product of the assembly that asks.
+        /// </summary>
+        public static string ProgramData(Type caller) => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
+            "HIPAASuite", caller.Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
+
+        private static string CodeSetsFolder => Path.Combine(ProgramData(typeof(Frm999Main)), "Configuration");
+
+        public static string CodeSets => Path.Combine(CodeSetsFolder, "AckCodeSets.xml");
 
         public Registry999 Reg { get; }
         public string Folder { get; }
@@ -142,6 +160,12 @@ namespace Security.Tests.Master999
             foreach (var key in Keys)
                 Reg[key] = null;
             Directory.Delete(Folder, true);
+            if (Directory.Exists(CodeSetsFolder))
+            {
+                Directory.Delete(CodeSetsFolder, true);
+                if (!Directory.EnumerateFileSystemEntries(ProgramData(typeof(Frm999Main))).Any())
+                    Directory.Delete(ProgramData(typeof(Frm999Main)));
+            }
         }
     }
 }
