@@ -707,9 +707,9 @@ namespace HIPAAUtilities
 
         public bool WriteCompany(string id, bool writeNewRecord = false)
         {
-            // This uses _tableCompanySetup, so ReadCompanyFromSQL or GetListCompanies must run
+            // In the database this uses _tableCompanySetup, so ReadCompanyFromSQL or GetListCompanies must run
             // first. An empty table always writes company "1" and makes it the default.
-            if (_tableCompanySetup.Rows.Count == 0)
+            if (_tableCompanySetup?.Rows.Count == 0)
             {
                 id = "1";
                 DefaultID = "1";

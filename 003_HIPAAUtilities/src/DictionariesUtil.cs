@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using HIPAABase.Log;
 using HIPAABase.Messages;
 
 namespace HIPAAUtilities

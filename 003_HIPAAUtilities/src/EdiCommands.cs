@@ -4,9 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using EdiEditor;
 using HIPAABase;
-using HIPAABase.Helpers;
 using HIPAABase.License;
-using HIPAABase.Log;
 using HIPAABase.Messages;
 using HipaaCustomControls;
 

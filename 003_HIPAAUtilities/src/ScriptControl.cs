@@ -1,8 +1,6 @@
 using HIPAABase;
 using HIPAABase.Messages;
-using HIPAABase.Util;
 using HIPAAUtilities.Database;
-using HIPAAUtilities.Util;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using System;
 using System.Collections.Generic;
@@ -388,9 +386,9 @@ namespace HIPAAUtilities
 
                 // Unlike GetSuffixDbType, the fallback here is SQL Server, and DB2 is chosen only
                 // when _isDb2 reports true.
-                var DbType = _isMySql() ? dbCompare.DbCompare.DBType.MySql :
+                var DbType = _isMySql() ? dbCompare.DbCompare.DBType.MySQL :
                     _isOracle() ? dbCompare.DbCompare.DBType.Oracle :
-                    isDB2 ? dbCompare.DbCompare.DBType.DB2 : dbCompare.DbCompare.DBType.SqlServer;
+                    isDB2 ? dbCompare.DbCompare.DBType.Db2 : dbCompare.DbCompare.DBType.SQLServer;
 
                 dbCompare.RemoveEmptyFields dt = new dbCompare.RemoveEmptyFields(_settings, DbType, _registry, _regTableName);
 

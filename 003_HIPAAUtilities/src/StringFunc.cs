@@ -372,7 +372,7 @@ namespace HIPAAUtilities
             return strPhone;
         }
 
-        public static string WeekNumber(DateTime dtPassed)
+        public static string WeekNumber(this DateTime dtPassed)
         {
             // This is ISO-style numbering with Monday as the first day and week 1 being the first
             // week with four days. It can give 52 or 53 for early-January dates. It is not
@@ -662,7 +662,7 @@ namespace HIPAAUtilities
             return dialogResult;
         }
 
-        public static string MakeValidFileName(string name)
+        public static string MakeValidFileName(this string name)
         {
             string invalidChars = Regex.Escape(new string(Path.GetInvalidFileNameChars()));
             // The list from Path can vary by platform, so '/' and ':' are added by hand. The
@@ -674,7 +674,7 @@ namespace HIPAAUtilities
             return Regex.Replace(name, invalidRegStr, "_");
         }
 
-        public static string MakeValidFolderName(string name)
+        public static string MakeValidFolderName(this string name)
         {
             string invalidChars = Regex.Escape(new string(Path.GetInvalidPathChars()));
             invalidChars += "/:";

@@ -11,7 +11,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using HIPAABase;
-using HIPAABase.Helpers;
 using HIPAABase.License;
 using HIPAABase.Messages;
 using HIPAAUtilities.Properties;

@@ -5,8 +5,6 @@ using System.Data;
 using System.Data.Common;
 using System.Text;
 using System.Windows.Forms;
-using HIPAABase.Configuration;
-using HIPAABase.Forms;
 using HIPAABase.Messages;
 
 namespace HIPAAUtilities.Database

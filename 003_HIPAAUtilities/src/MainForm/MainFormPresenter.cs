@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using HIPAABase;
-using HIPAACustomControls.Drawings;
 
 namespace HIPAAUtilities.MainForm
 {
@@ -63,8 +62,8 @@ namespace HIPAAUtilities.MainForm
             bool print,
             bool createSpreadSheet,
             bool database,
-            bool manualProcess,
-            bool complianceCheck,
+            bool manualProcess = false,
+            bool complianceCheck = false,
             bool createResponse = false,
             Action RunAfterFinish = null)
         {

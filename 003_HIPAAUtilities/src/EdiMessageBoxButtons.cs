@@ -1,0 +1,9 @@
+namespace HIPAAUtilities
+{
+    public enum EdiMessageBoxButtons
+    {
+        YesNoAbort,
+        YesLater,
+        ContinueAbort
+    }
+}

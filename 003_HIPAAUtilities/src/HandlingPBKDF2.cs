@@ -1,0 +1,38 @@
+using System;
+using HIPAABase;
+
+namespace HIPAAUtilities
+{
+    public static class HandlingPBKDF2
+    {
+        /// <summary>
+        /// Re-encrypts the values stored with the older encryption (the statistics and an encrypted
+        /// database password) in the ":PBKDF2" form. A value that cannot be read is left as it is.
+        /// </summary>
+        public static void MigrateIfNecessary()
+        {
+            RegistryUtil reg = RegistryUtil.GetRegistryWrapper();
+            if (reg == null)
+            {
+                return;
+            }
+            try
+            {
+                string stats = reg.StringValue("CurrentStats");
+                if (!string.IsNullOrEmpty(stats) && !stats.EndsWith(":PBKDF2"))
+                {
+                    reg.SetEncryptedValue("CurrentStats", reg.GetEncryptedValue("CurrentStats"));
+                }
+                string password = reg.StringValue("Password");
+                if (reg.BooleanValue("PasswordEncrypted") && !string.IsNullOrEmpty(password) && !password.EndsWith(":PBKDF2"))
+                {
+                    reg["Password"] = EncryptionUtil.SetEncryptedString(EncryptionUtil.GetEncryptedStringAlt(password));
+                }
+            }
+            catch (Exception)
+            {
+                // the old value stays readable by the old decryption
+            }
+        }
+    }
+}
