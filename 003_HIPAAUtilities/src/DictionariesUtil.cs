@@ -232,6 +232,14 @@ namespace HIPAAUtilities
             _needToUpdateDict = true;
         }
 
+        /// <summary>
+        /// The printed forms look codes up through the dictionaries class.
+        /// </summary>
+        public static string RefLookUpInDict(Dictionary<string, string> dict, string key)
+        {
+            return dict.RefLookUpInDict(key);
+        }
+
         public static string[] GetStatesCodesList()
         {
             // Relies on every entry starting with a two-letter code, e.g. "AL - Alabama" gives

@@ -3,21 +3,26 @@ using HIPAABase;
 
 namespace HIPAAUtilities
 {
-    public static class HandlingPBKDF2
+    /// <summary>
+    /// Re-encrypts the values stored with the older encryption (the statistics and an encrypted
+    /// database password) in the ":PBKDF2" form. It runs before the program has made its own
+    /// settings wrapper, so it reads the program's settings through one of its own.
+    /// </summary>
+    public class HandlingPBKDF2 : RegistryUtil
     {
+        private HandlingPBKDF2()
+        {
+            CommonDatabaseKeys();
+        }
+
         /// <summary>
-        /// Re-encrypts the values stored with the older encryption (the statistics and an encrypted
-        /// database password) in the ":PBKDF2" form. A value that cannot be read is left as it is.
+        /// A value that cannot be read is left as it is.
         /// </summary>
         public static void MigrateIfNecessary()
         {
-            RegistryUtil reg = RegistryUtil.GetRegistryWrapper();
-            if (reg == null)
-            {
-                return;
-            }
             try
             {
+                var reg = new HandlingPBKDF2();
                 string stats = reg.StringValue("CurrentStats");
                 if (!string.IsNullOrEmpty(stats) && !stats.EndsWith(":PBKDF2"))
                 {

@@ -136,7 +136,7 @@ namespace HIPAAEligibility.Classes
         {
             get
             {
-                return EDIVersion.v5010;
+                return EDIVersion.Version5010;
             }
         }
 

@@ -454,7 +454,7 @@ namespace HIPAAEligibility.Classes
                 // EB03 repetitions are split with the TM mark, a level below sub-values, because
                 // the EB elements themselves are already sub-values.
                 gitemEB.SubValue(104, EB_Counter, 3).StringValue =
-                    elements[2].DataAsString.Replace(RepetitionSeparator, Convert.ToChar((int)HIPAAUtilities.Unidata.TM));
+                    elements[2].DataAsString.Replace(RepetitionSeparator, Convert.ToChar(HIPAAUtilities.Unidata.TM));
 
                 for (int ielement = 4; ielement <= elements.Count; ielement++)
                     gitemEB.SubValue(104, EB_Counter, ielement).StringValue = elements[ielement - 1].DataAsString;
