@@ -67,6 +67,13 @@ namespace HIPAAUtilities
                     HIPAAMessageBox.ShowWarning("Please select an EDI file first", "No File selected");
                     return;
                 }
+                if (_reg.BooleanValueWithDefaultTrue("MessageBeforeDeidentify"))
+                {
+                    // The answer decides whether the note is shown next time.
+                    _reg["MessageBeforeDeidentify"] = HIPAAMessageBox.ShowConfirmation("Names, identifiers, addresses, birth dates and phone numbers"
+                        + " of patients and subscribers are replaced in a copy of the file. Please check the copy before you send it."
+                        + Environment.NewLine + Environment.NewLine + "Show this note next time?", "De-Identify Utility") == DialogResult.Yes;
+                }
                 string newFile = Path.Combine(Path.GetDirectoryName(fileName),
                     Path.GetFileNameWithoutExtension(fileName) + "_deidentified" + Path.GetExtension(fileName));
                 File.WriteAllText(newFile, DeIdentify(File.ReadAllText(fileName)));

@@ -37,6 +37,7 @@ namespace Security.Tests.Utilities
                 "GE*1*1~\r\n");
             var reportIssueClicked = false;
 
+            using (var settings = new TestSettings())
             using (new DialogDriver<DeIdentifyUtil>(form =>
             {
                 DialogDriver<DeIdentifyUtil>.Find<TextBox>(form, "txtFile").Text = fileName;
@@ -44,7 +45,9 @@ namespace Security.Tests.Utilities
                 DialogDriver<DeIdentifyUtil>.Find<Button>(form, "btnReportIssue").PerformClick();
             }))
             {
-                DeIdentifyUtil.ShowDeIdentifyUtil(null, new RecordingLog(), (sender, e) => reportIssueClicked = true);
+                // the user turned the note before de-identifying off
+                settings["MessageBeforeDeidentify"] = false;
+                DeIdentifyUtil.ShowDeIdentifyUtil(settings, new RecordingLog(), (sender, e) => reportIssueClicked = true);
             }
 
             string[] copy = File.ReadAllLines(Path.Combine(_folder, "request_deidentified.270"));
