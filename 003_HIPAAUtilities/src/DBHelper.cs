@@ -104,24 +104,24 @@ namespace HIPAAUtilities
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                         }
                     }
                     if (endProcessDate.HasValue)
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                         }
                     }
                     cmd.CommandText += " order by PROCESS_DATE desc, Process_Time desc";
@@ -239,23 +239,23 @@ namespace HIPAAUtilities
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                 }
             }
             if (endProcessDate.HasValue)
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                 }
                 else
                 {
-                    cmd += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                 }
             }
             cmd += " order by PROCESS_DATE desc, Process_Time desc";
@@ -344,24 +344,24 @@ namespace HIPAAUtilities
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND  SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " AND  SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                         }
                     }
                     if (endProcessDate.HasValue)
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                            cmd.CommandText += " AND SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                         }
                     }
                     cmd.CommandText += " order by SENT_DATE desc, SENT_TIME desc";
@@ -441,23 +441,23 @@ namespace HIPAAUtilities
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND  SENT_DATE >= '" + startProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " AND  SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
                 }
             }
             if (endProcessDate.HasValue)
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                 }
                 else
                 {
-                    cmd += " AND SENT_DATE <= '" + endProcessDate.Value.ToString("yyyyMMdd") + "'";
+                    cmd += " AND SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
                 }
             }
             cmd += " order by SENT_DATE desc, SENT_TIME desc";
