@@ -26,7 +26,7 @@ namespace HIPAAUtilities
         public static void CheckForNewVersion(string product, ToolStripStatusLabel label, Version version,
             bool showResultInMessageBox, RegistryUtil reg)
         {
-            if (!showResultInMessageBox && reg != null && reg.BooleanValue("NeverCheckForUpdate"))
+            if (!showResultInMessageBox && reg.BooleanValue("NeverCheckForUpdate"))
             {
                 return;
             }
@@ -42,16 +42,16 @@ namespace HIPAAUtilities
                 }
                 string[] values = line.Substring(line.IndexOf('=') + 1).Split(',');
                 var latest = new Version(values[0].Trim());
-                if (values.Length > 1)
+                result = "You have the latest version";
+                if (latest > version)
                 {
-                    link = values[1].Trim();
+                    result = "New version " + latest + " is available";
+                    link = values.Length > 1 ? values[1].Trim() : "";
                 }
-                result = latest > version ? "New version " + latest + " is available" : "You have the latest version";
             }
             catch (Exception ex)
             {
                 result = "Could not check for updates: " + ex.Message;
-                link = "";
             }
             if (label != null)
             {

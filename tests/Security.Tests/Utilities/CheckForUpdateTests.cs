@@ -28,7 +28,8 @@ namespace Security.Tests.Utilities
                 File.WriteAllText(_source, versions);
             }
             var label = new ToolStripStatusLabel();
-            CheckForUpdate.CheckForNewVersion("HIPAA999Master", label, new Version(5, 2, 0, 0), false, null);
+            using (var settings = new TestSettings())
+                CheckForUpdate.CheckForNewVersion("HIPAA999Master", label, new Version(5, 2, 0, 0), false, settings);
             return label.Text;
         }
 

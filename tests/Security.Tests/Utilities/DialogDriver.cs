@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace Security.Tests.Utilities
 {
     /// <summary>
-    /// Works a modal form of type T like a user: once T is shown, its timer runs the steps on it
-    /// and closes it. Forms of other threads are left alone.
+    /// Works a modal form of type T (that type exactly: Form for a message box) like a user: once it
+    /// is shown, its timer runs the steps on it and closes it. Forms of other threads are left alone.
     /// </summary>
     public sealed class DialogDriver<T> : IDisposable where T : Form
     {
@@ -16,7 +16,7 @@ namespace Security.Tests.Utilities
         {
             _timer.Tick += (sender, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !f.InvokeRequired);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.GetType() == typeof(T) && f.Visible && !f.InvokeRequired);
                 if (form == null)
                     return;
                 _timer.Stop();

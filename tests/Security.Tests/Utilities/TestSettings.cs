@@ -14,6 +14,7 @@ namespace Security.Tests.Utilities
 
         public TestSettings() : base("Security Tests Utilities")
         {
+            CommonDatabaseKeys();
             AddItem("LastDirectory", "Setup");
             _childInstance = this;
         }

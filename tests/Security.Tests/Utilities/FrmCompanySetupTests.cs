@@ -1,0 +1,46 @@
+using System;
+using System.Windows.Forms;
+using HIPAABase.License;
+using HIPAAUtilities;
+using Security.Tests.Database;
+using Xunit;
+
+namespace Security.Tests.Utilities
+{
+    public class FrmCompanySetupTests
+    {
+        [Fact]
+        public void WithTheDatabaseOffTheCompanyIsSavedInTheSettingsAndReadBack()
+        {
+            var log = new RecordingLog();
+            using (var settings = new TestSettings())
+            {
+                // The user switched the database feature off.
+                settings["DatabaseFeature"] = "0";
+                ProgramLicenseCreator.License999(log, settings);
+
+                // the message box that tells the outcome
+                using (new DialogDriver<Form>(box => { }))
+                using (new DialogDriver<FrmCompanySetup>(form =>
+                {
+                    foreach (var field in new[] { "Name:Acme Clinic", "City:Springfield", "EIN:123456789", "EDINO:99", "SenderIDQualifier:ZZ",
+                                 "SenderID:ACME", "Contact:Jane Roe", "Tel:8005550100", "Email:jane@clinic.example" })
+                        DialogDriver<Form>.Find<TextBox>(form, "txt" + field.Split(':')[0]).Text = field.Split(':')[1];
+                    DialogDriver<Form>.Find<ComboBox>(form, "cboState").SelectedIndex = 0;
+                    DialogDriver<Form>.Find<Button>(form, "btnSave").PerformClick();
+                }))
+                using (var frm = new FrmCompanySetup(settings, log, "", null, false))
+                {
+                    frm.ShowDialog();
+                }
+
+                Assert.True(CompanySetup.ReadCompany(settings, log, out CompanySetup company));
+                Assert.Equal("ACME CLINIC", company.Name);
+                Assert.Equal("AL", company.State);
+                Assert.Equal("ZZ", company.SenderIDQualifier);
+                Assert.Equal("P", company.TP);
+                Assert.Equal("0", company.ACK);
+            }
+        }
+    }
+}
