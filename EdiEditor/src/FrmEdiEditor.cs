@@ -124,14 +124,19 @@ namespace EdiEditor
             // 
             toolStrip1.Items.AddRange(new ToolStripItem[] { tsbOpen, tsbSave, tsbSaveAs, tsbReportIssue, tsbHelp });
             toolStrip1.Name = "toolStrip1";
+            tsbOpen.Name = "tsbOpen";
             tsbOpen.Text = "Open";
             tsbOpen.Click += TsbOpen_Click;
+            tsbSave.Name = "tsbSave";
             tsbSave.Text = "Save";
             tsbSave.Click += TsbSave_Click;
+            tsbSaveAs.Name = "tsbSaveAs";
             tsbSaveAs.Text = "Save As";
             tsbSaveAs.Click += TsbSaveAs_Click;
+            tsbReportIssue.Name = "tsbReportIssue";
             tsbReportIssue.Text = "Report an Issue";
             tsbReportIssue.Click += (sender, e) => _helpScreenCaller(this);
+            tsbHelp.Name = "tsbHelp";
             tsbHelp.Text = "Help";
             tsbHelp.Click += (sender, e) => _help(this);
             // 

@@ -22,6 +22,7 @@ namespace HipaaCustomControls
 
         private string _scheme = "";
         private bool _coloring;
+        private bool _colorPending;
 
         public EdiTextBox()
         {
@@ -52,18 +53,34 @@ namespace HipaaCustomControls
             File.WriteAllText(path, Text);
         }
 
+        /// <summary>
+        /// Colours after the change is done, once for the changes of one message: colouring within
+        /// the change breaks the painting under Mono.
+        /// </summary>
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
+            if (!IsHandleCreated || _coloring || _colorPending)
+                return;
+            _colorPending = true;
+            BeginInvoke(new Action(ColorText));
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
             ColorText();
         }
 
         private void ColorText()
         {
+            _colorPending = false;
             if (_coloring || TextLength > MaxColoredLength)
                 return;
             _coloring = true;
             int start = SelectionStart, length = SelectionLength;
+            // colours are no change of the text
+            bool modified = Modified;
             try
             {
                 SelectAll();
@@ -83,6 +100,7 @@ namespace HipaaCustomControls
             finally
             {
                 Select(start, length);
+                Modified = modified;
                 _coloring = false;
             }
         }
