@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using HIPAABase.Log;
 using HIPAABase.Messages;
 
 namespace HIPAAUtilities
@@ -231,6 +230,14 @@ namespace HIPAAUtilities
         private void FrmCodeSet_CodesetIsUpdated(object sender, EventArgs e)
         {
             _needToUpdateDict = true;
+        }
+
+        /// <summary>
+        /// The printed forms look codes up through the dictionaries class.
+        /// </summary>
+        public static string RefLookUpInDict(Dictionary<string, string> dict, string key)
+        {
+            return dict.RefLookUpInDict(key);
         }
 
         public static string[] GetStatesCodesList()
