@@ -105,7 +105,7 @@ namespace HIPAAUtilities.MainForm
             {
                 // A name without a directory separator counts as no file. For "C:\Data\in.edi" this
                 // stores "C:\Data".
-                int index = FileName.LastIndexOf(Path.DirectorySeparatorChar);
+                int index = FileName.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
                 if (index < 0)
                 {
                     HIPAAMessageBox.ShowWarning("Please select a file to process first", "No File selected");

@@ -169,7 +169,7 @@ namespace HIPAA999Master.Classes
                     string name = FileName;
                     // Keeps the text after the last directory separator: "C:\in\a.999" becomes
                     // "a.999". i > 0 keeps a name starting with a separator whole.
-                    int i = name.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                    int i = name.LastIndexOfAny(new[] { '\\', System.IO.Path.DirectorySeparatorChar });
                     if (i > 0)
                         name = name.Substring(i + 1);
                     _form = new PrintForm999(name);

@@ -411,7 +411,7 @@ namespace HIPAA999Master.Classes
       var shortFileName = parser.Configuration.FileName;
       // For "C:\in\a.x12" the name becomes "a.x12". A separator at index 0 gives a start of 1, so
       // the name is kept as it is.
-      var filenameStart = shortFileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar) + 1;
+      var filenameStart = shortFileName.LastIndexOfAny(new[] { '\\', System.IO.Path.DirectorySeparatorChar }) + 1;
       if (filenameStart > 1 && filenameStart < shortFileName.Length)
         shortFileName = shortFileName.Substring(filenameStart);
       _ack.FileName = shortFileName;

@@ -1,6 +1,9 @@
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using HIPAA999Master;
+using HIPAA999Master.Classes;
+using HIPAAUtilities;
 using HIPAAUtilities.MainForm;
 using Xunit;
 
@@ -96,6 +99,53 @@ namespace Security.Tests.Master999
                 Run(form, env.CopySample(), "chkDataImport");
                 Assert.Equal(2, env.Query("SELECT * FROM ImplementationAck").Rows.Count);
                 Assert.Equal(3, env.Query("SELECT * FROM TransactionResponse").Rows.Count);
+            }
+        }
+        [Fact]
+        public void ACodeSetOpensAndSavesIntoItsOwnList()
+        {
+            using (var env = new Master999Env(true))
+            using (var form = new Frm999Main())
+            using (var watcher = new DialogWatcher(form))
+            {
+                watcher.Act = window =>
+                {
+                    if (window is FrmCodeSet)
+                    {
+                        var grid = (DataGridView)window.Controls.Find("dgvCodes", true)[0];
+                        ((DataTable)grid.DataSource).Rows.Add("99", "Test Segment Error");
+                        ((Button)window.Controls.Find("btnSave", true)[0]).PerformClick();
+                    }
+                    return true;
+                };
+                form.Show();
+                MenuItem(form, "Code Sets", "Syntax Errors: Segment").PerformClick();
+
+                Assert.Equal("Test Segment Error", Dictionaries999.SyntaxErrorsSegment["99"]);
+                Assert.False(Dictionaries999.SyntaxErrorsElement.ContainsKey("99"));
+                Assert.Contains("Test Segment Error", System.IO.File.ReadAllText(Master999Env.CodeSets));
+            }
+        }
+
+        [Fact]
+        public void OptionsSaveTheProgramSettings()
+        {
+            using (var env = new Master999Env(true))
+            using (var form = new Frm999Main())
+            using (var watcher = new DialogWatcher(form))
+            {
+                watcher.Act = window =>
+                {
+                    ((RadioButton)window.Controls.Find("rbScrBlk", true)[0]).Checked = true;
+                    ((RadioButton)window.Controls.Find("optDelete", true)[0]).Checked = true;
+                    ((Button)window.Controls.Find("btnSave", true)[0]).PerformClick();
+                    return false;
+                };
+                form.Show();
+                MenuItem(form, "Setup", "Options").PerformClick();
+
+                Assert.Equal("Black", env.Reg.RegistryValue("Screen"));
+                Assert.Equal("Delete", env.Reg.RegistryValue("ProcessedFiles"));
             }
         }
     }

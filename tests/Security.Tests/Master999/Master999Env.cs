@@ -24,12 +24,20 @@ namespace Security.Tests.Master999
             "999Segment", "999Element", "999AckFields", "999TransactionFields", "999SegmentFields", "999ElementFields", "ProcessedFiles",
             "Screen", "Print", "ProcessedFilesDir", "Log", "LastDirectory", "InfoBar", "OutputMode", "NeverCheckForUpdate" };
 
+        private static readonly PropertyInfo ChildInstance = typeof(RegistryUtil).GetProperty("_childInstance", BindingFlags.Static | BindingFlags.NonPublic);
+        private readonly string _codeSetsPath = DictionariesUtil.filePath;
+        private readonly object _settings;
+
         public Master999Env(bool window)
         {
             // As Program.Main does before and at the gate; the refused licence still grants the
             // base features (database, images) that the jobs need.
             Program.IsStandAloneApp = true;
             Reg = Registry999.GetRegistryWrapper999();
+            // Registry999's static constructor makes it the settings of the process; other tests
+            // may have put their own in its place since.
+            _settings = ChildInstance.GetValue(null);
+            ChildInstance.SetValue(null, Reg);
             LogUtil.FormIsVisible = window;
             LogUtil.ErrorsHappened = false;
             Program.License = ProgramLicenseCreator.License999(Log999.GetLog(), Registry999.GetRegistryWrapper());
@@ -52,6 +60,18 @@ namespace Security.Tests.Master999
             "HIPAASuite", caller.Assembly.GetCustomAttribute<AssemblyProductAttribute>().Product);
 
         private static string CodeSetsFolder => Path.Combine(ProgramData(typeof(Frm999Main)), "Configuration");
+
+        private static string ScriptsFolder => Path.Combine(ProgramData(typeof(ScriptControl)), "Scripts");
+
+        /// <summary>
+        /// The table scripts where the create-table screen looks for them first.
+        /// </summary>
+        public void InstallScripts()
+        {
+            Directory.CreateDirectory(ScriptsFolder);
+            foreach (var table in Tables)
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", table + "_MySQL.sql"), Path.Combine(ScriptsFolder, table + "_MySQL.sql"), true);
+        }
 
         public static string CodeSets => Path.Combine(CodeSetsFolder, "AckCodeSets.xml");
 
@@ -145,7 +165,7 @@ namespace Security.Tests.Master999
             }
         }
 
-        private void DropTables()
+        public void DropTables()
         {
             WithDatabase(db =>
             {
@@ -160,11 +180,16 @@ namespace Security.Tests.Master999
             foreach (var key in Keys)
                 Reg[key] = null;
             Directory.Delete(Folder, true);
-            if (Directory.Exists(CodeSetsFolder))
+            ChildInstance.SetValue(null, _settings);
+            DictionariesUtil.filePath = _codeSetsPath;
+            DictionariesUtil.ds = null;
+            foreach (var folder in new[] { CodeSetsFolder, ScriptsFolder })
             {
-                Directory.Delete(CodeSetsFolder, true);
-                if (!Directory.EnumerateFileSystemEntries(ProgramData(typeof(Frm999Main))).Any())
-                    Directory.Delete(ProgramData(typeof(Frm999Main)));
+                if (!Directory.Exists(folder))
+                    continue;
+                Directory.Delete(folder, true);
+                if (!Directory.EnumerateFileSystemEntries(Path.GetDirectoryName(folder)).Any())
+                    Directory.Delete(Path.GetDirectoryName(folder));
             }
         }
     }
