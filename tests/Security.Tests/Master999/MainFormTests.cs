@@ -60,6 +60,9 @@ namespace Security.Tests.Master999
         [InlineData("Help", "Features and Licenses", "FrmControlFeaturesNoTrial")]
         [InlineData("Help", "View Manual", "Can't find Manual.")]
         [InlineData("Help", "Report an Issue     Ctrl + I", "Report an issue site url is not configured")]
+        [InlineData("Help", "HIPAA 999 Master Help", "MessageBoxForm")]
+        [InlineData("Help", "Check For Updates", "Check For Updates")]
+        [InlineData("Image", "Image File Options", "FrmHipaaImageFileOptions")]
         public void AMenuItemOpensItsWindow(string menu, string item, string window)
         {
             using (var env = new Master999Env(true))
