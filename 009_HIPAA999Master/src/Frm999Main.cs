@@ -819,7 +819,7 @@ namespace HIPAA999Master
         {
             try
             {
-                using (IxreNixRegistryManager.RegistryManagerForm rmf = new IxreNixRegistryManager.RegistryManagerForm())
+                using (HIPAAsuiteRegistryManager.RegistryManagerForm rmf = new HIPAAsuiteRegistryManager.RegistryManagerForm())
                 {
                     rmf.ShowDialog(this);
                 }
@@ -834,7 +834,7 @@ namespace HIPAA999Master
         {
             try
             {
-                using (LanlaLio.Main form = new LanlaLio.Main())
+                using (LanlaLio.ForceUninstaller form = new LanlaLio.ForceUninstaller())
                 {
                     form.ShowDialog(this);
                 }

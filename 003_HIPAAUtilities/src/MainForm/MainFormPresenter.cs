@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using HIPAABase;
-using HIPAACustomControls.Drawings;
 
 namespace HIPAAUtilities.MainForm
 {
@@ -63,8 +62,8 @@ namespace HIPAAUtilities.MainForm
             bool print,
             bool createSpreadSheet,
             bool database,
-            bool manualProcess,
-            bool complianceCheck,
+            bool manualProcess = false,
+            bool complianceCheck = false,
             bool createResponse = false,
             Action RunAfterFinish = null)
         {
@@ -104,9 +103,9 @@ namespace HIPAAUtilities.MainForm
 
             if (!UseDirectory)
             {
-                // A name without a backslash counts as no file. For "C:\Data\in.edi" this stores
-                // "C:\Data".
-                int index = FileName.LastIndexOf('\\');
+                // A name without a directory separator counts as no file. For "C:\Data\in.edi" this
+                // stores "C:\Data".
+                int index = FileName.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
                 if (index < 0)
                 {
                     HIPAAMessageBox.ShowWarning("Please select a file to process first", "No File selected");
