@@ -154,9 +154,9 @@ namespace HIPAAUtilities
         }
 
         // Имя файла
-        if (Path.Contains("\\"))
+        if (Path.IndexOfAny(new[] { '\\', System.IO.Path.DirectorySeparatorChar }) >= 0)
         {
-          var index = Path.LastIndexOf('\\');
+          var index = Path.LastIndexOfAny(new[] { '\\', System.IO.Path.DirectorySeparatorChar });
           ShortFileName = Path.Substring(index + 1);
         }
         else

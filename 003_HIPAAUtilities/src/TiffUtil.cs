@@ -242,9 +242,9 @@ namespace HIPAAUtilities {
             if (_colorDepth == 32) {
               _imageFormat = PixelFormat.Format32bppRgb;
             } else {
-              // Every depth other than 24 and 32 maps to a 16bpp format here, including 1, 4 and
-              // 8.
-              _imageFormat = _colorDepth == 24 ? PixelFormat.Format24bppRgb : PixelFormat.Format16bppRgb555;
+              // Every depth other than 32 draws on a 24bpp page, including 1, 4 and 8: Mono's GDI+
+              // cannot draw on the 16bpp format that Windows takes for those.
+              _imageFormat = PixelFormat.Format24bppRgb;
             }
           }
         }

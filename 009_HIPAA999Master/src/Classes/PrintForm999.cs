@@ -62,8 +62,6 @@ namespace HIPAA999Master.Classes
 
     public void PrintPage(object sender, PrintPageEventArgs e)
       {
-      // Every page starts drawing at y 18, the point where the header area ends.
-      _segmentHeight = 18;
       SetGraphics(e.Graphics);
       e.HasMorePages = !PrintPage();
       }
@@ -86,6 +84,8 @@ namespace HIPAA999Master.Classes
 
     public bool PrintPage()
       {
+      // Every page starts drawing at y 18, the point where the header area ends.
+      _segmentHeight = 18;
       if (!_headerPrinted)
         PrintHeader();
       // Returning false asks the print loop for another page, which continues from firstError.

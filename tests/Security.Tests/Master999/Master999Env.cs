@@ -22,7 +22,9 @@ namespace Security.Tests.Master999
         public static readonly string[] Tables = { "ImplementationAck", "TransactionResponse", "SegmentErrors", "ElementNotes" };
         private static readonly string[] Keys = { "Type", "DSN", "Database", "Username", "Password", "Tested", "999Ack", "999Transaction",
             "999Segment", "999Element", "999AckFields", "999TransactionFields", "999SegmentFields", "999ElementFields", "ProcessedFiles",
-            "Screen", "Print", "ProcessedFilesDir", "Log", "LastDirectory", "InfoBar", "OutputMode", "NeverCheckForUpdate" };
+            "Screen", "Print", "ProcessedFilesDir", "Log", "LastDirectory", "InfoBar", "OutputMode", "NeverCheckForUpdate", "PrinterName",
+            "ImageFiles", "ImageFormat", "ImageFolder", "MultiImageFile", "Image", "TiffColorDepth", "TiffCompression", "TiffPhotometric",
+            "TiffHorizontalResolution", "TiffVerticalResolution", "UsePdfCompression" };
 
         private static readonly PropertyInfo ChildInstance = typeof(RegistryUtil).GetProperty("_childInstance", BindingFlags.Static | BindingFlags.NonPublic);
         private readonly string _codeSetsPath = DictionariesUtil.filePath;
