@@ -30,6 +30,29 @@ namespace HIPAAUtilities
         private readonly bool _useStandartGraphics;
 
         /// <summary>
+        /// Mono's printer graphics (the only ones with an empty visible clip) place text in points
+        /// whatever the page unit, and size it a third too large (as pixels at 96 dpi), while lines
+        /// and boxes follow the page unit.
+        /// </summary>
+        private readonly bool _textInPoints;
+
+        private const float PRINTER_TEXT_SCALE = 72f / 96f;
+
+        /// <summary>
+        /// Draws text on Mono's printer graphics where millimetre coordinates put it elsewhere.
+        /// </summary>
+        private bool DrawPrinterText(Action<float> draw)
+        {
+            if (!_textInPoints || _pageUnit != GraphicsUnit.Millimeter)
+                return false;
+            var state = _gr.Save();
+            _gr.ScaleTransform(PRINTER_TEXT_SCALE, PRINTER_TEXT_SCALE);
+            draw(POINTS_IN_MM / PRINTER_TEXT_SCALE);
+            _gr.Restore(state);
+            return true;
+        }
+
+        /// <summary>
         /// Points per millimetre, which is 72 / 25.4. For example, 10 mm becomes about 28.35 pt.
         /// </summary>
         private const float POINTS_IN_MM = 2.8346457f;
@@ -84,6 +107,7 @@ namespace HIPAAUtilities
         {
             _gr = gr;
             _useStandartGraphics = true;
+            _textInPoints = gr.VisibleClipBounds.IsEmpty;
             _addToX = 0;
         }
 
@@ -273,7 +297,8 @@ namespace HIPAAUtilities
 
             if (_useStandartGraphics)
             {
-                _gr.DrawString(s, font, brush, newX, y);
+                if (!DrawPrinterText(k => _gr.DrawString(s, font, brush, newX * k, y * k)))
+                    _gr.DrawString(s, font, brush, newX, y);
                 return;
             }
 
@@ -319,7 +344,10 @@ namespace HIPAAUtilities
 
             if (_useStandartGraphics)
             {
-                _gr.DrawString(s, font, brush, newRect, format);
+                // There a layout rectangle draws nothing, so the text is placed by its alignment.
+                if (!DrawPrinterText(k => _gr.DrawString(s, font, brush, newRect.X * k +
+                        (newRect.Width * k - _gr.MeasureString(s, font).Width) * (int)format.Alignment / 2, newRect.Y * k)))
+                    _gr.DrawString(s, font, brush, newRect, format);
                 return;
             }
 

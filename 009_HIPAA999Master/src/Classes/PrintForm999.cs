@@ -70,6 +70,7 @@ namespace HIPAA999Master.Classes
       {
       SetFonts();
       firstError = 0;
+      _headerPrinted = false;
       }
 
     protected void DrawLabel(string text, float posX)
@@ -114,7 +115,6 @@ namespace HIPAA999Master.Classes
     public void SetRecord(Ack999 ack)
       {
       _record = ack;
-      _headerPrinted = false;
       }
 
     /// <summary>
@@ -151,7 +151,8 @@ namespace HIPAA999Master.Classes
     private void PrintHeader()
       {
       StringFormat stringFormat = new StringFormat {Alignment = StringAlignment.Center};
-      // The header is drawn only on a record's first page; SetRecord clears _headerPrinted.
+      // The header is drawn only on a record's first page; BeginPrint clears _headerPrinted for
+      // each output of the record (printer and image both draw it).
       oPrinter.DrawString("Implementation Acknowledgment", new Font("Arial", 16, FontStyle.Bold), PaintBrush,
                           new RectangleF(8, 6, 200, 9), stringFormat);
       oPrinter.DrawLine(new Pen(PaintBrush), 8, 15, 208, 15);

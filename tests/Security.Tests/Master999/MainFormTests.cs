@@ -23,7 +23,7 @@ namespace Security.Tests.Master999
             return item;
         }
 
-        private static void Run(Frm999Main form, string file, string output)
+        internal static void Run(Frm999Main form, string file, string output)
         {
             var presenter = (MainFormPresenter)typeof(Frm999Main).GetField("_presenter", System.Reflection.BindingFlags.Instance |
                 System.Reflection.BindingFlags.NonPublic).GetValue(form);

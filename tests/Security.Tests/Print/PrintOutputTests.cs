@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using BitMiracle.LibTiff.Classic;
 using HIPAA999Master;
 using HIPAA999Master.Classes;
@@ -44,6 +45,13 @@ namespace Security.Tests.Print
         {
             using (var document = PdfReader.Open(path, PdfDocumentOpenMode.Import))
                 return document.PageCount;
+        }
+
+        private static string PdfText(string path)
+        {
+            using (var pdfToText = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "\"" + path + "\" -")
+                                   { UseShellExecute = false, RedirectStandardOutput = true }))
+                return pdfToText.StandardOutput.ReadToEnd();
         }
 
         /// <summary>
@@ -104,6 +112,7 @@ namespace Security.Tests.Print
                     printed = PrintedFiles(before, 2);
                     Assert.Equal(2, printed.Count);
                     Assert.All(printed, file => Assert.Equal(1, PdfPages(file)));
+                    Assert.All(printed, file => Assert.Contains("Implementation Acknowledgment", PdfText(file)));
                 }
                 finally
                 {
@@ -175,13 +184,57 @@ namespace Security.Tests.Print
                 var printed = new List<string>();
                 try
                 {
-                    RunCommandLine(LongAck(env, 30) + ",PI");
+                    // The header and 18 segment boxes fill the first page, 22 boxes each further
+                    // page.
+                    RunCommandLine(LongAck(env, 41) + ",PI");
 
                     var pdf = Images(env, "pdf").Single();
                     Assert.Equal("long.pdf", Path.GetFileName(pdf));
-                    Assert.Equal(2, PdfPages(pdf));
+                    Assert.Equal(3, PdfPages(pdf));
                     printed = PrintedFiles(before, 1);
-                    Assert.Equal(2, PdfPages(printed.Single()));
+                    Assert.Equal(3, PdfPages(printed.Single()));
+                }
+                finally
+                {
+                    printed.ForEach(File.Delete);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheWindowSelectsThePrinterRunsWithPrinterAndImageFileAndShowsTheImages()
+        {
+            using (var env = new Master999Env(true))
+            using (var form = new Frm999Main())
+            using (var watcher = new DialogWatcher(form))
+            {
+                SetImageOptions(env, "TIFF");
+                var viewed = new List<string>();
+                watcher.Act = window =>
+                {
+                    if (window is FrmImageViewer)
+                        viewed.AddRange(((ListBox)window.Controls.Find("lstFiles", true)[0]).Items.Cast<string>().Select(Path.GetFileName));
+                    // The print dialog takes its printer when its OK button is pressed.
+                    var ok = window.AcceptButton as Button;
+                    ok?.PerformClick();
+                    return ok == null;
+                };
+                var before = Directory.GetFiles(CupsPdfOut);
+                var printed = new List<string>();
+                try
+                {
+                    form.Show();
+                    MainFormTests.MenuItem(form, "File", "Select Printer").PerformClick();
+                    Assert.Equal("PDF", env.Reg.RegistryValue("PrinterName"));
+
+                    MainFormTests.Run(form, env.CopySample(), "optPrinter");
+                    printed = PrintedFiles(before, 2);
+                    Assert.Equal(2, printed.Count);
+
+                    MainFormTests.Run(form, env.CopySample(), "optFile");
+                    MainFormTests.MenuItem(form, "Image", "Image Viewer").PerformClick();
+                    Assert.True(Master999Env.WaitFor(() => viewed.Count > 0, 10), string.Join("\n", watcher.Seen));
+                    Assert.Equal(new[] { "ack.tif" }, viewed);
                 }
                 finally
                 {
