@@ -30,24 +30,23 @@ namespace HIPAAUtilities
         private readonly bool _useStandartGraphics;
 
         /// <summary>
-        /// Mono's printer graphics (the only ones with an empty visible clip) place text in points
-        /// whatever the page unit, and size it a third too large (as pixels at 96 dpi), while lines
-        /// and boxes follow the page unit.
+        /// Mono's GDI+ places text in device units whatever the page unit (points on its printer
+        /// graphics, the only ones with an empty visible clip; pixels on images) and sizes it as
+        /// at 96 dpi, while lines and boxes follow the page unit. 0 elsewhere.
         /// </summary>
-        private readonly bool _textInPoints;
-
-        private const float PRINTER_TEXT_SCALE = 72f / 96f;
+        private readonly float _monoTextDpi;
 
         /// <summary>
-        /// Draws text on Mono's printer graphics where millimetre coordinates put it elsewhere.
+        /// Draws text in millimetres on Mono's graphics; draw gets the factor from millimetres to
+        /// the 96 dpi units that the text is then drawn in.
         /// </summary>
-        private bool DrawPrinterText(Action<float> draw)
+        private bool DrawMonoText(Action<float> draw)
         {
-            if (!_textInPoints || _pageUnit != GraphicsUnit.Millimeter)
+            if (_monoTextDpi == 0 || _pageUnit != GraphicsUnit.Millimeter)
                 return false;
             var state = _gr.Save();
-            _gr.ScaleTransform(PRINTER_TEXT_SCALE, PRINTER_TEXT_SCALE);
-            draw(POINTS_IN_MM / PRINTER_TEXT_SCALE);
+            _gr.ScaleTransform(_monoTextDpi / 96, _monoTextDpi / 96);
+            draw(96 / 25.4f);
             _gr.Restore(state);
             return true;
         }
@@ -107,7 +106,7 @@ namespace HIPAAUtilities
         {
             _gr = gr;
             _useStandartGraphics = true;
-            _textInPoints = gr.VisibleClipBounds.IsEmpty;
+            _monoTextDpi = Type.GetType("Mono.Runtime") == null ? 0 : gr.VisibleClipBounds.IsEmpty ? 72 : gr.DpiX;
             _addToX = 0;
         }
 
@@ -297,7 +296,7 @@ namespace HIPAAUtilities
 
             if (_useStandartGraphics)
             {
-                if (!DrawPrinterText(k => _gr.DrawString(s, font, brush, newX * k, y * k)))
+                if (!DrawMonoText(k => _gr.DrawString(s, font, brush, newX * k, y * k)))
                     _gr.DrawString(s, font, brush, newX, y);
                 return;
             }
@@ -344,8 +343,9 @@ namespace HIPAAUtilities
 
             if (_useStandartGraphics)
             {
-                // There a layout rectangle draws nothing, so the text is placed by its alignment.
-                if (!DrawPrinterText(k => _gr.DrawString(s, font, brush, newRect.X * k +
+                // On Mono's printer graphics a layout rectangle draws nothing, so the text is placed
+                // by its alignment.
+                if (!DrawMonoText(k => _gr.DrawString(s, font, brush, newRect.X * k +
                         (newRect.Width * k - _gr.MeasureString(s, font).Width) * (int)format.Alignment / 2, newRect.Y * k)))
                     _gr.DrawString(s, font, brush, newRect, format);
                 return;
