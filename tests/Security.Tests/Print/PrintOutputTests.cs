@@ -17,7 +17,8 @@ using Xunit;
 namespace Security.Tests.Print
 {
     /// <summary>
-    /// The 999 Master's print and image jobs, run as the command line joins them (path,options).
+    /// The 999 Master's print and image jobs, run as the command line joins them (path,options) and
+    /// from the main window.
     /// </summary>
     public class PrintOutputTests
     {
@@ -213,7 +214,13 @@ namespace Security.Tests.Print
                 watcher.Act = window =>
                 {
                     if (window is FrmImageViewer)
-                        viewed.AddRange(((ListBox)window.Controls.Find("lstFiles", true)[0]).Items.Cast<string>().Select(Path.GetFileName));
+                    {
+                        var files = (ListBox)window.Controls.Find("lstFiles", true)[0];
+                        viewed.AddRange(files.Items.Cast<string>().Select(Path.GetFileName));
+                        files.SelectedIndex = 0;
+                        Master999Env.Invoke(window, "LstFiles_DoubleClick", files, EventArgs.Empty);
+                        viewed.Add(window.Controls.Find("lblPage", true)[0].Text);
+                    }
                     // The print dialog takes its printer when its OK button is pressed.
                     var ok = window.AcceptButton as Button;
                     ok?.PerformClick();
@@ -234,7 +241,7 @@ namespace Security.Tests.Print
                     MainFormTests.Run(form, env.CopySample(), "optFile");
                     MainFormTests.MenuItem(form, "Image", "Image Viewer").PerformClick();
                     Assert.True(Master999Env.WaitFor(() => viewed.Count > 0, 10), string.Join("\n", watcher.Seen));
-                    Assert.Equal(new[] { "ack.tif" }, viewed);
+                    Assert.Equal(new[] { "ack.tif", "Page 1 of 2" }, viewed);
                 }
                 finally
                 {
