@@ -72,7 +72,7 @@ namespace DynamicArrayNamespace
             return OconvStr(new DynamicArrayElement(this, position).StringValue, conversion);
         }
 
-        public static string IconvStr(string value, string conversion)
+        private static string IconvStr(string value, string conversion)
         {
             value = (value ?? "").Trim();
             if (value == "")
@@ -82,8 +82,6 @@ namespace DynamicArrayNamespace
             switch (conversion)
             {
                 case "D":
-                case "D4/":
-                case "YYYYMMDD":
                     DateTime date;
                     if (DateTime.TryParseExact(value, new[] { "yyyyMMdd", "MM/dd/yyyy" }, EngCulture, DateTimeStyles.None, out date)
                         || DateTime.TryParse(value, EngCulture, DateTimeStyles.AllowWhiteSpaces, out date))
@@ -92,7 +90,6 @@ namespace DynamicArrayNamespace
                     }
                     return "";
                 case "MT":
-                case "MTS":
                     TimeSpan time;
                     if (TimeSpan.TryParse(value, EngCulture, out time) && time < TimeSpan.FromDays(1))
                     {
@@ -104,7 +101,6 @@ namespace DynamicArrayNamespace
                     }
                     return "";
                 case "MR2":
-                case "MR2-EDI":
                     decimal amount;
                     if (decimal.TryParse(value, NumberStyles.Number, EngCulture, out amount))
                     {
