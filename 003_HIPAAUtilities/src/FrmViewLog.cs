@@ -7,7 +7,7 @@ namespace HIPAAUtilities
 {
     /// <summary>
     /// Shows the daily log file of the chosen day, as LogUtil writes it:
-    /// Logs\year\month name\yyyyMMdd.log under the program's data folder.
+    /// Logs\year\month name\yyyyMMdd.log under the program's data folder, or beside the program.
     /// </summary>
     public class FrmViewLog : Form
     {
@@ -24,8 +24,10 @@ namespace HIPAAUtilities
         {
             InitializeComponent();
             _helpFile = helpFile;
+            // LogUtil writes beside the program when the program's data folder does not exist.
+            string dataFolder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\HIPAASuite\\" + Application.ProductName;
             _logFolder = !string.IsNullOrEmpty(logFolder) ? logFolder
-                : Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\HIPAASuite\\" + Application.ProductName + "\\Logs";
+                : (Directory.Exists(dataFolder) ? dataFolder : Application.StartupPath) + "\\Logs";
             btnHelp.Visible = !string.IsNullOrEmpty(helpFile);
             ShowDay(DateTime.Today);
         }

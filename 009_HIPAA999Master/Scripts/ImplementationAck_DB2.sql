@@ -24,7 +24,7 @@ CREATE TABLE ImplementationAck (
     InterchangeReceiverIDType VARCHAR(2),
     InterchangeReceiverID VARCHAR(15),
     InterchangeDate DATE,
-    InterchangeTime TIME,
+    InterchangeTime VARCHAR(8),
     InterchangeControlNo VARCHAR(9),
     AckRequested VARCHAR(1),
     AppSenderCode VARCHAR(15),

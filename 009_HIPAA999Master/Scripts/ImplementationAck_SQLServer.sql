@@ -24,7 +24,7 @@ CREATE TABLE ImplementationAck (
     [InterchangeReceiverIDType] varchar(2) NULL,
     [InterchangeReceiverID] varchar(15) NULL,
     [InterchangeDate] date NULL,
-    [InterchangeTime] time NULL,
+    [InterchangeTime] varchar(8) NULL,
     [InterchangeControlNo] varchar(9) NULL,
     [AckRequested] varchar(1) NULL,
     [AppSenderCode] varchar(15) NULL,

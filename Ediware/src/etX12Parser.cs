@@ -58,7 +58,8 @@ namespace Ediware
                 // Line breaks and blanks between segments are skipped.
                 while (position < text.Length && char.IsWhiteSpace(text[position])) position++;
                 PercentDone = position >= text.Length ? 100 : (int)(100L * position / text.Length);
-                if (position >= text.Length) break;
+                // A text without any segment reaches the missing-ISA error below.
+                if (position >= text.Length && Configuration.DetectSeparators) break;
                 // Every interchange brings its own separators.
                 if (string.CompareOrdinal(text, position, "ISA", 0, 3) == 0) DetectSeparators(text, position);
                 if (!Configuration.DetectSeparators)

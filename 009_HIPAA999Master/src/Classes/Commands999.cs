@@ -37,6 +37,11 @@ namespace HIPAA999Master.Classes
          
             _log.WithoutMessage = false;
             _prnt = new PrintProcessor(_log, false);
+
+            if (!LogUtil.FormIsVisible)
+            {
+                new Dictionaries999(null);
+            }
         }
 
         #region public methods

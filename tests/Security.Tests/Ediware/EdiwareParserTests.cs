@@ -165,13 +165,15 @@ namespace Security.Tests
             Assert.Equal("raw IEA", log.Last());
         }
 
-        [Fact]
-        public void TextWithoutAnIsaRaisesOneErrorAndNoSegments()
+        [Theory]
+        [InlineData("GS*HS*SUBMITTER*PAYER~ST*270*0001~")]
+        [InlineData("")]
+        public void TextWithoutAnIsaRaisesOneErrorAndNoSegments(string text)
         {
             var parser = new etX12Parser();
             var log = Record(parser);
 
-            parser.ParseString("GS*HS*SUBMITTER*PAYER~ST*270*0001~");
+            parser.ParseString(text);
 
             Assert.Equal(new[] { "error ISA 3" }, log);
             Assert.False(parser.Configuration.DetectSeparators);

@@ -26,7 +26,7 @@ namespace Security.Tests.Master999
             {
                 env.SaveConnection();
                 env.CreateTables();
-                env.SaveAllFields();
+                env.SaveAllFields(true);
 
                 RunCommandLine(env.CopySample() + ",X");
 
@@ -45,6 +45,9 @@ namespace Security.Tests.Master999
                 Assert.Equal(new[] { "8:0:XX", "5:1:ZZ", "3:0:20241399" },
                     elements.Rows.Cast<System.Data.DataRow>().Select(r => r["ElementPosition"] + ":" + r["ComponentDataElementPos"] + ":" + r["CopyOfElement"]));
                 Assert.Equal(segments.Rows[1]["ID"], elements.Rows[1]["Segment_ID"]);
+                // Database > Show Ack reads a stored ack back, its optional ISA fields included
+                var shown = new SQLExport999().ReadAck(acks.Rows[0]["ID"].ToString());
+                Assert.Equal(new TimeSpan(12, 30, 0), shown.InterchangeTime);
             }
         }
 

@@ -46,12 +46,11 @@ namespace Security.Tests.Master999
             Reg["ProcessedFiles"] = "Leave";
             Folder = Path.Combine(Path.GetTempPath(), "m999-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
-            if (window)
-            {
-                // The main window reads the code lists from the program's data folder.
-                Directory.CreateDirectory(CodeSetsFolder);
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration", "AckCodeSets.xml"), CodeSets, true);
-            }
+            // The main window and the command line read the code lists from the program's data
+            // folder, each loading them afresh.
+            Directory.CreateDirectory(CodeSetsFolder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration", "AckCodeSets.xml"), CodeSets, true);
+            Dictionaries999.Status = null;
         }
 
         /// <summary>
@@ -102,15 +101,20 @@ namespace Security.Tests.Master999
         }
 
         /// <summary>
-        /// The field maps as the connection setup saves them with every field selected.
+        /// The field maps as the connection setup saves them with every field selected, and the
+        /// optional file level fields when asked.
         /// </summary>
-        public void SaveAllFields()
+        public void SaveAllFields(bool optionalFields = false)
         {
             using (var setup = new Frm999SQLSetup())
             {
                 setup.Show();
                 foreach (var tree in new[] { "tvwHeader", "tvwTransaction", "tvwSegment", "tvwElement" })
                     SQLSetupUtil.SelectAll((TreeView)setup.Controls.Find(tree, true)[0]);
+                var optional = ((TreeView)setup.Controls.Find("tvwHeader", true)[0]).Nodes["AddiFileData"];
+                if (optionalFields)
+                    foreach (TreeNode node in optional.Nodes.Cast<TreeNode>().Prepend(optional))
+                        node.Checked = true;
                 Invoke(setup, "SaveFields");
             }
         }

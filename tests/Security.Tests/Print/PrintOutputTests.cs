@@ -114,6 +114,8 @@ namespace Security.Tests.Print
                     Assert.Equal(2, printed.Count);
                     Assert.All(printed, file => Assert.Equal(1, PdfPages(file)));
                     Assert.All(printed, file => Assert.Contains("Implementation Acknowledgment", PdfText(file)));
+                    // the statuses with their descriptions from the code lists, as on screen
+                    Assert.Contains(printed, file => PdfText(file).Contains("Partially Accepted"));
                 }
                 finally
                 {
