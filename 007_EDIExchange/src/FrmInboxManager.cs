@@ -1,6 +1,5 @@
 using HIPAABase;
 using HIPAAUtilities;
-using HipaaCustomControls.GroupProgress;
 using System;
 using System.IO;
 using System.Windows.Forms;

@@ -5,18 +5,13 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using EdiFramework;
 using EDI_Exchange.Classes;
 using Ediware.HipaaUtilities;
 using Ediware.HipaaUtilities.Entities;
-using EDI_Exchange.Utilities.FTP;
 using HIPAABase;
 using HIPAABase.License;
 using HIPAAEntities.Source;
 using HIPAAUtilities;
-using HIPAAUtilities.Files.Validation;
-using HIPAAUtilities.Naming;
-using HIPAAUtilities.Web.Status;
 using File = System.IO.File;
 using MessageBox = System.Windows.Forms.MessageBox;
 

@@ -1,5 +1,4 @@
 using Ediware;
-using EDI_Exchange.Exceptions;
 using Edidev.FrameworkEDI;
 using HIPAABase.License;
 using HIPAAEntities;
@@ -400,7 +399,7 @@ namespace EDI_Exchange.Classes
                 ? !ErrorsFound && !WarningsFound && !ParseErrorsFound && InterChangeTailFound 
                 : !ParseErrorsFound;
         }
-        public bool ProcessOutgoingString(string strToTest, List<Offset> offsets)
+        public bool ProcessOutgoingString(string strToTest, List<Offset> offsets = null)
         {
             // Without a loaded SEF, or when outgoing checks are off, the string passes unchecked.
             if (!_sefFileLoaded) return true;

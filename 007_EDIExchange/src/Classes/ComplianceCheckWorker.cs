@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using HIPAABase;
-using HIPAABase.ClassHelper;
 
 namespace EDI_Exchange.Classes
 {

@@ -260,7 +260,7 @@ namespace EDI_Exchange.Classes
       return true;
     }
 
-    public static Chilkat.Ftp2 GetFtpObject(bool enableEvents)
+    public static Chilkat.Ftp2 GetFtpObject(bool enableEvents = false)
     {
       Chilkat.Ftp2 ftp = new Chilkat.Ftp2();
       ftp.UnlockComponent("YOUR_CHILKAT_UNLOCK_CODE");
@@ -268,7 +268,7 @@ namespace EDI_Exchange.Classes
       return ftp;
     }
 
-    public static Chilkat.SFtp GetSftpObject(bool enableEvents)
+    public static Chilkat.SFtp GetSftpObject(bool enableEvents = false)
     {
       Chilkat.SFtp sftp = new Chilkat.SFtp();
       sftp.UnlockComponent("YOUR_CHILKAT_UNLOCK_CODE");

@@ -26,7 +26,8 @@ namespace EDI_Exchange.Classes
         PdfPage page = AddPage(pdfDocument, ref gfx, out linesCount, out yPoint);
         int maxLinesPerPage = 62;
 
-        XFont font = new XFont("Microsoft Sans Serif", 9, XFontStyle.Bold);
+        PdfSharp.Fonts.GlobalFontSettings.FontResolver = PdfSharp.Fonts.GlobalFontSettings.FontResolver ?? new HIPAAUtilities.Print.FontConfigFontResolver();
+        XFont font = new XFont("Microsoft Sans Serif", 9, XFontStyleEx.Bold);
 
         foreach (string line in lines)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using EDI_Exchange.Forms;
 using HIPAAUtilities;
 using DynamicArrayNamespace;
 using System.IO;

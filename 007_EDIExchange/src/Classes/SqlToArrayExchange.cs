@@ -12,7 +12,6 @@ using DynamicArrayNamespace;
 using HIPAABase.Messages;
 using HIPAAUtilities;
 using HIPAAUtilities.Database;
-using EDI_Exchange.Classes.Log;
 using EDI_Exchange.Classes.FileNames;
 
 
@@ -1517,7 +1516,7 @@ namespace EDI_Exchange.Classes {
         /// cannot be written. Errors from the warning inserts are logged but do not change the
         /// result.
         /// </summary>
-        public bool WriteInTransLog(string recordId, DynamicArray record, string[] warnings, bool showMessageTableNotExists) {
+        public bool WriteInTransLog(string recordId, DynamicArray record, string[] warnings = null, bool showMessageTableNotExists = true) {
             try {
                 recordId = recordId.Trim();
                 // A record id of just "*" is what an empty trading partner and an empty file name
