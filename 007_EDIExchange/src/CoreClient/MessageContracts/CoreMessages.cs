@@ -763,5 +763,22 @@ namespace EDI_Exchange.CoreClient.MessageContracts
         private string errorMessage;
     }
 
+    /// <summary>
+    /// Acknowledgement of retrieved batch results; the same fields as a batch submission, under its
+    /// own envelope element.
+    /// </summary>
+    [MessageContract(WrapperName = "COREEnvelopeBatchResultsAckSubmission", WrapperNamespace = "http://www.caqh.org/SOAP/WSDL/CORERule2.2.0.xsd")]
+    public class BatchResultsAckSubmissionMessage : BatchSubmissionMessage
+    {
+    }
+
+    /// <summary>
+    /// Response to the results acknowledgement; the same fields as the submission response.
+    /// </summary>
+    [MessageContract(WrapperName = "COREEnvelopeBatchResultsAckSubmissionResponse", WrapperNamespace = "http://www.caqh.org/SOAP/WSDL/CORERule2.2.0.xsd")]
+    public class BatchResultsAckSubmissionResponseMessage : BatchSubmissionResponseMessage
+    {
+    }
+
     #endregion
 }

@@ -1,0 +1,8 @@
+using System.ServiceModel;
+
+namespace EDI_Exchange.SOAP11
+{
+    public interface RealTimeInterfaceChannel : RealTimeInterface, IClientChannel
+    {
+    }
+}

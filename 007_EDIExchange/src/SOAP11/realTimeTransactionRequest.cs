@@ -1,0 +1,20 @@
+using System.ServiceModel;
+
+namespace EDI_Exchange.SOAP11
+{
+    [MessageContract(WrapperName = "realTimeTransaction", WrapperNamespace = "http://www.caqh.org/SOAP/WSDL/", IsWrapped = true)]
+    public class realTimeTransactionRequest
+    {
+        [MessageBodyMember(Namespace = "", Order = 0)]
+        public CORERealTimeRequest request;
+
+        public realTimeTransactionRequest()
+        {
+        }
+
+        public realTimeTransactionRequest(CORERealTimeRequest request)
+        {
+            this.request = request;
+        }
+    }
+}
