@@ -2,6 +2,7 @@ using HIPAAUtilities;
 using HIPAAUtilities.Database;
 using Microsoft.Win32;
 using System;
+using System.Data;
 using System.Data.Common;
 using System.Windows.Forms;
 

@@ -85,7 +85,7 @@ namespace EDI_Exchange.Classes.FileNames
             var result = "";
             var useStandartComposition = true;
             // Any version other than Version5010 is labelled "4010".
-            var currentVerStr = createStr.FileVersion == CreateFiles.EDIVersion.Version5010
+            var currentVerStr = createStr.FileVersion == HIPAAUtilities.CreateFiles.EDIVersion.Version5010
                 ? "5010"
                 : "4010";
             if (EdiExchange.EdiExchangeIsUsed && mitemTradingPartner != null)
