@@ -12,14 +12,14 @@ namespace EDI_Exchange.SOAP11
         private string payloadTypeField;
         private string payloadField;
 
-        [XmlElement(Form = XmlSchemaForm.Unqualified, Order = 0)]
+        [XmlElement(Form = XmlSchemaForm.Unqualified)]
         public string payloadType
         {
             get { return payloadTypeField; }
             set { payloadTypeField = value; }
         }
 
-        [XmlElement(Form = XmlSchemaForm.Unqualified, Order = 1)]
+        [XmlElement(Form = XmlSchemaForm.Unqualified)]
         public string payload
         {
             get { return payloadField; }

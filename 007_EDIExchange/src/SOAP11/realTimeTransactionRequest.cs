@@ -5,7 +5,7 @@ namespace EDI_Exchange.SOAP11
     [MessageContract(WrapperName = "realTimeTransaction", WrapperNamespace = "http://www.caqh.org/SOAP/WSDL/", IsWrapped = true)]
     public class realTimeTransactionRequest
     {
-        [MessageBodyMember(Namespace = "", Order = 0)]
+        [MessageBodyMember(Namespace = "http://www.caqh.org/SOAP/WSDL/", Order = 0)]
         public CORERealTimeRequest request;
 
         public realTimeTransactionRequest()
