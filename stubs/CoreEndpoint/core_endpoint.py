@@ -8,8 +8,10 @@ Every reply is built from the request: a 270 gets a 271 (276 -> 277, 278 -> 278)
 ISA/GS/ST/BHT with sender and receiver swapped; a batch is kept under its PayloadID so that its
 999 acknowledgement and its results can be retrieved later.
 Start: python3 stubs/CoreEndpoint/core_endpoint.py 8090   (GET / answers "ready")
+       python3 stubs/CoreEndpoint/core_endpoint.py 8443 cert.pem key.pem   (https, which SOAP 1.1 needs)
 """
 import re
+import ssl
 import sys
 import uuid
 from datetime import datetime, timezone
@@ -223,4 +225,9 @@ class Handler(BaseHTTPRequestHandler):
 
 
 if __name__ == "__main__":
-    ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), Handler).serve_forever()
+    server = ThreadingHTTPServer(("127.0.0.1", int(sys.argv[1])), Handler)
+    if len(sys.argv) > 3:
+        context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+        context.load_cert_chain(sys.argv[2], sys.argv[3])
+        server.socket = context.wrap_socket(server.socket, server_side=True)
+    server.serve_forever()
