@@ -65,8 +65,8 @@ namespace EDI_Exchange.Classes.FileNames
             var fileNameWithoutExt = CreateFileName(fileID, mitemTradingPartner, mitemCompany, createStr, _fileType);
             var fileExt = CustomFileNaming.GetFileExtension(mitemTradingPartner, _fileType);
             FileName = CreateUtil.CheckFileName(Path.Combine(OutboxDir, fileNameWithoutExt), fileExt);
-            // Becomes relative only when FileName starts with OutboxDir plus one backslash.
-            ShortFileName = FileName.Replace(OutboxDir + "\\", "");
+            // Becomes relative only when FileName starts with OutboxDir plus one separator.
+            ShortFileName = FileName.Replace(OutboxDir + Path.DirectorySeparatorChar, "");
             return true;
         }
 
