@@ -1,7 +1,5 @@
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using System.ServiceModel.Description;
-using System.ServiceModel.Dispatcher;
 using HIPAAUtilities;
 
 namespace EDI_Exchange.CoreClient
@@ -10,7 +8,7 @@ namespace EDI_Exchange.CoreClient
     /// Writes each CORE request and reply of a channel to the real-time log under the payload ID.
     /// Without a DBHelper nothing is written.
     /// </summary>
-    public class LoggingBehaviour : IEndpointBehavior, IClientMessageInspector
+    public class LoggingBehaviour : ClientInspectorBehavior
     {
         private readonly DBHelper helper;
         private readonly string payloadID;
@@ -21,30 +19,13 @@ namespace EDI_Exchange.CoreClient
             this.payloadID = payloadID;
         }
 
-        public void AddBindingParameters(ServiceEndpoint endpoint, BindingParameterCollection bindingParameters)
-        {
-        }
-
-        public void ApplyClientBehavior(ServiceEndpoint endpoint, ClientRuntime clientRuntime)
-        {
-            clientRuntime.MessageInspectors.Add(this);
-        }
-
-        public void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
-        {
-        }
-
-        public void Validate(ServiceEndpoint endpoint)
-        {
-        }
-
-        public object BeforeSendRequest(ref Message request, IClientChannel channel)
+        public override object BeforeSendRequest(ref Message request, IClientChannel channel)
         {
             request = WriteToLog(request, "CORE Request");
             return null;
         }
 
-        public void AfterReceiveReply(ref Message reply, object correlationState)
+        public override void AfterReceiveReply(ref Message reply, object correlationState)
         {
             reply = WriteToLog(reply, "CORE Reply");
         }
