@@ -39,7 +39,7 @@ namespace EDI_Exchange
             if (_isOutbox)
             {
                 Text = "Trading Partner's FTP Outbox Folders";
-                lblHint.Text = "Folders on the trading partner's server that are checked for files to download.";
+                lblHint.Text = "Remote folders that are checked for files to download.";
                 colFileTypes.Visible = false;
                 foreach (string folder in FolderSettings.Split(';').Where(f => !string.IsNullOrWhiteSpace(f)))
                 {
@@ -171,7 +171,7 @@ namespace EDI_Exchange
             lblHint.Name = "lblHint";
             lblHint.Size = new Size(456, 24);
             lblHint.TabIndex = 4;
-            lblHint.Text = "Folders on the trading partner's server that receive files of the given types (e.g. 835,837).";
+            lblHint.Text = "Remote folders that receive files of the given types (e.g. 835,837).";
             // 
             // btnTest
             // 
