@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using EDI_Exchange.Classes;
+using HIPAAUtilities;
+using HIPAAUtilities.Database;
 
 namespace Security.Tests.EdiExchange
 {
@@ -38,6 +41,37 @@ namespace Security.Tests.EdiExchange
             Directory.CreateDirectory(folder);
             this[key] = folder;
             return folder;
+        }
+
+        /// <summary>
+        /// The tables (table name, script name) that the database lacks: other runs on this machine may hold the same
+        /// tables, so a test makes and drops only those it had to make, and removes just its own rows.
+        /// </summary>
+        public static string[][] MissingTables(params string[][] tables)
+        {
+            var db = new DatabaseUtil(true, true, true);
+            try
+            {
+                db.OpenSQLConnection(new DatabaseSettings(DatabaseUtil.GetDbTypes(true, true, true)["ODBC"], "Security", "security", "security", "security", false, ""));
+                return tables.Where(table => !TableExists(db, table[0])).ToArray();
+            }
+            finally
+            {
+                db.CloseConnection();
+            }
+        }
+
+        private static bool TableExists(DatabaseUtil db, string table)
+        {
+            try
+            {
+                db.ExecuteCommand("SELECT 1 FROM " + table + " WHERE 1=0");
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         public void Dispose()
