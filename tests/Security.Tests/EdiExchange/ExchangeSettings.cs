@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using EDI_Exchange.Classes;
+using HIPAABase.License;
 using HIPAAUtilities;
 using HIPAAUtilities.Database;
 
@@ -15,6 +16,7 @@ namespace Security.Tests.EdiExchange
     public sealed class ExchangeSettings : IDisposable
     {
         private readonly Dictionary<string, object> _saved = new Dictionary<string, object>();
+        private bool _licensed;
 
         public ExchangeSettings()
         {
@@ -32,6 +34,16 @@ namespace Security.Tests.EdiExchange
                     _saved[key] = Registry.GetRegistryWrapper()[key];
                 Registry.GetRegistryWrapper()[key] = value;
             }
+        }
+
+        /// <summary>
+        /// The Eligibility Responder's licence as its start builds it (refused: the EDI Exchange is not licensed), the
+        /// program that the exchange's jobs run in.
+        /// </summary>
+        public void License()
+        {
+            _licensed = true;
+            ProgramLicenseCreator.License270(new HIPAABase.RecordingLog(false), new HIPAABase.TestRegistry("HIPAA Eligibility Responder"));
         }
 
         /// <summary>Makes a folder under the root and stores it as the setting of that name.</summary>
@@ -78,6 +90,8 @@ namespace Security.Tests.EdiExchange
         {
             foreach (var saved in _saved)
                 Registry.GetRegistryWrapper()[saved.Key] = saved.Value;
+            if (_licensed)
+                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\HIPAAsuite\HIPAAEligibilityResponder", false);
             Directory.Delete(Root, true);
         }
     }

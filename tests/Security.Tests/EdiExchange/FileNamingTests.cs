@@ -24,6 +24,8 @@ namespace Security.Tests.EdiExchange
         {
             using (var settings = new ExchangeSettings())
             {
+                settings.License();
+                settings["EdiExchangeChecked"] = "True";
                 var createStr = new OutgoingString { TradingPartnerID = "ISSUE12TP", DateToUse = new DateTime(2024, 12, 9), FileVersion = EDIVersion.Version5010, InterchangeID = "000000001" };
                 var creator = new FileNameCreator("270", "", "", settings.Root);
 

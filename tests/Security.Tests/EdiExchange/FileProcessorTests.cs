@@ -1,6 +1,5 @@
 using System.IO;
 using EDI_Exchange.Classes;
-using HIPAABase.License;
 using Security.Tests.Database;
 using Xunit;
 
@@ -19,7 +18,7 @@ namespace Security.Tests.EdiExchange
             using (new MariaDbSettings())
             using (var settings = new ExchangeSettings())
             {
-                ProgramLicenseCreator.License270(new HIPAABase.RecordingLog(false), new HIPAABase.TestRegistry("HIPAA Eligibility Responder"));
+                settings.License();
                 settings["EdiExchangeChecked"] = "True";
                 settings["SearchForAnotherProgram"] = "False";
                 string inbox = settings.Folder("Inbox");
@@ -27,22 +26,16 @@ namespace Security.Tests.EdiExchange
                 settings.Folder("Outbox");
                 settings.Folder("Processed");
                 File.WriteAllText(Path.Combine(inbox, "issue12-unknown.270"), Eligibility270);
-                try
-                {
-                    // FileProcessor.ScanFile first lists the SEF files embedded in the entry program, which a test host
-                    // lacks; this is the check it then runs on the file, named as the inbox scan names it
-                    string newFilePath;
-                    using (var check = new ComplianceCheck())
-                        Assert.False(check.ProcessFileFromInboxManager(inbox + "\\issue12-unknown.270", null, out newFilePath));
 
-                    Assert.Equal(suspense + "\\270\\issue12-unknown.270", newFilePath);
-                    Assert.True(File.Exists(Path.Combine(suspense, "270", "issue12-unknown.270")));
-                    Assert.False(File.Exists(Path.Combine(inbox, "issue12-unknown.270")));
-                }
-                finally
-                {
-                    Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\HIPAAsuite\HIPAAEligibilityResponder", false);
-                }
+                // FileProcessor.ScanFile first lists the SEF files embedded in the entry program, which a test host
+                // lacks; this is the check it then runs on the file, named as the inbox scan names it
+                string newFilePath;
+                using (var check = new ComplianceCheck())
+                    Assert.False(check.ProcessFileFromInboxManager(inbox + "\\issue12-unknown.270", null, out newFilePath));
+
+                Assert.Equal(suspense + "\\270\\issue12-unknown.270", newFilePath);
+                Assert.True(File.Exists(Path.Combine(suspense, "270", "issue12-unknown.270")));
+                Assert.False(File.Exists(Path.Combine(inbox, "issue12-unknown.270")));
             }
         }
     }
