@@ -274,10 +274,9 @@ namespace EDI_Exchange
             txtRequest.Location = new Point(12, 104);
             txtRequest.Multiline = true;
             txtRequest.Name = "txtRequest";
-            txtRequest.ScrollBars = ScrollBars.Both;
+            txtRequest.ScrollBars = ScrollBars.Vertical;
             txtRequest.Size = new Size(596, 130);
             txtRequest.TabIndex = 8;
-            txtRequest.WordWrap = false;
             // 
             // btnSend
             // 
@@ -306,10 +305,9 @@ namespace EDI_Exchange
             txtResponse.Multiline = true;
             txtResponse.Name = "txtResponse";
             txtResponse.ReadOnly = true;
-            txtResponse.ScrollBars = ScrollBars.Both;
+            txtResponse.ScrollBars = ScrollBars.Vertical;
             txtResponse.Size = new Size(596, 150);
             txtResponse.TabIndex = 11;
-            txtResponse.WordWrap = false;
             // 
             // btnClose
             // 
