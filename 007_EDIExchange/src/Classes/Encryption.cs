@@ -89,7 +89,7 @@ namespace EDI_Exchange.Classes
                 {
                     // Builds a sibling folder, e.g. C:\Out\a.txt gives C:\Out\UnEnCrypted\a.txt;
                     // an existing copy is replaced.
-                    string[] foldersName = encryptedFileName.Split(new char[] { '\\' });
+                    string[] foldersName = encryptedFileName.Split(new char[] { '\\', Path.DirectorySeparatorChar });
                     for (int i = 0; i < foldersName.Length - 1; i++)
                     {
                         path = path + foldersName[i] + "\\";
@@ -138,7 +138,7 @@ namespace EDI_Exchange.Classes
                     LogExchange.Instance.ErrorMessage("File doesn't exist: " + fileToDecrypt);
                     return false;
                 }
-                int posOfSlash = fileToDecrypt.LastIndexOf('\\');
+                int posOfSlash = fileToDecrypt.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
                 // A backslash must be present after the first character, so a bare file name is
                 // rejected.
                 if (posOfSlash <= 0 || posOfSlash == fileToDecrypt.Length)

@@ -44,7 +44,7 @@ namespace EDI_Exchange.Classes
 					// file name below is taken from.
 					if(!Encrypt_File(TradingPartner, strFilePath))
 						return false;
-					string[] spl = strFilePath.Split('\\');
+					string[] spl = strFilePath.Split('\\', Path.DirectorySeparatorChar);
 					string fileName = spl[spl.Length-1];
 					// "MIME" and "SOAP" return false here; those methods are sent through RTClient
 					// by the callers instead. An unknown method returns true without uploading or
@@ -501,7 +501,7 @@ namespace EDI_Exchange.Classes
 				return;
 			// The archive folder is a sibling named after the source folder plus "Archive", e.g.
 			// C:\Out\a.txt goes to C:\OutArchive\a.txt.
-			int pos = filePath.LastIndexOf('\\');
+			int pos = filePath.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
 			string fileName = filePath.Substring(pos + 1);
 			string archiveDir = filePath.Substring(0, pos) + "Archive";
 			if (!Directory.Exists(archiveDir))
@@ -626,7 +626,7 @@ namespace EDI_Exchange.Classes
 		private static void WriteInSendLog(ISqlToArrayExchange sqlDA, TradingPartnerUtility tradingPartner, string transactionType, string fileName, string strText,
 			DynamicArray recordIds)
 		{
-			int fileNamePos = fileName.LastIndexOf('\\');
+			int fileNamePos = fileName.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
 			string shortFileName = (fileNamePos >= 0 && fileNamePos < fileName.Length - 1) ? fileName.Substring(fileNamePos + 1) : fileName;
 			// The check is substring containment, so "2", "27", "76" and "" also take this branch,
 			// not only "276".

@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using System.Linq;
+using EDI_Exchange.Classes;
+using EDI_Exchange.Classes.BouncyCastlePGP;
+using Xunit;
+
+namespace Security.Tests.EdiExchange
+{
+    /// <summary>
+    /// The PGP settings both ways (GnuPG through gpg, BouncyCastle over the exported keyrings), the Inbox Manager's
+    /// Process Inbox with an encrypted file, mail to the staff, and the trading partner records.
+    /// </summary>
+    public class HostsInboxTests : IDisposable
+    {
+        private readonly HostsEnv _env = new HostsEnv();
+
+        public void Dispose() => _env.Dispose();
+
+        /// <summary>Encrypts for ourselves with one PGP setting and decrypts with the other.</summary>
+        [Theory]
+        [InlineData("Yes", "No")]
+        [InlineData("No", "Yes")]
+        public void A_file_encrypted_by_one_pgp_setting_is_decrypted_by_the_other(string encryptWithGnuPG, string decryptWithGnuPG)
+        {
+            string file = Path.Combine(_env.Folder("Outbox"), "round.270");
+            File.Copy(HostsEnv.Data("req.270"), file);
+            _env.Set("UseGnuPG", encryptWithGnuPG);
+
+            Assert.True(Encryption.EncryptAndSign("us@edi.test", file, out string encrypted));
+
+            _env.Set("UseGnuPG", decryptWithGnuPG);
+            Assert.True(Encryption.Decrypt(encrypted, _env.Folder("Inbox"), out string decrypted));
+            Assert.Equal(File.ReadAllText(HostsEnv.Data("req.270")), File.ReadAllText(decrypted));
+        }
+
+        [Fact]
+        public void A_wrong_passphrase_gives_the_codes_message()
+        {
+            string encrypted = Path.Combine(_env.Folder("Inbox"), "wrong.270.pgp");
+            PgpEncrypt.EncryptAndSign(Path.Combine(HostsEnv.GnuPGHome, "pub.gpg"), Path.Combine(HostsEnv.GnuPGHome, "sec-tp.gpg"), "tp@edi.test", "edi-tp",
+                "us@edi.test", encrypted, HostsEnv.Data("req.270"));
+            _env.Reg.SetEncryptedValue("PassPhrase", "not-edi-us");
+            bool decrypted = true;
+
+            string log = HostsEnv.Messages(() => decrypted = Encryption.Decrypt(encrypted, _env.Folder("Inbox"), out _));
+
+            Assert.False(decrypted);
+            Assert.Contains("Please enter a valid passphrase.", log);
+            Assert.False(File.Exists(Path.Combine(_env.Folder("Inbox"), "wrong.270")));
+        }
+
+        [Fact]
+        public void Process_inbox_decrypts_sorts_and_mails_the_staff()
+        {
+            PgpEncrypt.EncryptAndSign(Path.Combine(HostsEnv.GnuPGHome, "pub.gpg"), Path.Combine(HostsEnv.GnuPGHome, "sec-tp.gpg"), "tp@edi.test", "edi-tp",
+                "us@edi.test", Path.Combine(_env.Folder("Inbox"), "req.270.pgp"), HostsEnv.Data("req.270"));
+
+            new FileProcessor().ScanInbox();
+
+            // the partner lookup is behind the licence gate, so the sender counts as unknown and the file is suspended
+            Assert.Equal(File.ReadAllText(HostsEnv.Data("req.270")), File.ReadAllText(Path.Combine(_env.Folder("Suspense"), "270", "req.270")));
+            Assert.True(File.Exists(Path.Combine(_env.Folder("Crypt"), "req.270.pgp")));
+            Assert.Empty(Directory.GetFiles(_env.Folder("Inbox")));
+            Assert.Contains(_env.Mails(), m => m.Contains("Rejected File req.270"));
+        }
+
+        [Fact]
+        public void Test_mail_reaches_the_smtp_host()
+        {
+            Assert.True(MailExchange.SendMail("Testing Email Notification " + _env.Tag, "EDI Exchange test", null));
+
+            string mail = _env.Mails().Single();
+            Assert.Contains("From: exchange@edi.test", mail);
+            Assert.Contains("Testing Email Notification " + _env.Tag, mail);
+        }
+
+        [Fact]
+        public void Trading_partners_are_listed_read_and_deleted_on_the_database()
+        {
+            var sql = new SqlToArrayExchange();
+            try
+            {
+                var ids = sql.ListTradingPartner().Rows.Cast<System.Data.DataRow>().Select(r => r["TradingPartnerID"].ToString()).ToList();
+                Assert.Contains(HostsEnv.FtpPartnerId, ids);
+                Assert.Contains(HostsEnv.SftpPartnerId, ids);
+
+                // loading by id is behind the licence gate; the FTP scan's read gives the record
+                using (var partners = new TradingPartner(sql))
+                    Assert.Null(partners.GetTradingPartner(HostsEnv.SftpPartnerId));
+                var tp = HostsEnv.ReadPartner(HostsEnv.SftpPartnerId);
+                Assert.Equal("SFTP", tp.RemoteFTP.FTPorSFTP);
+                Assert.Equal(_env.Tag + "/in", tp.RemoteFTP.Put);
+
+                Assert.True(new TradingPartner(new SqlToArrayExchange()).Delete(HostsEnv.SftpPartnerId));
+                Assert.DoesNotContain(HostsEnv.SftpPartnerId, new SqlToArrayExchange().ListTradingPartner().Rows.Cast<System.Data.DataRow>().Select(r => r["TradingPartnerID"].ToString()));
+            }
+            finally
+            {
+                sql.CloseConnection();
+            }
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using EDI_Exchange.Classes;
+using Xunit;
+
+namespace Security.Tests.EdiExchange
+{
+    /// <summary>
+    /// The partner's FTP and SFTP folders on the local servers: the trading partner form's Test Put / Test Get
+    /// (connect as the form does, then change to the folder) and the Inbox Manager's Get Files.
+    /// </summary>
+    public class HostsTransferTests : IDisposable
+    {
+        private readonly HostsEnv _env = new HostsEnv();
+
+        public void Dispose() => _env.Dispose();
+
+        [Fact]
+        public void Ftp_test_put_and_get_reach_the_partner_folders()
+        {
+            var tp = _env.FtpPartner;
+            var runner = new FtpRunner { Hostname = tp.RemoteFTP.FTP, Username = tp.RemoteFTP.RemoteUser, Password = tp.RemoteFTP.RemotePassword,
+                Port = FtpScanner.GetCurrentPort(tp.RemoteFTP.Port, true, false) };
+            var ftp = FtpRunner.GetFtpObject();
+
+            Assert.True(runner.ConnectToFTP(ftp, false, false), ftp.LastErrorText);
+            Assert.True(ftp.ChangeRemoteDir("/" + tp.RemoteFTP.Put));
+            Assert.True(ftp.ChangeRemoteDir("/" + tp.RemoteFTP.Get));
+            Assert.False(ftp.ChangeRemoteDir("/" + _env.Tag + "/missing"));
+            ftp.Disconnect();
+        }
+
+        [Theory]
+        [InlineData("SFTP")]
+        [InlineData("SFTPPK")]
+        [InlineData("SFTPUPPK")]
+        public void Sftp_test_put_opens_the_partner_folder_with_password_or_key(string protocol)
+        {
+            var tp = _env.SftpPartner;
+            var runner = new FtpRunner { Hostname = tp.RemoteFTP.FTP, Username = tp.RemoteFTP.RemoteUser, Password = tp.RemoteFTP.RemotePassword,
+                Port = FtpScanner.GetCurrentPort(tp.RemoteFTP.Port, false, false) };
+            var sftp = FtpRunner.GetSftpObject();
+
+            Assert.True(runner.ConnectToSftp(sftp, protocol.Contains("PK"), protocol.Contains("UP")), sftp.LastErrorText);
+            string handle = sftp.OpenDir(sftp.RealPath(".", "") + "/" + tp.RemoteFTP.Put);
+            Assert.False(string.IsNullOrEmpty(handle), sftp.LastErrorText);
+            sftp.CloseHandle(handle);
+            sftp.Disconnect();
+        }
+
+        [Fact]
+        public void Unreachable_ftp_host_gives_the_codes_message()
+        {
+            var runner = new FtpRunner { Hostname = "127.0.0.1", Username = "ediftp", Password = "ediftp", Port = 2129, TradingPartnerName = "Nobody" };
+            bool connected = true;
+
+            string log = HostsEnv.Messages(() => connected = runner.ConnectToFTP(FtpRunner.GetFtpObject(), false, false));
+
+            Assert.False(connected);
+            Assert.Contains("Failed to connect to Trading Partner 'Nobody' FTP Server", log);
+        }
+
+        [Fact]
+        public void Get_files_moves_the_partners_files_from_ftp_and_sftp_into_the_inbox()
+        {
+            File.WriteAllText(Path.Combine(HostsEnv.FtpRoot, _env.Tag, "out", "ftp1.270"), "ISA*from ftp~");
+            File.Copy(HostsEnv.Data("req.270"), Path.Combine(HostsEnv.SftpHome, _env.Tag, "out", "sftp1.270"));
+            _env.Set("CheckFTP", "1");
+
+            Assert.True(new FtpScanner().ScanFtpServers());
+
+            Assert.Equal("ISA*from ftp~", File.ReadAllText(Path.Combine(_env.Folder("Inbox"), "ftp1.270")));
+            Assert.Equal(File.ReadAllText(HostsEnv.Data("req.270")), File.ReadAllText(Path.Combine(_env.Folder("Inbox"), "sftp1.270")));
+            Assert.Empty(Directory.GetFiles(Path.Combine(HostsEnv.FtpRoot, _env.Tag, "out")));
+            Assert.Empty(Directory.GetFiles(Path.Combine(HostsEnv.SftpHome, _env.Tag, "out")));
+        }
+    }
+}
