@@ -27,9 +27,9 @@ namespace Security.Tests.EdiExchange
         public const string GnuPGHome = "/srv/edi/gnupg";
         public const string FtpPartnerId = "ISSUE13FTP";
         public const string SftpPartnerId = "ISSUE13SFTP";
-        private static readonly string[,] Scripts = { { "TradingPartner", "TradingPartner" }, { "TransLog", "TRANS_LOG" },
-            { "TransLogErrors", "TRANS_LOG_ERRORS" }, { "SendLog", "SEND_LOG" } };
-        private readonly Dictionary<string, object> _saved = new Dictionary<string, object>();
+        private static readonly string[][] Tables = { new[] { "TradingPartner", "TradingPartner" }, new[] { "TRANS_LOG", "TransLog" },
+            new[] { "TRANS_LOG_ERRORS", "TransLogErrors" }, new[] { "SEND_LOG", "SendLog" } };
+        private readonly ExchangeSettings _settings = new ExchangeSettings();
         private readonly MariaDbSettings _db;
         private readonly string _gnupgHome;
 
@@ -37,15 +37,14 @@ namespace Security.Tests.EdiExchange
         {
             LogUtil.FormIsVisible = false;
             Reg = Registry.GetRegistryWrapper();
-            _db = new MariaDbSettings();
+            // the tables may be other runs' too: only those made here are dropped, only this run's rows removed
+            string[][] missing = ExchangeSettings.MissingTables(Tables);
+            _db = new MariaDbSettings(missing.Select(table => table[0]).ToArray());
+            _db.CreateTables(missing.Select(table => table[1]).ToArray()).CloseConnection();
             ProgramLicenseCreator.License270(LogExchange.Instance, Reg);
             Tag = "issue13-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Root = Path.Combine(Path.GetTempPath(), Tag);
             foreach (string folder in new[] { "Inbox", "Outbox", "Processed", "Crypt", "Suspense" })
-            {
-                Directory.CreateDirectory(Path.Combine(Root, folder));
-                Set(folder, Path.Combine(Root, folder));
-            }
+                _settings.Folder(folder);
             Set("EdiExchangeChecked", "True");
             Set("RootDir", Root);
             Set("SearchForAnotherProgram", "False");
@@ -68,23 +67,7 @@ namespace Security.Tests.EdiExchange
             Reg.SetEncryptedValue("PassPhrase", "edi-us");
             _gnupgHome = Environment.GetEnvironmentVariable("GNUPGHOME");
             Environment.SetEnvironmentVariable("GNUPGHOME", GnuPGHome);
-
-            var db = new DatabaseUtil(true, true, true);
-            db.OpenSQLConnection(DatabaseSettings.GetCommonDatabaseSettings(""));
-            // the tables are shared with other runs: made when missing, only this run's rows removed
-            for (int i = 0; i < Scripts.GetLength(0); i++)
-            {
-                try
-                {
-                    db.ExecuteCommand("SELECT * FROM " + Scripts[i, 1] + " WHERE 1=0");
-                }
-                catch (Exception)
-                {
-                    db.ExecuteCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", Scripts[i, 0] + "_MySQL.sql")), false);
-                }
-            }
-            DeleteRows(db);
-            db.CloseConnection();
+            DeleteRows();
 
             FtpPartner = Partner(FtpPartnerId, "127.0.0.1", "2121", "ediftp", "ediftp", "");
             SftpPartner = Partner(SftpPartnerId, "127.0.0.1", "2222", "edisftp", "edisftp", "SFTP");
@@ -97,7 +80,7 @@ namespace Security.Tests.EdiExchange
 
         public Registry Reg { get; }
         public string Tag { get; }
-        public string Root { get; }
+        public string Root => _settings.Root;
         public string Staff => Tag + "@edi.test";
         public TradingPartnerUtility FtpPartner { get; }
         public TradingPartnerUtility SftpPartner { get; }
@@ -172,12 +155,7 @@ namespace Security.Tests.EdiExchange
             }
         }
 
-        public void Set(string key, object value)
-        {
-            if (!_saved.ContainsKey(key))
-                _saved[key] = Reg[key];
-            Reg[key] = value;
-        }
+        public void Set(string key, object value) => _settings[key] = value;
 
         /// <summary>The mails the SMTP host got for this run's staff address or for the given address.</summary>
         public List<string> Mails(string to = null)
@@ -199,33 +177,32 @@ namespace Security.Tests.EdiExchange
             }
         }
 
-        private static void DeleteRows(DatabaseUtil db)
+        private static void DeleteRows()
         {
+            var db = new DatabaseUtil(true, true, true);
+            db.OpenSQLConnection(DatabaseSettings.GetCommonDatabaseSettings(""));
             foreach (string id in new[] { FtpPartnerId, SftpPartnerId })
             {
                 db.ExecuteCommand("DELETE FROM TradingPartner WHERE TradingPartnerID = '" + id + "'");
                 db.ExecuteCommand("DELETE FROM SEND_LOG WHERE TRADING_PARTNER = '" + id + "'");
                 db.ExecuteCommand("DELETE FROM TRANS_LOG WHERE ID LIKE '" + id + "*%'");
             }
+            db.CloseConnection();
         }
 
         public void Dispose()
         {
-            var db = new DatabaseUtil(true, true, true);
             try
             {
-                db.OpenSQLConnection(DatabaseSettings.GetCommonDatabaseSettings(""));
-                DeleteRows(db);
-                db.CloseConnection();
+                DeleteRows();
             }
             finally
             {
-                foreach (var saved in _saved)
-                    Reg[saved.Key] = saved.Value;
+                _settings.Dispose();
                 Environment.SetEnvironmentVariable("GNUPGHOME", _gnupgHome);
                 foreach (string mail in Directory.GetFiles(MailDir).Where(m => File.ReadAllText(m).Contains(Tag)))
                     File.Delete(mail);
-                foreach (string dir in new[] { Root, Path.Combine(FtpRoot, Tag), Path.Combine(SftpHome, Tag) })
+                foreach (string dir in new[] { Path.Combine(FtpRoot, Tag), Path.Combine(SftpHome, Tag) })
                     if (Directory.Exists(dir))
                         Directory.Delete(dir, true);
                 _db.Dispose();

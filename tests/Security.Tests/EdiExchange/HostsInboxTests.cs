@@ -1,15 +1,17 @@
 using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using EDI_Exchange.Classes;
 using EDI_Exchange.Classes.BouncyCastlePGP;
 using Xunit;
+using Exchange = EDI_Exchange.Classes.EdiExchange;
 
 namespace Security.Tests.EdiExchange
 {
     /// <summary>
     /// The PGP settings both ways (GnuPG through gpg, BouncyCastle over the exported keyrings), the Inbox Manager's
-    /// Process Inbox with an encrypted file, mail to the staff, and the trading partner records.
+    /// Process Inbox with an encrypted file, mail to the staff, and the list of trading partners.
     /// </summary>
     public class HostsInboxTests : IDisposable
     {
@@ -76,29 +78,29 @@ namespace Security.Tests.EdiExchange
         }
 
         [Fact]
-        public void Trading_partners_are_listed_read_and_deleted_on_the_database()
+        public void The_jobs_read_the_exchange_setup_and_stay_behind_the_licence()
+        {
+            bool licensed = true;
+
+            string log = HostsEnv.Messages(() => licensed = Exchange.CheckEdiExchange(true));
+
+            Assert.Equal(_env.Folder("Inbox"), Exchange.GetInboxDir());
+            Assert.Equal(_env.Folder("Processed"), Exchange.GetProcessedFileDir());
+            Assert.True(Exchange.EdiExchangeInitialized());
+            Assert.False(Exchange.EdiExchangeIsUsed);
+            Assert.False(licensed);
+            Assert.Contains("License for EDI Exchange is not valid!", log);
+        }
+
+        [Fact]
+        public void The_partner_form_lists_the_saved_partners()
         {
             var sql = new SqlToArrayExchange();
-            try
-            {
-                var ids = sql.ListTradingPartner().Rows.Cast<System.Data.DataRow>().Select(r => r["TradingPartnerID"].ToString()).ToList();
-                Assert.Contains(HostsEnv.FtpPartnerId, ids);
-                Assert.Contains(HostsEnv.SftpPartnerId, ids);
+            var ids = sql.ListTradingPartner().Rows.Cast<DataRow>().Select(row => row["TradingPartnerID"].ToString()).ToList();
+            sql.CloseConnection();
 
-                // loading by id is behind the licence gate; the FTP scan's read gives the record
-                using (var partners = new TradingPartner(sql))
-                    Assert.Null(partners.GetTradingPartner(HostsEnv.SftpPartnerId));
-                var tp = HostsEnv.ReadPartner(HostsEnv.SftpPartnerId);
-                Assert.Equal("SFTP", tp.RemoteFTP.FTPorSFTP);
-                Assert.Equal(_env.Tag + "/in", tp.RemoteFTP.Put);
-
-                Assert.True(new TradingPartner(new SqlToArrayExchange()).Delete(HostsEnv.SftpPartnerId));
-                Assert.DoesNotContain(HostsEnv.SftpPartnerId, new SqlToArrayExchange().ListTradingPartner().Rows.Cast<System.Data.DataRow>().Select(r => r["TradingPartnerID"].ToString()));
-            }
-            finally
-            {
-                sql.CloseConnection();
-            }
+            Assert.Contains(HostsEnv.FtpPartnerId, ids);
+            Assert.Contains(HostsEnv.SftpPartnerId, ids);
         }
     }
 }

@@ -74,5 +74,22 @@ namespace Security.Tests.EdiExchange
             Assert.Empty(Directory.GetFiles(Path.Combine(HostsEnv.FtpRoot, _env.Tag, "out")));
             Assert.Empty(Directory.GetFiles(Path.Combine(HostsEnv.SftpHome, _env.Tag, "out")));
         }
+
+        [Fact]
+        public void Get_files_reads_the_get_folder_and_each_folder_of_the_partners_outbox_list()
+        {
+            var tp = HostsEnv.ReadPartner(HostsEnv.FtpPartnerId);
+            tp.RemoteFTP.OutboxFolder = _env.Tag + "/in;;" + _env.Tag + "/out;";
+            using (var partners = new TradingPartner())
+                Assert.True(partners.WriteTradingPartner(tp));
+            File.WriteAllText(Path.Combine(HostsEnv.FtpRoot, _env.Tag, "in", "a.270"), "ISA*a~");
+            File.WriteAllText(Path.Combine(HostsEnv.FtpRoot, _env.Tag, "out", "b.270"), "ISA*b~");
+            _env.Set("CheckFTP", "1");
+
+            Assert.True(new FtpScanner().ScanFtpServers());
+
+            Assert.True(File.Exists(Path.Combine(_env.Folder("Inbox"), "a.270")));
+            Assert.True(File.Exists(Path.Combine(_env.Folder("Inbox"), "b.270")));
+        }
     }
 }
