@@ -1031,7 +1031,7 @@ namespace EDI_Exchange.Classes
                 return false;
             }
             
-            int pos = filePath.LastIndexOf('\\');
+            int pos = filePath.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
             _fileName = filePath.Substring(pos + 1);
 
             return true;

@@ -2,8 +2,10 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using EDI_Exchange;
 using EDI_Exchange.Classes;
 using EDI_Exchange.Classes.BouncyCastlePGP;
+using Security.Tests.Master999;
 using Xunit;
 using Exchange = EDI_Exchange.Classes.EdiExchange;
 
@@ -70,11 +72,20 @@ namespace Security.Tests.EdiExchange
         [Fact]
         public void Test_mail_reaches_the_smtp_host()
         {
-            Assert.True(MailExchange.SendMail("Testing Email Notification " + _env.Tag, "EDI Exchange test", null));
+            _env.Set("EmailRecipients", new[] { _env.Staff, "second-" + _env.Staff });
+            using (var form = new FrmTestMail())
+            using (var watcher = new DialogWatcher(form))
+            {
+                // the form sends when shown and tells the outcome in a message box; closing that closes the form too
+                watcher.Act = box => { form.BeginInvoke((Action)form.Close); return true; };
+                form.ShowDialog();
 
-            string mail = _env.Mails().Single();
-            Assert.Contains("From: exchange@edi.test", mail);
-            Assert.Contains("Testing Email Notification " + _env.Tag, mail);
+                Assert.True(form.Success);
+                Assert.Contains(watcher.Seen, seen => seen.Contains("Success!"));
+            }
+            Assert.Equal(2, _env.Mails().Count);
+            Assert.Single(_env.Mails("second-" + _env.Staff));
+            Assert.All(_env.Mails(), mail => Assert.Contains("Testing Email Notification", mail));
         }
 
         [Fact]
