@@ -15,15 +15,17 @@ namespace Security.Tests.EdiExchange
 
         public void Dispose() => _env.Dispose();
 
-        [Fact]
-        public void Ftp_test_put_and_get_reach_the_partner_folders()
+        [Theory]
+        [InlineData("", "2121")]
+        [InlineData("Explicit", "2122")]
+        public void Ftp_test_put_and_get_reach_the_partner_folders(string protocol, string port)
         {
             var tp = _env.FtpPartner;
             var runner = new FtpRunner { Hostname = tp.RemoteFTP.FTP, Username = tp.RemoteFTP.RemoteUser, Password = tp.RemoteFTP.RemotePassword,
-                Port = FtpScanner.GetCurrentPort(tp.RemoteFTP.Port, true, false) };
+                Port = FtpScanner.GetCurrentPort(port, true, false) };
             var ftp = FtpRunner.GetFtpObject();
 
-            Assert.True(runner.ConnectToFTP(ftp, false, false), ftp.LastErrorText);
+            Assert.True(runner.ConnectToFTP(ftp, protocol == "Explicit", false), ftp.LastErrorText);
             Assert.True(ftp.ChangeRemoteDir("/" + tp.RemoteFTP.Put));
             Assert.True(ftp.ChangeRemoteDir("/" + tp.RemoteFTP.Get));
             Assert.False(ftp.ChangeRemoteDir("/" + _env.Tag + "/missing"));
