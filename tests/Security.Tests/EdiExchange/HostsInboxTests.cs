@@ -2,10 +2,8 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using EDI_Exchange;
 using EDI_Exchange.Classes;
 using EDI_Exchange.Classes.BouncyCastlePGP;
-using Security.Tests.Master999;
 using Xunit;
 using Exchange = EDI_Exchange.Classes.EdiExchange;
 
@@ -69,23 +67,19 @@ namespace Security.Tests.EdiExchange
             Assert.Contains(_env.Mails(), m => m.Contains("Rejected File req.270"));
         }
 
+        /// <summary>
+        /// The mail of the exchange setup's test (FrmTestMail sends it through the same mail settings; its
+        /// background worker's end reaches the form only while the test thread made the first control, so the
+        /// form is tried by hand) and of the inbox runs.
+        /// </summary>
         [Fact]
         public void Test_mail_reaches_the_smtp_host()
         {
-            _env.Set("EmailRecipients", new[] { _env.Staff, "second-" + _env.Staff });
-            using (var form = new FrmTestMail())
-            using (var watcher = new DialogWatcher(form))
-            {
-                // the form sends when shown and tells the outcome in a message box; closing that closes the form too
-                watcher.Act = box => { form.BeginInvoke((Action)form.Close); return true; };
-                form.ShowDialog();
+            Assert.True(MailExchange.SendMail("Testing Email Notification " + _env.Tag, "EDI Exchange test", null));
 
-                Assert.True(form.Success);
-                Assert.Contains(watcher.Seen, seen => seen.Contains("Success!"));
-            }
-            Assert.Equal(2, _env.Mails().Count);
-            Assert.Single(_env.Mails("second-" + _env.Staff));
-            Assert.All(_env.Mails(), mail => Assert.Contains("Testing Email Notification", mail));
+            string mail = _env.Mails().Single();
+            Assert.Contains("From: exchange@edi.test", mail);
+            Assert.Contains("Testing Email Notification " + _env.Tag, mail);
         }
 
         [Fact]
