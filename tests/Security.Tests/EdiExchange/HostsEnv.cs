@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using EDI_Exchange.Classes;
-using HIPAABase.License;
 using HIPAAUtilities;
 using HIPAAUtilities.Database;
 using Security.Tests.Database;
@@ -27,7 +26,6 @@ namespace Security.Tests.EdiExchange
         public const string GnuPGHome = "/srv/edi/gnupg";
         public const string FtpPartnerId = "ISSUE13FTP";
         public const string SftpPartnerId = "ISSUE13SFTP";
-        private const string LicenceSettings = "Security Tests Issue13 Licence";
         private static readonly string[][] Tables = { new[] { "TradingPartner", "TradingPartner" }, new[] { "TRANS_LOG", "TransLog" },
             new[] { "TRANS_LOG_ERRORS", "TransLogErrors" }, new[] { "SEND_LOG", "SendLog" } };
         private readonly ExchangeSettings _settings = new ExchangeSettings();
@@ -42,8 +40,7 @@ namespace Security.Tests.EdiExchange
             string[][] missing = ExchangeSettings.MissingTables(Tables);
             _db = new MariaDbSettings(missing.Select(table => table[0]).ToArray());
             _db.CreateTables(missing.Select(table => table[1]).ToArray()).CloseConnection();
-            // the licence of the Eligibility Responder, the program that joins the exchange, over settings of the test.s own
-            ProgramLicenseCreator.License270(new HIPAABase.RecordingLog(false), new HIPAABase.TestRegistry(LicenceSettings));
+            _settings.License();
             Tag = "issue13-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             foreach (string folder in new[] { "Inbox", "Outbox", "Processed", "Crypt", "Suspense" })
                 _settings.Folder(folder);
@@ -208,7 +205,6 @@ namespace Security.Tests.EdiExchange
                     if (Directory.Exists(dir))
                         Directory.Delete(dir, true);
                 _db.Dispose();
-                Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\HIPAAsuite\" + LicenceSettings.Replace(" ", ""), false);
             }
         }
     }
