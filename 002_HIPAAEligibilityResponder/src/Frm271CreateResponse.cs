@@ -570,6 +570,22 @@ namespace HIPAAEligibilityResponder
             }
         }
 
+        /// <summary>
+        /// Shows the current request in the embedded preview.
+        /// </summary>
+        private void Load_Inquiry()
+        {
+            if (printPreview == null || _printFormEligibility == null)
+                return;
+            _printFormEligibility.SetRecord(HandlerEligibility.CurrentItem, HandlerEligibility.CurrentID);
+            printPreview.Document = new System.Drawing.Printing.PrintDocument();
+            if (printPreview.Document != null)
+            {
+                printPreview.Document.BeginPrint += _printFormEligibility.BeginPrint;
+                printPreview.Document.PrintPage += _printFormEligibility.PrintPage;
+            }
+        }
+
         private void Load_Request_Info()
 
         {

@@ -800,7 +800,7 @@ namespace HIPAAEligibilityResponder
                 LogEligibility.Instance.ErrorMessage(ex.Message);
             }
         }
-        private void StatusChanged(object sender, StatusChangedEventArgs args)
+        private void StatusChanged(object sender, UpdateStatusEventArgs args)
         {
             if (String.IsNullOrEmpty(args.Status))
             {

@@ -206,5 +206,41 @@ namespace HIPAAEligibilityResponder.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Records will not be exported to database..
+        /// </summary>
+        internal static string RECORDS_NOT_EXPORT {
+            get {
+                return ResourceManager.GetString("RECORDS_NOT_EXPORT", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ---&gt;Processing of file '.
+        /// </summary>
+        internal static string START_PROCESSING {
+            get {
+                return ResourceManager.GetString("START_PROCESSING", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to ' started at .
+        /// </summary>
+        internal static string started {
+            get {
+                return ResourceManager.GetString("started", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to  by user .
+        /// </summary>
+        internal static string USER {
+            get {
+                return ResourceManager.GetString("USER", resourceCulture);
+            }
+        }
     }
 }
