@@ -42,6 +42,8 @@ namespace HIPAAEligibility.Classes
   DateofServiceinFuture=63,
   InvalidOrMissingPatientID=64,
   InvalidOrMissingPatientName=65,
+  InvalidOrMissingPatientLastName=65,
+  InvalidOrMissingPatientFirstName=65,
   InvalidOrMissingPatientGenderCode=66,
   PatientnotFound=67,
   DuplicatePatientIDNumber=68,
@@ -50,6 +52,8 @@ namespace HIPAAEligibility.Classes
   PatientBirthDatedoesnotMatchDatabase=71,
   InvalidOrMissingSubscriberOrInsuredID=72,
   InvalidOrMissingSubscriberOrInsuredName=73,
+  InvalidOrMissingSubscriberLastName=73,
+  InvalidOrMissingSubscriberFirstName=73,
   InvalidOrMissingSubscriberOrInsuredGenderCode=74,
   SubscriberOrInsurednotFound=75,
   /// <summary>

@@ -454,7 +454,7 @@ namespace HIPAAEligibility.Classes
                     Loop_2100C(false, nm1_2100C);
                     // Any result other than MemberFound or PatientnotEligible leaves the member
                     // loop without an EB segment.
-                    if (searchResult == CoveredMembersSearchResults.MemberFound)
+                    if (searchResult == CoveredMembersSearchResults.Success)
                     {
                         Loop_2110C();
                     }
@@ -473,7 +473,7 @@ namespace HIPAAEligibility.Classes
                     Loop_2100C(true, nm1_2100C);
                     Loop_2000D();
                     Loop_2100D(NM1_2100D());
-                    if (searchResult == CoveredMembersSearchResults.MemberFound)
+                    if (searchResult == CoveredMembersSearchResults.Success)
                     {
                         Loop_2110D();
                     }
@@ -485,7 +485,7 @@ namespace HIPAAEligibility.Classes
                         _lngSegmentCounter += 1;
                     }
                 }
-                if (searchResult == CoveredMembersSearchResults.MemberFound)
+                if (searchResult == CoveredMembersSearchResults.Success)
                 {
                     if (!_rejectionOn2000ALevel)
                     {

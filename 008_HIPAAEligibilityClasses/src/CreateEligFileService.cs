@@ -1,4 +1,3 @@
-using Ediware.Classes;
 using EDI_Exchange.Classes;
 using HIPAAUtilities;
 

@@ -10,7 +10,7 @@ namespace HIPAAEligibility.Classes
     /// </summary>
     public class CustomOptionsElig : CustomOptions
     {
-        public CustomOptionsElig() : base(HIPAAEligibility.RegistryEligibility.GetRegistryWrapper(), "ImageID") { }
+        public CustomOptionsElig() : base(HIPAAEligibility.Classes.RegistryEligibility.GetRegistryWrapper(), "ImageID") { }
         protected override List<CustomOption> SetOptions()
         {
             var newOptions = new List<CustomOption>();

@@ -271,15 +271,15 @@ namespace HIPAAEligibility.Classes
                 return;
             }
             // Repeated service type codes become sub-values of the same value.
-            gitemEB.Value(65, EQ_Counter).StringValue = elements[0].DataAsString.Replace(RepetitionSeparator, Convert.ToChar((int)HIPAAUtilities.Unidata.SVM));
+            gitemEB.Value(65, EQ_Counter).StringValue = elements[0].DataAsString.Replace(RepetitionSeparator, Convert.ToChar(HIPAAUtilities.Unidata.SVM));
             if (iElements > 1)
-                gitemEB.Value(66, EQ_Counter).StringValue = elements[1].DataAsString.Replace(ChParserSubElementSeparator, Convert.ToChar((int)HIPAAUtilities.Unidata.SVM));
+                gitemEB.Value(66, EQ_Counter).StringValue = elements[1].DataAsString.Replace(ChParserSubElementSeparator, Convert.ToChar(HIPAAUtilities.Unidata.SVM));
             if (iElements > 2)
                 gitemEB.Value(67, EQ_Counter).StringValue = elements[2].DataAsString;
             if (iElements > 3)
                 gitemEB.Value(68, EQ_Counter).StringValue = elements[3].DataAsString;
             if (iElements > 4)
-                gitemEB.Value(120, EQ_Counter).StringValue = elements[4].DataAsString.Replace(ChParserSubElementSeparator, Convert.ToChar((int)HIPAAUtilities.Unidata.SVM));
+                gitemEB.Value(120, EQ_Counter).StringValue = elements[4].DataAsString.Replace(ChParserSubElementSeparator, Convert.ToChar(HIPAAUtilities.Unidata.SVM));
         }
 
         void INS_Handler_270(IList<etElement> elements)

@@ -62,7 +62,7 @@ namespace HIPAAEligibility.Classes
 			_fields = new DatabaseFieldsEligibility();
 
 			_db = new DatabaseEligibility();
-			_db.OpenDataConnection(Request: false);
+			_db.OpenDataConnection(false);
 
 			_sqlToArray = new SqlToArrayCovered(_db);
 		}
@@ -95,7 +95,7 @@ namespace HIPAAEligibility.Classes
 		{
 			try
 			{
-				if (!OpenDataConnection(Request: false))
+				if (!OpenDataConnection(false))
 				{
 					LogEligibility.Instance.ErrorMessage("Failed to open database connection!");
 					return false;

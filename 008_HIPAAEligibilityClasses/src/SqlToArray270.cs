@@ -1,5 +1,4 @@
 using DynamicArrayNamespace;
-using HIPAABase.Logging;
 using HIPAABase.Messages;
 using HIPAAEligibility.Classes;
 using HIPAAUtilities.Database;

@@ -6,7 +6,6 @@ using System.Globalization;
 using DynamicArrayNamespace;
 using HIPAAUtilities;
 using HIPAABase.Messages;
-using HIPAABase.Messages.Constants;
 
 namespace HIPAAEligibility.Classes
 {
