@@ -1,0 +1,8 @@
+DROP INDEX IX_EDI_EligRequestDetail_EligibilityId;
+DROP INDEX IX_EDI_EligResponseMembers_EligibilityID;
+DROP INDEX IX_EDI_EligResponseBenefits_MemberID;
+DROP INDEX IX_EDI_EligRequestValidation_EligibilityID;
+DROP INDEX IX_EDI_CoveredMembers_MemberID;
+DROP INDEX IX_EDI_CoveredMembers_SubscriberID;
+DROP INDEX IX_EDI_CoveredBenefits_MemberID;
+DROP INDEX IX_EDI_CoveredBenefits_PlanName;

@@ -1,0 +1,8 @@
+DROP INDEX IX_EDI_EligRequestDetail_EligibilityId ON EDI_EligRequestDetail;
+DROP INDEX IX_EDI_EligResponseMembers_EligibilityID ON EDI_EligResponseMembers;
+DROP INDEX IX_EDI_EligResponseBenefits_MemberID ON EDI_EligResponseBenefits;
+DROP INDEX IX_EDI_EligRequestValidation_EligibilityID ON EDI_EligRequestValidation;
+DROP INDEX IX_EDI_CoveredMembers_MemberID ON EDI_CoveredMembers;
+DROP INDEX IX_EDI_CoveredMembers_SubscriberID ON EDI_CoveredMembers;
+DROP INDEX IX_EDI_CoveredBenefits_MemberID ON EDI_CoveredBenefits;
+DROP INDEX IX_EDI_CoveredBenefits_PlanName ON EDI_CoveredBenefits;
