@@ -54,7 +54,7 @@ namespace HIPAAUtilities
         /// Every layout is read by fixed character positions, and any input that is too short is
         /// caught below and returns "". An unknown FormatCode also returns "".
         /// </summary>
-        public static string DateFormat(string DateString, string FormatCode)
+        public static string DateFormat(this string DateString, string FormatCode)
         {
             string DateStr = "";
             if (string.IsNullOrEmpty(DateString))

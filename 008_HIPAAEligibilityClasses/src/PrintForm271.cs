@@ -130,7 +130,7 @@ namespace HIPAAEligibility.Classes
 
 		private bool PrintRequestSegmentInResponse(DynamicArray currentItem)
 		{
-			return PrintRequestSegment(currentItem, isInner: true);
+			return PrintRequestSegment(currentItem, showResponse: true);
 		}
 
 		public override void PrintPage(object sender, PrintPageEventArgs e)
@@ -209,7 +209,7 @@ namespace HIPAAEligibility.Classes
 
 		private bool PrintReceiver(DynamicArray currentItem)
 		{
-			return PrintReceiver(currentItem, isNested: true);
+			return PrintReceiver(currentItem, showResponse: true);
 		}
 
 		private bool PrintHeaderResponse(DynamicArray currentItem)
