@@ -9,13 +9,10 @@ using DynamicArrayNamespace;
 using HIPAAUtilities;
 using HIPAAUtilities.CreateFiles;
 using HIPAAUtilities.Database;
-using HIPAAUtilities.Registry;
-using HIPAABase.Exceptions;
 using HIPAAEligibility.Classes;
 using HIPAAEligibilityResponder;
 using HIPAAEligibilityResponder.Classes;
 using HIPAABase.Messages;
-using HIPAACustomControls;
 
 
 namespace HIPAAEligibilityResponder
@@ -890,7 +887,7 @@ namespace HIPAAEligibilityResponder
                 // Found" or "Member Not Found", with no benefits text.
                 itemDa.Value(120, 2).StringValue = string.Empty;
                 CoveredMemberSearchParams searchParameters = new CoveredMemberSearchParams(itemDa);
-                if (SQLCovered.FindMember(itemDa, searchParameters, true) == CoveredMembersSearchResults.MemberFind)
+                if (SQLCovered.FindMember(itemDa, searchParameters, true) == CoveredMembersSearchResults.Success)
                 {
                     itemDa.Value(120, 1).StringValue = "1";
                     LogEligibility.Instance.LogEvent($"Request {currentRow}:\tMember with ID {searchParameters.MemberID} was found");

@@ -10,10 +10,8 @@ using System.Windows.Forms;
 using DynamicArrayNamespace;
 using ExcelLibrary;
 using HIPAABase;
-using HIPAABase.FormTemplates;
 using HIPAABase.Messages;
 using HIPAAEligibilityResponder.Classes;
-using Template;
 
 
 
@@ -324,7 +322,7 @@ namespace HIPAAEligibilityResponder
                     HandlerEligibility.CurrentItem.StringValue)
                 {
                     if (
-                        Messages.HIPAAMessageBox.ShowConfirmation(
+                        HIPAAMessageBox.ShowConfirmation(
                             "You have unsaved changes.  Do you want to move next anyway?", "Unsaved Data",
                             MessageBoxButtons.YesNo) == DialogResult.No)
                     {
@@ -361,7 +359,7 @@ namespace HIPAAEligibilityResponder
             {
                 if (HandlerEligibility.colEBI[HandlerEligibility.CurrentID] != HandlerEligibility.CurrentItem.StringValue)
                 {
-                    if (Messages.HIPAAMessageBox.ShowConfirmation("You have unsaved changes.  Do you want to close form anyway?", "Unsaved Data",
+                    if (HIPAAMessageBox.ShowConfirmation("You have unsaved changes.  Do you want to close form anyway?", "Unsaved Data",
                         MessageBoxButtons.YesNo) == DialogResult.No)
                     {
                         return;

@@ -10,7 +10,7 @@ namespace HIPAAEligibilityResponder
     /// Which fields each member search option requires. A row is one search option; its flags
     /// are stored under "Member Search" by option name and applied to the search options in use.
     /// </summary>
-    public class FrmMemberSearchConditionSetup : Form
+    internal class FrmMemberSearchConditionSetup : Form
     {
         private readonly RegistryEligResponder _reg;
 

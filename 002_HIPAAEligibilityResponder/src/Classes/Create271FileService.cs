@@ -13,6 +13,7 @@ using HIPAAEligibilityResponder.Classes;
 using HIPAAUtilities;
 using HIPAAUtilities.Database;
 using EDI_Exchange.Classes;
+using FileNames = EDI_Exchange.Classes.FileNames;
 
 namespace HIPAAEligibilityResponder.Classes
 {
