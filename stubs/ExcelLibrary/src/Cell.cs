@@ -1,4 +1,5 @@
-// Stand-in for the ExcelLibrary .xls reader (not served): a cell of an NPOI sheet.
+// Stand-in for ExcelLibrary's SpreadSheet.Cell (see Workbook.cs). StringValue is the stored value
+// as text: a number (also a date) as its plain number, so a date cell gives its serial.
 using System.Globalization;
 using NPOI.SS.UserModel;
 
@@ -11,36 +12,46 @@ namespace ExcelLibrary.SpreadSheet
         internal Cell(ICell cell)
         {
             _cell = cell;
+            FormatString = cell?.CellStyle?.GetDataFormatString() ?? "General";
+            Format = new CellFormat(FormatType(cell, FormatString));
         }
 
-        private CellType Type => _cell == null ? CellType.Blank
-            : _cell.CellType == CellType.Formula ? _cell.CachedFormulaResultType : _cell.CellType;
+        public bool IsEmpty => _cell == null || _cell.CellType == CellType.Blank || StringValue == "";
 
-        public bool IsEmpty => Type == CellType.Blank || Type == CellType.String && _cell.StringCellValue == "";
+        public string FormatString { get; }
 
-        /// <summary>
-        /// The stored value as text: numbers (dates too, as their serial) in the invariant culture.
-        /// </summary>
+        public CellFormat Format { get; }
+
         public string StringValue
         {
             get
             {
-                switch (Type)
+                if (_cell == null)
+                    return "";
+                var type = _cell.CellType == CellType.Formula ? _cell.CachedFormulaResultType : _cell.CellType;
+                switch (type)
                 {
                     case CellType.Numeric:
                         return _cell.NumericCellValue.ToString(CultureInfo.InvariantCulture);
+                    case CellType.Boolean:
+                        return _cell.BooleanCellValue.ToString();
                     case CellType.String:
                         return _cell.StringCellValue;
-                    case CellType.Boolean:
-                        return _cell.BooleanCellValue ? "TRUE" : "FALSE";
                     default:
                         return "";
                 }
             }
         }
 
-        public string FormatString => _cell?.CellStyle?.GetDataFormatString() ?? "General";
-
-        public CellFormat Format => new CellFormat(FormatString);
+        private static CellFormatType FormatType(ICell cell, string format)
+        {
+            if (cell == null || cell.CellType != CellType.Numeric)
+                return CellFormatType.General;
+            if (format.Contains("%"))
+                return CellFormatType.Percentage;
+            if (DateUtil.IsCellDateFormatted(cell))
+                return format.ToLower().Contains("h") ? CellFormatType.DateTime : CellFormatType.Date;
+            return CellFormatType.Number;
+        }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the ExcelLibrary .xls reader (not served): the rows of a sheet by index.
+// Stand-in for ExcelLibrary's SpreadSheet.CellCollection (see Workbook.cs): the rows of a sheet by
+// index; a row the sheet does not hold reads as an empty row.
 using NPOI.SS.UserModel;
 
 namespace ExcelLibrary.SpreadSheet
@@ -10,25 +11,23 @@ namespace ExcelLibrary.SpreadSheet
         internal CellCollection(ISheet sheet)
         {
             _sheet = sheet;
-            Rows = new RowCollection(sheet);
+            Rows = new RowIndexer(sheet);
         }
 
-        /// <summary>The index of the last row with cells, -1 on an empty sheet.</summary>
-        public int LastRowIndex => _sheet.PhysicalNumberOfRows == 0 ? -1 : _sheet.LastRowNum;
+        public int LastRowIndex => _sheet.LastRowNum;
 
-        public RowCollection Rows { get; }
-    }
+        public RowIndexer Rows { get; }
 
-    public class RowCollection
-    {
-        private readonly ISheet _sheet;
-
-        internal RowCollection(ISheet sheet)
+        public class RowIndexer
         {
-            _sheet = sheet;
-        }
+            private readonly ISheet _sheet;
 
-        /// <summary>A row that the sheet does not hold reads as a row of empty cells.</summary>
-        public Row this[int index] => new Row(_sheet.GetRow(index));
+            internal RowIndexer(ISheet sheet)
+            {
+                _sheet = sheet;
+            }
+
+            public Row this[int rowIndex] => new Row(_sheet.GetRow(rowIndex));
+        }
     }
 }

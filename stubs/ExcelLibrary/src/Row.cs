@@ -1,4 +1,4 @@
-// Stand-in for the ExcelLibrary .xls reader (not served): a row of an NPOI sheet.
+// Stand-in for ExcelLibrary's SpreadSheet.Row (see Workbook.cs).
 using NPOI.SS.UserModel;
 
 namespace ExcelLibrary.SpreadSheet
@@ -12,11 +12,14 @@ namespace ExcelLibrary.SpreadSheet
             _row = row;
         }
 
-        public int FirstColIndex => _row == null || _row.FirstCellNum < 0 ? 0 : _row.FirstCellNum;
+        // NPOI's LastCellNum is one past the last cell; ExcelLibrary's LastColIndex is the last cell.
+        public int FirstColIndex => _row == null ? 0 : _row.FirstCellNum;
 
         public int LastColIndex => _row == null ? -1 : _row.LastCellNum - 1;
 
-        /// <summary>Column indexes start at 0; a cell the row does not hold is empty.</summary>
-        public Cell GetCell(int col) => new Cell(_row?.GetCell(col));
+        public Cell GetCell(int colIndex)
+        {
+            return new Cell(_row?.GetCell(colIndex));
+        }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for the ExcelLibrary .xls reader (not served): a workbook read with NPOI's HSSF.
+// Stand-in for ExcelLibrary's SpreadSheet.Workbook (reading .xls), over NPOI's HSSF reader.
+// Only the members the Responder's Excel import calls.
 using System.Collections.Generic;
 using System.IO;
 using NPOI.HSSF.UserModel;
@@ -9,16 +10,14 @@ namespace ExcelLibrary.SpreadSheet
     {
         public List<Worksheet> Worksheets { get; } = new List<Worksheet>();
 
-        public static Workbook Load(string path)
+        public static Workbook Load(string file)
         {
             var workbook = new Workbook();
-            using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var stream = File.OpenRead(file))
             {
-                var book = new HSSFWorkbook(stream);
-                for (int i = 0; i < book.NumberOfSheets; i++)
-                {
-                    workbook.Worksheets.Add(new Worksheet(book.GetSheetAt(i)));
-                }
+                var hssf = new HSSFWorkbook(stream);
+                for (int i = 0; i < hssf.NumberOfSheets; i++)
+                    workbook.Worksheets.Add(new Worksheet(hssf.GetSheetAt(i)));
             }
             return workbook;
         }

@@ -1,4 +1,4 @@
-// Stand-in for the ExcelLibrary .xls reader (not served): one sheet of an NPOI workbook.
+// Stand-in for ExcelLibrary's SpreadSheet.Worksheet (see Workbook.cs).
 using NPOI.SS.UserModel;
 
 namespace ExcelLibrary.SpreadSheet
