@@ -1,0 +1,92 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using HIPAAEligibilityResponder;
+using Security.Tests.Master999;
+using Xunit;
+
+namespace Security.Tests.Responder
+{
+    public class ExcelImportTests
+    {
+        private static ResponderJobsEnv CoveredTables()
+        {
+            var env = new ResponderJobsEnv();
+            env.SaveConnection();
+            env.CreateTable("CoveredMembers", "edi_CoveredMembers");
+            env.CreateTable("CoveredBenefits", "edi_CoveredBenefits");
+            env.CreateTable("CoveredPlans", "edi_CoveredPlans");
+            return env;
+        }
+
+        /// <summary>Database > Load Membership from Excel with the workbook chosen.</summary>
+        private static FrmImportFromExcel OpenForm()
+        {
+            var form = new FrmImportFromExcel();
+            form.Show();
+            form.Controls.Find("txtPath", true)[0].Text = ResponderJobsEnv.Data("membership.xls");
+            return form;
+        }
+
+        private static void Press(FrmImportFromExcel form, string button)
+        {
+            using (new DialogWatcher(form))
+                ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        private static int Count(ResponderJobsEnv env, string table) => env.Query("SELECT * FROM " + ResponderJobsEnv.Prefix + table).Rows.Count;
+
+        [Fact]
+        public void TheWorkbookIsImportedAndWiped()
+        {
+            using (var env = CoveredTables())
+            using (var form = OpenForm())
+            {
+                Press(form, "btnProcess");
+
+                Assert.Equal(2, Count(env, "CoveredMembers"));
+                var benefits = env.Query("SELECT * FROM issue16_CoveredBenefits ORDER BY ID");
+                // the member sheet's rows from the last member on, then the plan sheet's
+                Assert.Equal(new[] { "30:ISSUE16 PLAN", "35:ISSUE16 DENTAL", "98:ISSUE16 PLAN", "30:ISSUE16 PLAN", "98:ISSUE16 PLAN" },
+                    benefits.Rows.Cast<DataRow>().Select(r => r["ServiceTypeCode"] + ":" + r["PlanName"]));
+                Assert.Equal(new object[] { "500", "0.00", "0.2", "0.4", "193", new DateTime(2024, 7, 1) },
+                    new[] { "AnnualDedInNetworkIND", "AnnualDedOutNetworkIND", "CoInsuranceInNetwork", "CoInsuranceOutNetwork", "BenefitDateQual1", "BenefitDateFrom1" }
+                        .Select(c => benefits.Rows[3][c]));
+                Assert.Equal("N", benefits.Rows[4]["BenefitsInPlanNetwork"]);
+                var plan = env.Query("SELECT * FROM issue16_CoveredPlans").Rows.Cast<DataRow>().Single();
+                Assert.Equal("ISSUE16 PLAN|I16P1|I16G1|" + new DateTime(2024, 1, 1), string.Join("|", plan.ItemArray.Skip(1)));
+
+                Press(form, "btnWipe");
+                Assert.Equal(0, Count(env, "CoveredMembers") + Count(env, "CoveredBenefits") + Count(env, "CoveredPlans"));
+            }
+        }
+
+        [Fact]
+        public void MembersMapTheirColumnsAndADependentPointsAtItsSubscriber()
+        {
+            using (var env = CoveredTables())
+            using (var form = OpenForm())
+            {
+                // members only: the sheet not named like a member tab is left out
+                ((CheckBox)form.Controls.Find("chkPlan", true)[0]).Checked = false;
+                Press(form, "btnProcess");
+
+                var members = env.Query("SELECT * FROM issue16_CoveredMembers ORDER BY ID").Rows.Cast<DataRow>().ToList();
+                var columns = new[] { "MemberID", "MemberIDQual", "MemberName", "MemberFirstName", "MemberMiddleName", "MemberAddress1", "MemberCity",
+                    "MemberState", "MemberZip", "MemberSex", "MemberBirthDate", "MemberOtherID1", "MemberOtherIDQual1", "SubscriberID" };
+                Assert.Equal("I16SUB01|MI|ISSUE16SMITH|JOHN|Q|1 MAIN ST|SPRINGFIELD|IL|62701|M|" + new DateTime(1980, 5, 17) + "|I16OTH01|3H|",
+                    string.Join("|", columns.Select(c => members[0][c])));
+                Assert.Equal("I16DEP01|MI|ISSUE16SMITH|JANE||1 MAIN ST|SPRINGFIELD|IL|62701|F|" + new DateTime(2010, 2, 3) + "|||I16SUB01",
+                    string.Join("|", columns.Select(c => members[1][c])));
+                // the benefits belong to the last member of the sheet; an undated row takes the sheet's first date
+                var benefits = env.Query("SELECT * FROM issue16_CoveredBenefits ORDER BY ID").Rows.Cast<DataRow>().ToList();
+                Assert.All(benefits, b => Assert.Equal(members[1]["ID"].ToString(), b["MemberID"]));
+                Assert.Equal(new[] { "250.5|1000||", "|50|348|" + new DateTime(2024, 1, 1), "75||348|" + new DateTime(2024, 1, 1) },
+                    benefits.Select(b => string.Join("|", b["RemainingAnnualDedInNetworkIND"] + "" + b["RemainingBenefitDedOutNetworkIND"],
+                        b["RemainingAnnualDedInNetworkFAM"] + "" + b["RemainingBenefitDedInNetworkIND"], b["BenefitDateQual1"], b["BenefitDateFrom1"])));
+                Assert.Equal(0, Count(env, "CoveredPlans"));
+            }
+        }
+    }
+}
