@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -29,6 +30,8 @@ namespace Security.Tests.Responder
         private readonly Dictionary<string, object> _savedExchange = new Dictionary<string, object>();
         private readonly List<string> _tables = new List<string>();
         private readonly List<string> _cleanups = new List<string>();
+        private readonly long _logStart;
+        private readonly string _codeSetsPath = DictionariesUtil.filePath;
 
         public ResponderJobsEnv(bool window = true)
         {
@@ -39,12 +42,41 @@ namespace Security.Tests.Responder
             LogUtil.FormIsVisible = window;
             LogUtil.ErrorsHappened = false;
             Program.License = ProgramLicenseCreator.License270(LogEligibility.Instance, Reg);
+            // The code lists where the program looks for them (under a test host the product is the
+            // asking assembly's); the log then goes beside them.
+            Directory.CreateDirectory(Path.Combine(ProgramData, "Configuration"));
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Configuration", "Codesets.xml"), Path.Combine(ProgramData, "Configuration", "Codesets.xml"), true);
+            LogEligibility.Instance.LogEvent("");
+            _logStart = new FileInfo(LogFile).Length;
             Folder = Path.Combine(Path.GetTempPath(), Prefix + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
         }
 
         public RegistryEligResponder Reg { get; }
         public string Folder { get; }
+
+        private static string ProgramData => Master999Env.ProgramData(typeof(LogUtil));
+
+        /// <summary>The daily log where LogUtil writes it: its data folder, or beside the program.</summary>
+        private static string LogFile
+        {
+            get
+            {
+                var path = ((string)typeof(LogUtil).GetField("path", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LogEligibility.Instance)).Replace('\\', '/');
+                return Path.Combine(Directory.Exists(path) ? path : Application.StartupPath, "Logs", DateTime.Now.Year.ToString(),
+                    DateTime.Now.ToString("MMMM", CultureInfo.InvariantCulture), DateTime.Now.ToString("yyyyMMdd") + ".log");
+            }
+        }
+
+        /// <summary>What the daily log got since the start of the test.</summary>
+        public string Logged()
+        {
+            using (var stream = new FileStream(LogFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                stream.Position = _logStart;
+                return new StreamReader(stream).ReadToEnd();
+            }
+        }
 
         public static string Data(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Responder", "Data", name);
 
@@ -124,9 +156,11 @@ namespace Security.Tests.Responder
                          { "EligResponseBenefits", SQLSetupEligUtil.FillBenefitsNodes }, { "EligRequestValidation", SQLSetupEligUtil.FillValidationNodes }
                      })
             {
+                // every field of the tree that the table holds, as the setup's field test leaves them
                 var tree = new TreeView();
                 fill.Value(tree);
                 SQLSetupUtil.SelectAll(tree);
+                WithDatabase(db => SQLSetupUtil.UncheckBadNodes(tree, SQLSetupUtil.TestFields(db, tree, Prefix + fill.Key, out _)));
                 this[fill.Key + "Fields"] = null;
                 Reg.SetFieldInArray(fill.Key + "Fields", SQLSetupUtil.CheckedNodesInArrays(tree));
             }
@@ -171,7 +205,13 @@ namespace Security.Tests.Responder
             foreach (var saved in _savedExchange)
                 EDI_Exchange.Classes.Registry.GetRegistryWrapper()[saved.Key] = saved.Value;
             Directory.Delete(Folder, true);
+            File.Delete(Path.Combine(ProgramData, "Configuration", "Codesets.xml"));
+            if (!Directory.EnumerateFileSystemEntries(Path.Combine(ProgramData, "Configuration")).Any())
+                Directory.Delete(Path.Combine(ProgramData, "Configuration"));
             ChildInstance.SetValue(null, _settings);
+            // a load keeps the file's full path as the next search start
+            DictionariesUtil.filePath = _codeSetsPath;
+            DictionariesUtil.ds = null;
         }
     }
 }
