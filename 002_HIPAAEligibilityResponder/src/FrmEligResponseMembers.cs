@@ -10,7 +10,7 @@ namespace HIPAAEligibility
         private readonly ToolStripStatusLabel _statusLabel;
 
         public FrmEligResponseMembers(ToolStripStatusLabel statusLabel)
-            : base("Stored Covered Members and Benefits", "CoveredMembers", "CoveredBenefits", "MemberID", "MemberID")
+            : base("Stored Covered Members and Benefits", "CoveredMembers", "CoveredBenefits", "ID", "MemberID")
         {
             _statusLabel = statusLabel;
         }
