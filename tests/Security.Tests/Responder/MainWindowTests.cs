@@ -84,5 +84,115 @@ namespace Security.Tests.Responder
                 Assert.Equal("EMMA", new DynamicArray(HandlerEligibility.colEBI[2]).Value(75, 2).StringValue);
             }
         }
+
+        [Fact]
+        public void RunInAutomaticModeWithDataImportAnswersEachRequestAndStoresThem()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                env.CreateTables();
+                env.AddCompany();
+                env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                env.Autoprocess(true, true);
+                env.Set("StoreResponseToDB", true);
+                form.Show();
+                Run(form, env.CopyRequests(), true, true);
+
+                var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
+                Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
+                var answer = File.ReadAllText(files[0]);
+                Assert.Contains("ST*271*", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001", answer);
+                // The member not covered is answered with a rejection.
+                Assert.Contains("NM1*IL*1*GREEN*TOM****MI*I15M0999~", answer);
+                Assert.Contains("AAA*N**75*C", answer);
+                Assert.Equal(3, env.Query("SELECT * FROM EDI_EligRequestHeader").Rows.Count);
+                Assert.Equal(3, env.Query("SELECT * FROM EDI_EligResponseMembers").Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void TheResponseEditorSavesItsAnswerIntoTheRecord()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                watcher.Act = window =>
+                {
+                    if (window is Frm271CreateResponse)
+                    {
+                        ((RadioButton)window.Controls.Find("rdbYes", true)[0]).Checked = true;
+                        ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
+                    }
+                    return true;
+                };
+                form.Show();
+                Run(form, env.CopyRequests(), false, false);
+                ResponderEnv.Invoke(ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess"), "ViewResponses", 2);
+
+                Assert.Contains(watcher.Seen, s => s.StartsWith("Frm271CreateResponse"));
+                var record = new DynamicArray(HandlerEligibility.colEBI[2]);
+                Assert.Equal("1", record.SubValue(104, 1, 1).StringValue);
+                Assert.Equal("30", record.SubValue(104, 1, 3).StringValue);
+                Assert.Equal("", new DynamicArray(HandlerEligibility.colEBI[1]).Field(104).StringValue);
+            }
+        }
+
+        [Fact]
+        public void StoredRequestsAreReadBackAPageAtATime()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                env.CreateTables();
+                env.Autoprocess(true, false);
+                form.Show();
+                Run(form, env.CopyRequests(), false, true);
+                var workplace = ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess");
+                ((CheckBox)workplace.Controls.Find("chkPeriod", true)[0]).Checked = false;
+                ((CheckBox)workplace.Controls.Find("chkLimit", true)[0]).Checked = true;
+                workplace.Controls.Find("txtLimit", true)[0].Text = "2";
+                string[] Page(string button)
+                {
+                    ((Button)workplace.Controls.Find(button, true)[0]).PerformClick();
+                    return HandlerEligibility.colEBI.Values.Select(r => new DynamicArray(r).Value(43, 6).StringValue).ToArray();
+                }
+
+                // Newest first: the last two requests of the file, then the first.
+                Assert.Equal(new[] { "I15M0999", "I15M0002" }, Page("btnApplyQuerySettings"));
+                Assert.Equal(new[] { "I15M0001" }, Page("btnLoadMore"));
+                Assert.Equal(1, Workplace(form).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void CreateResponseFileWritesThe271OfTheSelectedRequest()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                env.CreateTables();
+                env.AddCompany();
+                env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                form.Show();
+                Run(form, env.CopyRequests(), false, false);
+                var grid = Workplace(form);
+                grid.Rows[0].Selected = true;
+                ((Button)form.Controls.Find("btnCrtRepFile", true)[0]).PerformClick();
+
+                var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
+                Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
+                var answer = File.ReadAllText(files[0]);
+                Assert.StartsWith("ISA*00*          *00*          *ZZ*I15PAYER", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                Assert.DoesNotContain("I15M0999", answer);
+                Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created"));
+            }
+        }
     }
 }

@@ -42,6 +42,8 @@ namespace Security.Tests.Responder
         private readonly string _codeSetsPath = DictionariesUtil.filePath;
         private readonly Dictionary<string, object> _saved = new Dictionary<string, object>();
         private readonly Dictionary<string, object> _savedExchange = new Dictionary<string, object>();
+        private const string CompanyId = "1501";
+        private bool _companyAdded;
 
         public ResponderEnv(bool window)
         {
@@ -169,8 +171,26 @@ namespace Security.Tests.Responder
             return id;
         }
 
+        /// <summary>The company the answers come from, under this branch's ID in the shared company table.</summary>
+        public void AddCompany()
+        {
+            WithDatabase(db =>
+            {
+                if (db.GetData("SHOW TABLES LIKE 'company_setup'").Rows.Count == 0)
+                    db.ExecuteCommand(File.ReadAllText(DataFile("Scripts", "CompanySetup_MySQL.sql")), false);
+                db.ExecuteCommand("DELETE FROM COMPANY_SETUP WHERE ID = " + CompanyId, false);
+            });
+            InsertInto("COMPANY_SETUP", "ID", CompanyId, "Name", "ISSUE FIFTEEN HEALTH PLAN", "City", "SPRINGFIELD", "State", "IL", "EdiNo", "I15PAYER",
+                "EIN", "123456789", "Contact", "JANE ROE", "Tel", "5555550100", "Email", "eligibility@plan.example", "SenderID", "I15PAYER",
+                "SenderIDQualifier", "ZZ");
+            Set("DefaultCompanyID", CompanyId);
+            _companyAdded = true;
+        }
+
+        public string Insert(string key, params string[] columnsAndValues) => InsertInto(Reg.RegistryValue(key), columnsAndValues);
+
         /// <summary>Adds a row with the given columns and values (as parameters), and returns its ID.</summary>
-        public string Insert(string key, params string[] columnsAndValues)
+        private string InsertInto(string table, params string[] columnsAndValues)
         {
             string id = null;
             WithDatabase(db =>
@@ -185,11 +205,11 @@ namespace Security.Tests.Responder
                         parameter.Value = columnsAndValues[i + 1];
                         cmd.Parameters.Add(parameter);
                     }
-                    cmd.CommandText = "INSERT INTO " + Reg.RegistryValue(key) + " (" + string.Join(", ", columns) + ") VALUES (" +
+                    cmd.CommandText = "INSERT INTO " + table + " (" + string.Join(", ", columns) + ") VALUES (" +
                                       string.Join(", ", columns.Select(c => "?")) + ")";
                     cmd.ExecuteNonQuery();
                 }
-                id = db.GetLastID(true, Reg.RegistryValue(key));
+                id = db.GetLastID(true, table);
             });
             return id;
         }
@@ -240,6 +260,8 @@ namespace Security.Tests.Responder
             {
                 if (_saved.ContainsKey("EligRequestHeader"))
                     DropTables();
+                if (_companyAdded)
+                    WithDatabase(db => db.ExecuteCommand("DELETE FROM COMPANY_SETUP WHERE ID = " + CompanyId, false));
             }
             finally
             {
