@@ -1,0 +1,198 @@
+using System.IO;
+using DynamicArrayNamespace;
+using System.Linq;
+using System.Windows.Forms;
+using HIPAAEligibility.Classes;
+using HIPAAEligibilityResponder;
+using HIPAAUtilities.MainForm;
+using Security.Tests.Master999;
+using Xunit;
+
+namespace Security.Tests.Responder
+{
+    public class MainWindowTests
+    {
+        internal static ToolStripMenuItem MenuItem(Form form, params string[] path)
+        {
+            var items = form.Controls.OfType<MenuStrip>().First().Items;
+            ToolStripMenuItem item = null;
+            foreach (var text in path)
+            {
+                item = items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "").Trim() == text);
+                items = item.DropDownItems;
+            }
+            return item;
+        }
+
+        /// <summary>Chooses the file as File > Open does, picks the mode and presses Run until it ends.</summary>
+        internal static void Run(frm270 form, string file, bool automatic, bool dataImport)
+        {
+            var presenter = ResponderEnv.Field<MainFormPresenter>(form, "_presenter");
+            ResponderEnv.Invoke(presenter, "FileSelected", file, Path.GetFileName(file), false);
+            ((RadioButton)form.Controls.Find(automatic ? "rdbAuto" : "rdbManual", true)[0]).Checked = true;
+            ((CheckBox)form.Controls.Find("cbxData", true)[0]).Checked = dataImport;
+            var run = (Button)form.Controls.Find("btnRun", true)[0];
+            run.PerformClick();
+            Assert.True(Master999Env.WaitFor(() => run.Text == "Run"));
+        }
+
+        internal static DataGridView Workplace(frm270 form) =>
+            (DataGridView)ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess").Controls.Find("dgvResults", true)[0];
+
+        [Fact]
+        public void TheWindowOpensWithTheCodeSetsFromTheConfiguration()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            {
+                form.Show();
+                Assert.StartsWith("HIPAA Eligibility Responder", form.Text);
+                Assert.Contains(MenuItem(form, "CodeSets", "Q to Z").DropDownItems.Cast<ToolStripItem>(), i => i.Text == "Service Type Codes");
+                Assert.NotEmpty(DictionariesEligibility.ServiceType);
+            }
+        }
+
+        [Fact]
+        public void RunWithoutAFileAsksForOne()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                form.Show();
+                ResponderEnv.Invoke(form, "ProcessFile");
+                Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(s => s.Contains("Please select a file to process first")), 10),
+                    string.Join("\n", watcher.Seen));
+            }
+        }
+
+        [Fact]
+        public void RunInManualModeListsEachRequestInTheWorkplace()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                form.Show();
+                Run(form, env.CopyRequests(), false, false);
+                var grid = Workplace(form);
+                Assert.True(grid.Visible);
+                // Three patients: two subscribers and the dependent of the third subscriber.
+                Assert.Equal(3, grid.Rows.Count);
+                Assert.Equal(new[] { "I15M0001", "I15M0002", "I15M0999" },
+                    HandlerEligibility.colEBI.Values.Select(r => new DynamicArray(r).Value(43, 6).StringValue));
+                Assert.Equal("EMMA", new DynamicArray(HandlerEligibility.colEBI[2]).Value(75, 2).StringValue);
+            }
+        }
+
+        [Fact]
+        public void RunInAutomaticModeWithDataImportAnswersEachRequestAndStoresThem()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                env.CreateTables();
+                env.AddCompany();
+                env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                env.Autoprocess(true, true);
+                env.Set("StoreResponseToDB", true);
+                form.Show();
+                Run(form, env.CopyRequests(), true, true);
+
+                var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
+                Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
+                var answer = File.ReadAllText(files[0]);
+                Assert.Contains("ST*271*", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001", answer);
+                // The member not covered is answered with a rejection.
+                Assert.Contains("NM1*IL*1*GREEN*TOM****MI*I15M0999~", answer);
+                Assert.Contains("AAA*N**75*C", answer);
+                Assert.Equal(3, env.Query("SELECT * FROM EDI_EligRequestHeader").Rows.Count);
+                Assert.Equal(3, env.Query("SELECT * FROM EDI_EligResponseMembers").Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void TheResponseEditorSavesItsAnswerIntoTheRecord()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                watcher.Act = window =>
+                {
+                    if (window is Frm271CreateResponse)
+                    {
+                        ((RadioButton)window.Controls.Find("rdbYes", true)[0]).Checked = true;
+                        ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
+                    }
+                    return true;
+                };
+                form.Show();
+                Run(form, env.CopyRequests(), false, false);
+                ResponderEnv.Invoke(ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess"), "ViewResponses", 2);
+
+                Assert.Contains(watcher.Seen, s => s.StartsWith("Frm271CreateResponse"));
+                var record = new DynamicArray(HandlerEligibility.colEBI[2]);
+                Assert.Equal("1", record.SubValue(104, 1, 1).StringValue);
+                Assert.Equal("30", record.SubValue(104, 1, 3).StringValue);
+                Assert.Equal("", new DynamicArray(HandlerEligibility.colEBI[1]).Field(104).StringValue);
+            }
+        }
+
+        [Fact]
+        public void StoredRequestsAreReadBackAPageAtATime()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                env.CreateTables();
+                env.Autoprocess(true, false);
+                form.Show();
+                Run(form, env.CopyRequests(), false, true);
+                var workplace = ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess");
+                ((CheckBox)workplace.Controls.Find("chkPeriod", true)[0]).Checked = false;
+                ((CheckBox)workplace.Controls.Find("chkLimit", true)[0]).Checked = true;
+                workplace.Controls.Find("txtLimit", true)[0].Text = "2";
+                string[] Page(string button)
+                {
+                    ((Button)workplace.Controls.Find(button, true)[0]).PerformClick();
+                    return HandlerEligibility.colEBI.Values.Select(r => new DynamicArray(r).Value(43, 6).StringValue).ToArray();
+                }
+
+                // Newest first: the last two requests of the file, then the first.
+                Assert.Equal(new[] { "I15M0999", "I15M0002" }, Page("btnApplyQuerySettings"));
+                Assert.Equal(new[] { "I15M0001" }, Page("btnLoadMore"));
+                Assert.Equal(1, Workplace(form).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void CreateResponseFileWritesThe271OfTheSelectedRequest()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                env.CreateTables();
+                env.AddCompany();
+                env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                form.Show();
+                Run(form, env.CopyRequests(), false, false);
+                var grid = Workplace(form);
+                grid.Rows[0].Selected = true;
+                ((Button)form.Controls.Find("btnCrtRepFile", true)[0]).PerformClick();
+
+                var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
+                Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
+                var answer = File.ReadAllText(files[0]);
+                Assert.StartsWith("ISA*00*          *00*          *ZZ*I15PAYER", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                Assert.DoesNotContain("I15M0999", answer);
+                Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created"));
+            }
+        }
+    }
+}
