@@ -10,22 +10,22 @@ namespace Security.Tests.Responder
 {
     public class ExcelImportTests
     {
-        private static ResponderJobsEnv CoveredTables()
+        private static ResponderEnv CoveredTables()
         {
-            var env = new ResponderJobsEnv();
-            env.SaveConnection();
-            env.CreateTable("CoveredMembers", "edi_CoveredMembers");
-            env.CreateTable("CoveredBenefits", "edi_CoveredBenefits");
-            env.CreateTable("CoveredPlans", "edi_CoveredPlans");
+            var env = new ResponderEnv(true);
+            env.CreateTables();
             return env;
         }
+
+        private static DataTable Rows(ResponderEnv env, string key, string order = "") =>
+            env.Query("SELECT * FROM " + env.Reg.RegistryValue(key) + order);
 
         /// <summary>Database > Load Membership from Excel with the workbook chosen.</summary>
         private static FrmImportFromExcel OpenForm()
         {
             var form = new FrmImportFromExcel();
             form.Show();
-            form.Controls.Find("txtPath", true)[0].Text = ResponderJobsEnv.Data("membership.xls");
+            form.Controls.Find("txtPath", true)[0].Text = ResponderEnv.DataFile("Responder", "Data", "membership.xls");
             return form;
         }
 
@@ -35,7 +35,7 @@ namespace Security.Tests.Responder
                 ((Button)form.Controls.Find(button, true)[0]).PerformClick();
         }
 
-        private static int Count(ResponderJobsEnv env, string table) => env.Query("SELECT * FROM " + ResponderJobsEnv.Prefix + table).Rows.Count;
+        private static int Count(ResponderEnv env, string key) => Rows(env, key).Rows.Count;
 
         [Fact]
         public void TheWorkbookIsImportedAndWiped()
@@ -46,7 +46,7 @@ namespace Security.Tests.Responder
                 Press(form, "btnProcess");
 
                 Assert.Equal(2, Count(env, "CoveredMembers"));
-                var benefits = env.Query("SELECT * FROM issue16_CoveredBenefits ORDER BY ID");
+                var benefits = Rows(env, "CoveredBenefits", " ORDER BY ID");
                 // the member sheet's rows from the last member on, then the plan sheet's
                 Assert.Equal(new[] { "30:ISSUE16 PLAN", "35:ISSUE16 DENTAL", "98:ISSUE16 PLAN", "30:ISSUE16 PLAN", "98:ISSUE16 PLAN" },
                     benefits.Rows.Cast<DataRow>().Select(r => r["ServiceTypeCode"] + ":" + r["PlanName"]));
@@ -54,7 +54,7 @@ namespace Security.Tests.Responder
                     new[] { "AnnualDedInNetworkIND", "AnnualDedOutNetworkIND", "CoInsuranceInNetwork", "CoInsuranceOutNetwork", "BenefitDateQual1", "BenefitDateFrom1" }
                         .Select(c => benefits.Rows[3][c]));
                 Assert.Equal("N", benefits.Rows[4]["BenefitsInPlanNetwork"]);
-                var plan = env.Query("SELECT * FROM issue16_CoveredPlans").Rows.Cast<DataRow>().Single();
+                var plan = Rows(env, "CoveredPlans").Rows.Cast<DataRow>().Single();
                 Assert.Equal("ISSUE16 PLAN|I16P1|I16G1|" + new DateTime(2024, 1, 1), string.Join("|", plan.ItemArray.Skip(1)));
 
                 Press(form, "btnWipe");
@@ -72,7 +72,7 @@ namespace Security.Tests.Responder
                 ((CheckBox)form.Controls.Find("chkPlan", true)[0]).Checked = false;
                 Press(form, "btnProcess");
 
-                var members = env.Query("SELECT * FROM issue16_CoveredMembers ORDER BY ID").Rows.Cast<DataRow>().ToList();
+                var members = Rows(env, "CoveredMembers", " ORDER BY ID").Rows.Cast<DataRow>().ToList();
                 var columns = new[] { "MemberID", "MemberIDQual", "MemberName", "MemberFirstName", "MemberMiddleName", "MemberAddress1", "MemberCity",
                     "MemberState", "MemberZip", "MemberSex", "MemberBirthDate", "MemberOtherID1", "MemberOtherIDQual1", "SubscriberID" };
                 Assert.Equal("I16SUB01|MI|ISSUE16SMITH|JOHN|Q|1 MAIN ST|SPRINGFIELD|IL|62701|M|" + new DateTime(1980, 5, 17) + "|I16OTH01|3H|",
@@ -80,7 +80,7 @@ namespace Security.Tests.Responder
                 Assert.Equal("I16DEP01|MI|ISSUE16SMITH|JANE||1 MAIN ST|SPRINGFIELD|IL|62701|F|" + new DateTime(2010, 2, 3) + "|||I16SUB01",
                     string.Join("|", columns.Select(c => members[1][c])));
                 // the benefits belong to the last member of the sheet; an undated row takes the sheet's first date
-                var benefits = env.Query("SELECT * FROM issue16_CoveredBenefits ORDER BY ID").Rows.Cast<DataRow>().ToList();
+                var benefits = Rows(env, "CoveredBenefits", " ORDER BY ID").Rows.Cast<DataRow>().ToList();
                 Assert.All(benefits, b => Assert.Equal(members[1]["ID"].ToString(), b["MemberID"]));
                 Assert.Equal(new[] { "250.5|1000||", "|50|348|" + new DateTime(2024, 1, 1), "75||348|" + new DateTime(2024, 1, 1) },
                     benefits.Select(b => string.Join("|", b["RemainingAnnualDedInNetworkIND"] + "" + b["RemainingBenefitDedOutNetworkIND"],
