@@ -205,7 +205,7 @@ namespace EDI_Exchange.Classes {
                     return true;
                 }
                 using (ComplianceCheck mClsComplianceCheck = new ComplianceCheck()) {
-                    int lastBackSlash = fileName.LastIndexOf('\\');
+                    int lastBackSlash = fileName.LastIndexOfAny(new[] { '\\', Path.DirectorySeparatorChar });
                     // Only a backslash at index 0 is rejected. A name with no backslash gives -1
                     // and makes Remove throw, which the general catch handles.
                     if (lastBackSlash == 0) {
