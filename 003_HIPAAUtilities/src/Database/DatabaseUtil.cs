@@ -342,6 +342,8 @@ namespace HIPAAUtilities.Database
                 DataColumn dataColumn = table.Columns[column];
                 if (dataColumn.DataType == typeof(string))
                     row[column] = dataColumn.MaxLength > 0 && value.Length > dataColumn.MaxLength ? value.Substring(0, dataColumn.MaxLength) : value;
+                else if (value == "")
+                    row[column] = DBNull.Value;
                 else if (dataColumn.DataType == typeof(TimeSpan))
                     row[column] = TimeSpan.Parse(value, CultureInfo.CurrentCulture);
                 else

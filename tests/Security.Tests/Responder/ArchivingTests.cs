@@ -32,7 +32,7 @@ namespace Security.Tests.Responder
         /// Setup > Database Archiving Setup: this machine's database as the archive database and
         /// the archive tables' names, saved.
         /// </summary>
-        private static void SaveArchiveSetup(ResponderEnv env)
+        internal static void SaveArchiveSetup(ResponderEnv env)
         {
             foreach (var key in ArchiveTables.Keys.Concat(new[] { "TypeArchive", "DSNArchive", "DatabaseArchive", "UsernameArchive", "PasswordArchive",
                          "PasswordEncryptedArchive", "PortArchive", "DirectConnectionArchive", "TestedArchive" }))
@@ -57,7 +57,7 @@ namespace Security.Tests.Responder
         /// The archive tables, made here from the program's scripts: the setup's Create Tables
         /// copies a table with SQL Server's SELECT INTO, which MariaDB does not take.
         /// </summary>
-        private static IDisposable ArchiveTablesMade(ResponderEnv env)
+        internal static IDisposable ArchiveTablesMade(ResponderEnv env)
         {
             Action<string> execute = sql => env.Query(sql);
             foreach (var table in ArchiveTables)
@@ -100,6 +100,113 @@ namespace Security.Tests.Responder
                     Press(setup, "cmdCreateTables");
                     Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(d => d.Contains("Error create table")), 20), string.Join("\n", watcher.Seen));
                     Assert.False(env.Reg.BooleanValue("TestedArchive"));
+                }
+            }
+        }
+
+        /// <summary>Database > Database Archiving: one kind's days, Run, and its counters once it ends.</summary>
+        private static string[] Run(FrmDatabaseArchiving form, string kind, string days, params string[] counters)
+        {
+            form.Controls.Find("archive" + kind + "OlderDaysTxt", true)[0].Text = days;
+            var run = All(form).OfType<Button>().Single(b => b.Name.StartsWith("run") && b.Name.Contains(kind));
+            run.PerformClick();
+            Assert.True(Master999Env.WaitFor(() => run.Enabled));
+            return counters.Select(c => form.Controls.Find(c, true)[0].Text).ToArray();
+        }
+
+        private static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
+
+        /// <summary>
+        /// The rows older than the cutoff are counted for the progress bar; the batch copy is
+        /// written in SQL Server's dialect ([column] names), which MariaDB refuses, so the batch is
+        /// rolled back and the rows stay.
+        /// </summary>
+        private static void AssertRefusedAndKept(DialogWatcher watcher, ResponderEnv env, string table, int rows)
+        {
+            Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(), 20));
+            Assert.Contains("You have an error in your SQL syntax", watcher.Seen.Last());
+            Assert.Equal(rows, Count(env, table));
+        }
+
+        [Fact]
+        public void RequestsAreCountedForTheProgressAndStopEndsARun()
+        {
+            using (var env = new ResponderEnv(false))
+            {
+                env.CreateTables();
+                env.Autoprocess(true, false);
+                CommandLineTests.RunCommandLine(env.CopyRequests() + ",X");
+                SaveArchiveSetup(env);
+                using (ArchiveTablesMade(env))
+                using (var form = new FrmDatabaseArchiving())
+                using (var watcher = new DialogWatcher(form))
+                {
+                    form.Show();
+                    var header = env.Reg.RegistryValue("EligRequestHeader");
+                    // Stop pressed as the run starts: it ends before its first batch
+                    form.Controls.Find("archiveRequestOlderDaysTxt", true)[0].Text = "-1";
+                    ((Button)form.Controls.Find("runRequestArchiveBtn", true)[0]).PerformClick();
+                    Press(form, "stopRequestArchiveBtn");
+                    Assert.True(Master999Env.WaitFor(() => form.Controls.Find("runRequestArchiveBtn", true)[0].Enabled));
+                    Assert.Empty(watcher.Seen);
+
+                    // today's requests are newer than the cutoff a day back, and older than tomorrow's
+                    Assert.Equal(new[] { "0" }, Run(form, "Request", "1", "countRequestHeaderForArchiveTxt"));
+                    var bar = (ProgressBar)form.Controls.Find("requestArchiveProressBar", true)[0];
+                    Assert.Equal(new[] { "3", "0" }, Run(form, "Request", "-1", "countRequestHeaderForArchiveTxt", "archivedRequestHeaderCountTxt"));
+                    Assert.Equal(3, bar.Maximum);
+                    AssertRefusedAndKept(watcher, env, header, 3);
+                }
+            }
+        }
+
+        [Fact]
+        public void ResponsesAreCountedForTheProgress()
+        {
+            using (var env = new ResponderEnv(false))
+            {
+                env.CreateTables();
+                CommandLineTests.AutoprocessBehindTheLicence(env);
+                SaveArchiveSetup(env);
+                using (ArchiveTablesMade(env))
+                using (var form = new FrmDatabaseArchiving())
+                using (var watcher = new DialogWatcher(form))
+                {
+                    form.Show();
+                    Assert.Equal(new[] { "1" }, Run(form, "Response", "-1", "countResponseHeaderForArchiveTxt"));
+                    AssertRefusedAndKept(watcher, env, env.Reg.RegistryValue("EligResponseMembers"), 3);
+                }
+            }
+        }
+
+        [Fact]
+        public void LogsAreCountedForTheProgress()
+        {
+            using (var env = new ResponderEnv(false))
+            {
+                env.CreateTables();
+                SaveArchiveSetup(env);
+                // a TRANS_LOG row as the program writes one, dated back to a day no other row has
+                foreach (var script in new[] { "TransLog", "TransLogErrors" })
+                    env.Query(File.ReadAllText(ResponderEnv.DataFile("Scripts", script + "_MySQL.sql")).Replace("CREATE TABLE ", "CREATE TABLE IF NOT EXISTS "));
+                new HIPAAEligibilityResponder.Classes.Commands270().WriteProcessingInTransLogWithErrors("issue16-archive", "Receiver", "issue16", "ISSUE16", "issue16.270");
+                env.Query("UPDATE TRANS_LOG SET PROCESS_DATE = '2001-01-01' WHERE PayloadID = 'issue16-archive'");
+                try
+                {
+                    using (ArchiveTablesMade(env))
+                    using (var form = new FrmDatabaseArchiving())
+                    using (var watcher = new DialogWatcher(form))
+                    {
+                        form.Show();
+                        var days = (DateTime.Today - new DateTime(2001, 1, 1)).Days.ToString();
+                        Assert.Equal(new[] { "1" }, Run(form, "Log", days, "countLogsForArchiveTxt"));
+                        Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(), 20));
+                        Assert.Equal(1, env.Query("SELECT * FROM TRANS_LOG WHERE PayloadID = 'issue16-archive'").Rows.Count);
+                    }
+                }
+                finally
+                {
+                    env.Query("DELETE FROM TRANS_LOG WHERE PayloadID = 'issue16-archive'");
                 }
             }
         }
