@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using DynamicArrayNamespace;
 using System.Linq;
@@ -39,86 +40,102 @@ namespace Security.Tests.Responder
         internal static DataGridView Workplace(frm270 form) =>
             (DataGridView)ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess").Controls.Find("dgvResults", true)[0];
 
-        [Fact]
-        public void TheWindowOpensWithTheCodeSetsFromTheConfiguration()
+        /// <summary>
+        /// The window behind the licence gate, with the tables made (and the company and one covered
+        /// member, SMITH ANNA with one benefit) when the test needs them.
+        /// </summary>
+        private static void InWindow(Action<ResponderEnv, frm270, DialogWatcher> test, bool tables = false, bool covered = false)
         {
             using (var env = new ResponderEnv(true))
             using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
             {
+                if (tables || covered)
+                    env.CreateTables();
+                if (covered)
+                {
+                    env.AddCompany();
+                    env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                }
                 form.Show();
+                test(env, form, watcher);
+            }
+        }
+
+        /// <summary>The one 271 file in the outbox.</summary>
+        private static string Answer(ResponderEnv env, DialogWatcher watcher)
+        {
+            var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
+            Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
+            Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created") || s.StartsWith("FrmEdiEditor"));
+            return File.ReadAllText(files[0]);
+        }
+
+        private static string[] MemberIds() =>
+            HandlerEligibility.colEBI.Values.Select(r => new DynamicArray(r).Value(43, 6).StringValue).ToArray();
+
+        [Fact]
+        public void TheWindowOpensWithTheCodeSetsFromTheConfiguration()
+        {
+            InWindow((env, form, watcher) =>
+            {
                 Assert.StartsWith("HIPAA Eligibility Responder", form.Text);
                 Assert.Contains(MenuItem(form, "CodeSets", "Q to Z").DropDownItems.Cast<ToolStripItem>(), i => i.Text == "Service Type Codes");
                 Assert.NotEmpty(DictionariesEligibility.ServiceType);
-            }
+            });
         }
 
         [Fact]
         public void RunWithoutAFileAsksForOne()
         {
-            using (var env = new ResponderEnv(true))
-            using (var form = new frm270())
-            using (var watcher = new DialogWatcher(form))
+            InWindow((env, form, watcher) =>
             {
-                form.Show();
                 ResponderEnv.Invoke(form, "ProcessFile");
                 Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(s => s.Contains("Please select a file to process first")), 10),
                     string.Join("\n", watcher.Seen));
-            }
+            });
         }
 
         [Fact]
         public void RunInManualModeListsEachRequestInTheWorkplace()
         {
-            using (var env = new ResponderEnv(true))
-            using (var form = new frm270())
-            using (var watcher = new DialogWatcher(form))
+            InWindow((env, form, watcher) =>
             {
-                form.Show();
                 Run(form, env.CopyRequests(), false, false);
                 var grid = Workplace(form);
                 Assert.True(grid.Visible);
                 // Three patients: two subscribers and the dependent of the third subscriber.
                 Assert.Equal(3, grid.Rows.Count);
-                Assert.Equal(new[] { "I15M0001", "I15M0002", "I15M0999" },
-                    HandlerEligibility.colEBI.Values.Select(r => new DynamicArray(r).Value(43, 6).StringValue));
+                Assert.Equal(new[] { "I15M0001", "I15M0002", "I15M0999" }, MemberIds());
                 Assert.Equal("EMMA", new DynamicArray(HandlerEligibility.colEBI[2]).Value(75, 2).StringValue);
-            }
+                Assert.Empty(Directory.GetFiles(env.Outbox));
+            });
         }
 
         [Fact]
         public void RunInAutomaticModeWithDataImportAnswersEachRequestAndStoresThem()
         {
-            using (var env = new ResponderEnv(true))
-            using (var form = new frm270())
-            using (var watcher = new DialogWatcher(form))
+            InWindow((env, form, watcher) =>
             {
-                env.CreateTables();
-                env.AddCompany();
-                env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
                 env.Autoprocess(true, true);
                 env.Set("StoreResponseToDB", true);
-                form.Show();
                 Run(form, env.CopyRequests(), true, true);
 
-                var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
-                Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
-                var answer = File.ReadAllText(files[0]);
+                var answer = Answer(env, watcher);
                 Assert.Contains("ST*271*", answer);
-                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
                 // The member not covered is answered with a rejection.
                 Assert.Contains("NM1*IL*1*GREEN*TOM****MI*I15M0999~", answer);
                 Assert.Contains("AAA*N**75*C", answer);
                 Assert.Equal(3, env.Query("SELECT * FROM EDI_EligRequestHeader").Rows.Count);
                 Assert.Equal(3, env.Query("SELECT * FROM EDI_EligResponseMembers").Rows.Count);
-            }
+            }, covered: true);
         }
 
         [Fact]
         public void TheResponseEditorSavesItsAnswerIntoTheRecord()
         {
-            using (var env = new ResponderEnv(true))
-            using (var form = new frm270())
-            using (var watcher = new DialogWatcher(form))
+            InWindow((env, form, watcher) =>
             {
                 watcher.Act = window =>
                 {
@@ -129,7 +146,6 @@ namespace Security.Tests.Responder
                     }
                     return true;
                 };
-                form.Show();
                 Run(form, env.CopyRequests(), false, false);
                 ResponderEnv.Invoke(ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess"), "ViewResponses", 2);
 
@@ -138,19 +154,15 @@ namespace Security.Tests.Responder
                 Assert.Equal("1", record.SubValue(104, 1, 1).StringValue);
                 Assert.Equal("30", record.SubValue(104, 1, 3).StringValue);
                 Assert.Equal("", new DynamicArray(HandlerEligibility.colEBI[1]).Field(104).StringValue);
-            }
+            });
         }
 
         [Fact]
         public void StoredRequestsAreReadBackAPageAtATime()
         {
-            using (var env = new ResponderEnv(true))
-            using (var form = new frm270())
-            using (var watcher = new DialogWatcher(form))
+            InWindow((env, form, watcher) =>
             {
-                env.CreateTables();
                 env.Autoprocess(true, false);
-                form.Show();
                 Run(form, env.CopyRequests(), false, true);
                 var workplace = ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess");
                 ((CheckBox)workplace.Controls.Find("chkPeriod", true)[0]).Checked = false;
@@ -159,40 +171,30 @@ namespace Security.Tests.Responder
                 string[] Page(string button)
                 {
                     ((Button)workplace.Controls.Find(button, true)[0]).PerformClick();
-                    return HandlerEligibility.colEBI.Values.Select(r => new DynamicArray(r).Value(43, 6).StringValue).ToArray();
+                    return MemberIds();
                 }
 
                 // Newest first: the last two requests of the file, then the first.
                 Assert.Equal(new[] { "I15M0999", "I15M0002" }, Page("btnApplyQuerySettings"));
                 Assert.Equal(new[] { "I15M0001" }, Page("btnLoadMore"));
                 Assert.Equal(1, Workplace(form).Rows.Count);
-            }
+            }, tables: true);
         }
 
         [Fact]
         public void CreateResponseFileWritesThe271OfTheSelectedRequest()
         {
-            using (var env = new ResponderEnv(true))
-            using (var form = new frm270())
-            using (var watcher = new DialogWatcher(form))
+            InWindow((env, form, watcher) =>
             {
-                env.CreateTables();
-                env.AddCompany();
-                env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
-                form.Show();
                 Run(form, env.CopyRequests(), false, false);
-                var grid = Workplace(form);
-                grid.Rows[0].Selected = true;
+                Workplace(form).Rows[0].Selected = true;
                 ((Button)form.Controls.Find("btnCrtRepFile", true)[0]).PerformClick();
 
-                var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
-                Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
-                var answer = File.ReadAllText(files[0]);
+                var answer = Answer(env, watcher);
                 Assert.StartsWith("ISA*00*          *00*          *ZZ*I15PAYER", answer);
                 Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
                 Assert.DoesNotContain("I15M0999", answer);
-                Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created"));
-            }
+            }, covered: true);
         }
     }
 }
