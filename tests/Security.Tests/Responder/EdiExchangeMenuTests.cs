@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using HIPAAEligibilityResponder;
+using HIPAAEligibilityResponder.Classes;
+using Security.Tests.Master999;
+using Xunit;
+
+namespace Security.Tests.Responder
+{
+    public class EdiExchangeMenuTests
+    {
+        private static void Click(ToolStripItem item) => ResponderEnv.Invoke(item, "OnClick", EventArgs.Empty);
+
+        [Fact]
+        public void TheExchangeMenuGetFilesAndProcessInboxFollowTheExchangeLicence()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                form.Show();
+                var menu = MainWindowTests.MenuItem(form, "EDI Exchange");
+                var getFiles = form.GetFilesToolStripBtn;
+                var processInbox = form.CheckInboxToolStripBtn;
+
+                // the EDI Exchange licence is refused: the menu and both buttons are hidden
+                Assert.False(menu.Visible || getFiles.Visible || processInbox.Visible);
+                Assert.Equal(new[] { "EDI Exchange Setup", "Trading Partners", "Inbox Manager", "Check EDI File", "Automatic Processing Options",
+                        "SEF Files", "Create Tables", "Test Email", "Send Log Details" },
+                    menu.DropDownItems.OfType<ToolStripMenuItem>().Select(i => i.Text));
+
+                // behind it, each button opens the Inbox Manager on the Responder's commands (the
+                // exchange not set up here, its jobs stay disabled there)
+                Click(getFiles);
+                Click(processInbox);
+                Assert.Equal(2, watcher.Seen.Count(s => s.StartsWith("FrmInboxManager")));
+            }
+        }
+
+        [Fact]
+        public void BehindTheLicenceAutoProcessesTheInboxs270Folder()
+        {
+            using (var env = new ResponderEnv(false))
+            {
+                env.CreateTables();
+                env.Autoprocess(true, false);
+                var inbox = Path.Combine(env.Folder, "inbox");
+                Directory.CreateDirectory(Path.Combine(inbox, "270"));
+                File.Copy(env.CopyRequests(), Path.Combine(inbox, "270", "requests.270"));
+                var exchange = EDI_Exchange.Classes.Registry.GetRegistryWrapper();
+                var saved = exchange["Inbox"];
+                exchange["Inbox"] = inbox;
+                try
+                {
+                    // what EdiExchange.AutoprocessInbox calls once the licence, the partners' FTP
+                    // and the inbox scan are passed
+                    new Commands270().Autoprocess();
+                }
+                finally
+                {
+                    exchange["Inbox"] = saved;
+                }
+
+                Assert.Equal(3, env.Query("SELECT * FROM " + env.Reg.RegistryValue("EligRequestHeader")).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void TheDatabaseSetupOffersTheExchangeSetupNext()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                env.CreateTables();
+                // Save in the database setup, then Yes to the offer; every other window is closed
+                watcher.Act = window =>
+                {
+                    var controls = AllControls(window).ToList();
+                    var button = window is Frm270SQLSetup ? "Save"
+                        : controls.Any(c => c is Label && c.Text.StartsWith("Next step")) ? DialogResult.Yes.ToString() : null;
+                    var press = controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
+                    // pressed after this tick, so the windows it opens are watched too
+                    if (press != null)
+                        window.BeginInvoke(new Action(press.PerformClick));
+                    return press == null;
+                };
+                form.Show();
+                MainWindowTests.MenuItem(form, "Database", "Connection and Data Fields").PerformClick();
+
+                Assert.True(watcher.Seen.Any(s => s.Contains("Next step is to setup EDI Exchange")), string.Join("\n", watcher.Seen));
+                Assert.Contains(watcher.Seen, s => s.StartsWith("FrmExchangeSetup"));
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(c => AllControls(c).Prepend(c));
+    }
+}
