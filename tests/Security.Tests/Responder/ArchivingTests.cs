@@ -114,7 +114,7 @@ namespace Security.Tests.Responder
             return counters.Select(c => form.Controls.Find(c, true)[0].Text).ToArray();
         }
 
-        private static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
+        internal static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
 
         /// <summary>
         /// The rows older than the cutoff are counted for the progress bar; the batch copy is

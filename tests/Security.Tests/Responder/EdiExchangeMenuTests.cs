@@ -78,7 +78,7 @@ namespace Security.Tests.Responder
                 // Save in the database setup, then Yes to the offer; every other window is closed
                 watcher.Act = window =>
                 {
-                    var controls = AllControls(window).ToList();
+                    var controls = ArchivingTests.All(window).ToList();
                     var button = window is Frm270SQLSetup ? "Save"
                         : controls.Any(c => c is Label && c.Text.StartsWith("Next step")) ? DialogResult.Yes.ToString() : null;
                     var press = controls.OfType<Button>().FirstOrDefault(b => b.Text == button);
@@ -94,8 +94,5 @@ namespace Security.Tests.Responder
                 Assert.Contains(watcher.Seen, s => s.StartsWith("FrmExchangeSetup"));
             }
         }
-
-        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control control) =>
-            control.Controls.Cast<Control>().SelectMany(c => AllControls(c).Prepend(c));
     }
 }
