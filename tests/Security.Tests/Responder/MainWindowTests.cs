@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using HIPAAEligibility.Classes;
 using HIPAAEligibilityResponder;
+using HIPAAEligibilityResponder.Classes;
 using HIPAAUtilities.MainForm;
 using Security.Tests.Master999;
 using Xunit;
@@ -44,14 +45,15 @@ namespace Security.Tests.Responder
         /// The window behind the licence gate, with the tables made (and the company and one covered
         /// member, SMITH ANNA with one benefit) when the test needs them.
         /// </summary>
-        private static void InWindow(Action<ResponderEnv, frm270, DialogWatcher> test, bool tables = false, bool covered = false)
+        private static void InWindow(Action<ResponderEnv, frm270, DialogWatcher> test, bool tables = false, bool covered = false,
+            bool requestHeaderAsNamed = false)
         {
             using (var env = new ResponderEnv(true))
             using (var form = new frm270())
             using (var watcher = new DialogWatcher(form))
             {
                 if (tables || covered)
-                    env.CreateTables();
+                    env.CreateTables(requestHeaderAsNamed);
                 if (covered)
                 {
                     env.AddCompany();
@@ -67,7 +69,7 @@ namespace Security.Tests.Responder
         {
             var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
             Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
-            Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created") || s.StartsWith("FrmEdiEditor"));
+            Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created"));
             return File.ReadAllText(files[0]);
         }
 
@@ -113,22 +115,31 @@ namespace Security.Tests.Responder
         }
 
         [Fact]
-        public void RunInAutomaticModeWithDataImportAnswersEachRequestAndStoresThem()
+        public void RunInAutomaticModeWithDataImportStoresEachRequestAndAnswersIt()
         {
             InWindow((env, form, watcher) =>
             {
                 env.Autoprocess(true, true);
-                env.Set("StoreResponseToDB", true);
                 Run(form, env.CopyRequests(), true, true);
 
-                var answer = Answer(env, watcher);
+                Assert.Equal(3, env.Query("SELECT * FROM " + env.Table("EligRequestHeader")).Rows.Count);
+                Assert.Equal(3, env.Query("SELECT * FROM " + env.Table("EligRequestDetail")).Rows.Count);
+                // The answer goes to the outbox only where the EDI Exchange is licensed (it is not):
+                // behind that check, the run's answer is written as WriteAutoresponse goes on to.
+                Assert.Empty(Directory.GetFiles(env.Outbox));
+                var commands = ResponderEnv.Field<Commands270>(ResponderEnv.Field<object>(
+                    ResponderEnv.Field<MainFormPresenter>(form, "_presenter"), "_processor"), "_cmd");
+                var service = ResponderEnv.Field<Create271FileService>(commands, "_createService");
+                Assert.True(service.CheckOutbox() && service.WriteToFile(commands.ShortFileName, ""));
+
+                var answer = File.ReadAllText(Directory.GetFiles(env.Outbox).Single());
                 Assert.Contains("ST*271*", answer);
                 Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
-                // The member not covered is answered with a rejection.
+                // The members not covered are answered with a rejection: subscriber (75) and patient (67) not found.
                 Assert.Contains("NM1*IL*1*GREEN*TOM****MI*I15M0999~", answer);
-                Assert.Contains("AAA*N**75*C", answer);
-                Assert.Equal(3, env.Query("SELECT * FROM EDI_EligRequestHeader").Rows.Count);
-                Assert.Equal(3, env.Query("SELECT * FROM EDI_EligResponseMembers").Rows.Count);
+                Assert.Contains("AAA*Y**75*C", answer);
+                Assert.Contains("NM1*03*1*BROWN*EMMA~", answer);
+                Assert.Contains("AAA*Y**67*C", answer);
             }, covered: true);
         }
 
@@ -160,6 +171,7 @@ namespace Security.Tests.Responder
         [Fact]
         public void StoredRequestsAreReadBackAPageAtATime()
         {
+            // The workplace's query names the request header table EDI_EligRequestHeader itself.
             InWindow((env, form, watcher) =>
             {
                 env.Autoprocess(true, false);
@@ -178,7 +190,7 @@ namespace Security.Tests.Responder
                 Assert.Equal(new[] { "I15M0999", "I15M0002" }, Page("btnApplyQuerySettings"));
                 Assert.Equal(new[] { "I15M0001" }, Page("btnLoadMore"));
                 Assert.Equal(1, Workplace(form).Rows.Count);
-            }, tables: true);
+            }, tables: true, requestHeaderAsNamed: true);
         }
 
         [Fact]

@@ -43,6 +43,8 @@ namespace Security.Tests.Responder
         private readonly Dictionary<string, object> _saved = new Dictionary<string, object>();
         private readonly Dictionary<string, object> _savedExchange = new Dictionary<string, object>();
         private const string CompanyId = "1501";
+        private const string Prefix = "issue15_";
+        private readonly Dictionary<string, string> _tables = new Dictionary<string, string>();
         private bool _companyAdded;
 
         public ResponderEnv(bool window)
@@ -105,10 +107,11 @@ namespace Security.Tests.Responder
         }
 
         /// <summary>
-        /// The connection, the tables made from the program's scripts and the field maps as the
-        /// connection setup saves them with every field checked.
+        /// The connection, the tables made from the program's scripts under this branch's names
+        /// (the request header under its own name where the code names it so) and the field maps
+        /// as the connection setup saves them with every field checked.
         /// </summary>
-        public void CreateTables()
+        public void CreateTables(bool requestHeaderAsNamed = false)
         {
             Set("Type", new DatabaseUtil(true, true).DatabaseTypes["ODBC"]);
             Set("DSN", "Security");
@@ -116,14 +119,16 @@ namespace Security.Tests.Responder
             Set("Username", "security");
             Set("Password", "security");
             Set("Tested", true);
-            DropTables();
             WithDatabase(db =>
             {
                 foreach (var table in Tables)
                 {
-                    string script = Script(table[1]);
-                    db.ExecuteCommand(script, false);
-                    Set(table[0], Regex.Match(script, @"CREATE TABLE (\w+)").Groups[1].Value);
+                    string name = TableName(table[1]);
+                    string prefixed = requestHeaderAsNamed && table[0] == "EligRequestHeader" ? name : Prefix + name;
+                    db.ExecuteCommand("DROP TABLE IF EXISTS " + prefixed, false);
+                    db.ExecuteCommand(Script(table[1]).Replace("CREATE TABLE " + name + " (", "CREATE TABLE " + prefixed + " ("), false);
+                    _tables[table[0]] = prefixed;
+                    Set(table[0], prefixed);
                 }
             });
             SaveTree("EligRequestHeaderFields", SQLSetupEligUtil.FillRequestHeaderNodes);
@@ -139,6 +144,8 @@ namespace Security.Tests.Responder
         }
 
         private static string Script(string name) => File.ReadAllText(DataFile("Scripts", name + "_MySQL.sql"));
+
+        private static string TableName(string script) => Regex.Match(Script(script), @"CREATE TABLE (\w+)").Groups[1].Value;
 
         private void SaveTree(string key, Action<TreeView> fill)
         {
@@ -187,7 +194,10 @@ namespace Security.Tests.Responder
             _companyAdded = true;
         }
 
-        public string Insert(string key, params string[] columnsAndValues) => InsertInto(Reg.RegistryValue(key), columnsAndValues);
+        /// <summary>The table made for this registry key.</summary>
+        public string Table(string key) => _tables[key];
+
+        public string Insert(string key, params string[] columnsAndValues) => InsertInto(Table(key), columnsAndValues);
 
         /// <summary>Adds a row with the given columns and values (as parameters), and returns its ID.</summary>
         private string InsertInto(string table, params string[] columnsAndValues)
@@ -245,21 +255,15 @@ namespace Security.Tests.Responder
             }
         }
 
-        private void DropTables()
-        {
-            WithDatabase(db =>
-            {
-                foreach (var table in Tables)
-                    db.ExecuteCommand("DROP TABLE IF EXISTS " + Regex.Match(Script(table[1]), @"CREATE TABLE (\w+)").Groups[1].Value, false);
-            });
-        }
-
         public void Dispose()
         {
             try
             {
-                if (_saved.ContainsKey("EligRequestHeader"))
-                    DropTables();
+                WithDatabase(db =>
+                {
+                    foreach (var table in _tables.Values)
+                        db.ExecuteCommand("DROP TABLE IF EXISTS " + table, false);
+                });
                 if (_companyAdded)
                     WithDatabase(db => db.ExecuteCommand("DELETE FROM COMPANY_SETUP WHERE ID = " + CompanyId, false));
             }
