@@ -208,5 +208,45 @@ namespace Security.Tests.Responder
                 Assert.DoesNotContain("I15M0999", answer);
             }, covered: true);
         }
+
+        [Fact]
+        public void StoredRequestsListTheRequestsARunStored()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                var rows = -1;
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligSQLRequests)
+                        rows = ((DataGridView)window.Controls.Find("dgvRequests", true)[0]).Rows.Count;
+                    return true;
+                };
+                env.Autoprocess(true, false);
+                Run(form, env.CopyRequests(), false, true);
+                MenuItem(form, "Database", "Stored Eligibility Requests").PerformClick();
+                Assert.Equal(3, rows);
+            }, tables: true);
+        }
+
+        [Fact]
+        public void StoredCoveredMembersShowTheirBenefits()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                string shown = null;
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligResponseMembers)
+                    {
+                        var members = (DataGridView)window.Controls.Find("dgvHeader", true)[0];
+                        var benefits = (DataGridView)window.Controls.Find("dgvDetail", true)[0];
+                        shown = members.Rows[0].Cells["MemberName"].Value + " " + benefits.Rows.Count + " " + benefits.Rows[0].Cells["PlanName"].Value;
+                    }
+                    return true;
+                };
+                MenuItem(form, "Database", "Stored Covered Members/Benefits").PerformClick();
+                Assert.Equal("SMITH 1 I15 GOLD", shown);
+            }, covered: true);
+        }
     }
 }
