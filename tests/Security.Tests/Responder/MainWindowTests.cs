@@ -248,5 +248,45 @@ namespace Security.Tests.Responder
                 Assert.Equal("SMITH 1 I15 GOLD", shown);
             }, covered: true);
         }
+
+        [Fact]
+        public void AStoredRequestIsAnsweredFromItsWindow()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligSQLRequests)
+                    {
+                        // Newest first: the last row is the first request of the file, SMITH ANNA.
+                        var grid = (DataGridView)window.Controls.Find("dgvRequests", true)[0];
+                        grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[0];
+                        // Clicked once the watcher is done with this window, so that it sees the dialogs the click opens.
+                        window.BeginInvoke((Action)(() =>
+                        {
+                            window.Controls.OfType<ToolStrip>().First().Items["tsbCreateResponse"].PerformClick();
+                            window.Close();
+                        }));
+                        return false;
+                    }
+                    if (window is Frm271CreateResponse)
+                    {
+                        ((RadioButton)window.Controls.Find("rdbYes", true)[0]).Checked = true;
+                        ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
+                        ((Button)window.Controls.Find("btnDone", true)[0]).PerformClick();
+                        return false;
+                    }
+                    return true;
+                };
+                env.Autoprocess(true, false);
+                Run(form, env.CopyRequests(), false, true);
+                MenuItem(form, "Database", "Stored Eligibility Requests").PerformClick();
+
+                var answer = Answer(env, watcher);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                Assert.DoesNotContain("GREEN", answer);
+                Assert.Equal("SMITH", env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Cast<System.Data.DataRow>().Single()["SubscriberName"]);
+            }, covered: true);
+        }
     }
 }
