@@ -105,40 +105,17 @@ namespace HIPAAEligibilityResponder
         private Button cmdSave;
         private Button cmdCancel;
 
-        private Button NewButton(string name, string text, int x, EventHandler click)
-        {
-            var btn = new Button { Location = new Point(x, 300), Name = name, Size = new Size(110, 30), Text = text };
-            if (click != null)
-                btn.Click += click;
-            Controls.Add(btn);
-            return btn;
-        }
-
         private void InitializeComponent()
         {
             SuspendLayout();
             // 
             // grpConnection
             // 
-            grpConnection = new GroupBox { Location = new Point(10, 5), Name = "grpConnection", Size = new Size(320, 285), Text = "Archive Database" };
-            cboDatabaseType = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(10, 22), Name = "cboDatabaseType", Size = new Size(300, 21) };
-            cboDatabaseType.SelectedIndexChanged += (sender, e) => _pnlCon.ChangeControlForDBType(cboDatabaseType.Text);
-            _pnlCon = new ConnectionPanelWithOracle { Location = new Point(10, 50), Size = new Size(300, 212) };
-            grpConnection.Controls.AddRange(new Control[] { cboDatabaseType, _pnlCon });
-            // 
-            // grpTables
-            // 
-            grpTables = new GroupBox { Location = new Point(340, 5), Name = "grpTables", Size = new Size(400, 285), Text = "Archive Tables" };
-            for (int i = 0; i < TableKeys.Length; i++)
-            {
-                grpTables.Controls.Add(new Label { AutoSize = true, Location = new Point(10, 25 + i * 26), Text = TableKeys[i] });
-                var txt = new TextBox { Location = new Point(200, 22 + i * 26), Name = "txt" + TableKeys[i], Size = new Size(190, 20) };
-                grpTables.Controls.Add(txt);
-                _tableNames.Add(TableKeys[i], txt);
-            }
-            cmdCreateTables = NewButton("cmdCreateTables", "Create Tables", 400, CmdCreateTables_Click);
-            cmdSave = NewButton("cmdSave", "Save", 515, CmdSave_Click);
-            cmdCancel = NewButton("cmdCancel", "Close", 630, (sender, e) => Close());
+            grpConnection = Frm270SQLSetup.NewConnectionGroup("Archive Database", 285, out cboDatabaseType, out _pnlCon);
+            grpTables = Frm270SQLSetup.NewTablesGroup("Archive Tables", TableKeys, _tableNames, new Rectangle(340, 5, 400, 285), 26);
+            cmdCreateTables = Frm270SQLSetup.NewButton(this, "cmdCreateTables", "Create Tables", new Point(420, 300), CmdCreateTables_Click);
+            cmdSave = Frm270SQLSetup.NewButton(this, "cmdSave", "Save", new Point(530, 300), CmdSave_Click);
+            cmdCancel = Frm270SQLSetup.NewButton(this, "cmdCancel", "Close", new Point(640, 300), (sender, e) => Close());
             // 
             // FrmDatabaseArchivingSetup
             // 
