@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using HIPAAEligibility.Classes;
 using HIPAAEligibilityResponder;
+using HIPAAEligibilityResponder.Classes;
 using HIPAAUtilities.MainForm;
 using Security.Tests.Master999;
 using Xunit;
@@ -44,14 +45,15 @@ namespace Security.Tests.Responder
         /// The window behind the licence gate, with the tables made (and the company and one covered
         /// member, SMITH ANNA with one benefit) when the test needs them.
         /// </summary>
-        private static void InWindow(Action<ResponderEnv, frm270, DialogWatcher> test, bool tables = false, bool covered = false)
+        private static void InWindow(Action<ResponderEnv, frm270, DialogWatcher> test, bool tables = false, bool covered = false,
+            bool requestHeaderAsNamed = false)
         {
             using (var env = new ResponderEnv(true))
             using (var form = new frm270())
             using (var watcher = new DialogWatcher(form))
             {
                 if (tables || covered)
-                    env.CreateTables();
+                    env.CreateTables(requestHeaderAsNamed);
                 if (covered)
                 {
                     env.AddCompany();
@@ -67,7 +69,7 @@ namespace Security.Tests.Responder
         {
             var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
             Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
-            Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created") || s.StartsWith("FrmEdiEditor"));
+            Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created"));
             return File.ReadAllText(files[0]);
         }
 
@@ -113,22 +115,31 @@ namespace Security.Tests.Responder
         }
 
         [Fact]
-        public void RunInAutomaticModeWithDataImportAnswersEachRequestAndStoresThem()
+        public void RunInAutomaticModeWithDataImportStoresEachRequestAndAnswersIt()
         {
             InWindow((env, form, watcher) =>
             {
                 env.Autoprocess(true, true);
-                env.Set("StoreResponseToDB", true);
                 Run(form, env.CopyRequests(), true, true);
 
-                var answer = Answer(env, watcher);
+                Assert.Equal(3, env.Query("SELECT * FROM " + env.Table("EligRequestHeader")).Rows.Count);
+                Assert.Equal(3, env.Query("SELECT * FROM " + env.Table("EligRequestDetail")).Rows.Count);
+                // The answer goes to the outbox only where the EDI Exchange is licensed (it is not):
+                // behind that check, the run's answer is written as WriteAutoresponse goes on to.
+                Assert.Empty(Directory.GetFiles(env.Outbox));
+                var commands = ResponderEnv.Field<Commands270>(ResponderEnv.Field<object>(
+                    ResponderEnv.Field<MainFormPresenter>(form, "_presenter"), "_processor"), "_cmd");
+                var service = ResponderEnv.Field<Create271FileService>(commands, "_createService");
+                Assert.True(service.CheckOutbox() && service.WriteToFile(commands.ShortFileName, ""));
+
+                var answer = File.ReadAllText(Directory.GetFiles(env.Outbox).Single());
                 Assert.Contains("ST*271*", answer);
                 Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
-                // The member not covered is answered with a rejection.
+                // The members not covered are answered with a rejection: subscriber (75) and patient (67) not found.
                 Assert.Contains("NM1*IL*1*GREEN*TOM****MI*I15M0999~", answer);
-                Assert.Contains("AAA*N**75*C", answer);
-                Assert.Equal(3, env.Query("SELECT * FROM EDI_EligRequestHeader").Rows.Count);
-                Assert.Equal(3, env.Query("SELECT * FROM EDI_EligResponseMembers").Rows.Count);
+                Assert.Contains("AAA*Y**75*C", answer);
+                Assert.Contains("NM1*03*1*BROWN*EMMA~", answer);
+                Assert.Contains("AAA*Y**67*C", answer);
             }, covered: true);
         }
 
@@ -160,6 +171,7 @@ namespace Security.Tests.Responder
         [Fact]
         public void StoredRequestsAreReadBackAPageAtATime()
         {
+            // The workplace's query names the request header table EDI_EligRequestHeader itself.
             InWindow((env, form, watcher) =>
             {
                 env.Autoprocess(true, false);
@@ -178,7 +190,7 @@ namespace Security.Tests.Responder
                 Assert.Equal(new[] { "I15M0999", "I15M0002" }, Page("btnApplyQuerySettings"));
                 Assert.Equal(new[] { "I15M0001" }, Page("btnLoadMore"));
                 Assert.Equal(1, Workplace(form).Rows.Count);
-            }, tables: true);
+            }, tables: true, requestHeaderAsNamed: true);
         }
 
         [Fact]
@@ -194,6 +206,86 @@ namespace Security.Tests.Responder
                 Assert.StartsWith("ISA*00*          *00*          *ZZ*I15PAYER", answer);
                 Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
                 Assert.DoesNotContain("I15M0999", answer);
+            }, covered: true);
+        }
+
+        [Fact]
+        public void StoredRequestsListTheRequestsARunStored()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                var rows = -1;
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligSQLRequests)
+                        rows = ((DataGridView)window.Controls.Find("dgvRequests", true)[0]).Rows.Count;
+                    return true;
+                };
+                env.Autoprocess(true, false);
+                Run(form, env.CopyRequests(), false, true);
+                MenuItem(form, "Database", "Stored Eligibility Requests").PerformClick();
+                Assert.Equal(3, rows);
+            }, tables: true);
+        }
+
+        [Fact]
+        public void StoredCoveredMembersShowTheirBenefits()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                string shown = null;
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligResponseMembers)
+                    {
+                        var members = (DataGridView)window.Controls.Find("dgvHeader", true)[0];
+                        var benefits = (DataGridView)window.Controls.Find("dgvDetail", true)[0];
+                        shown = members.Rows[0].Cells["MemberName"].Value + " " + benefits.Rows.Count + " " + benefits.Rows[0].Cells["PlanName"].Value;
+                    }
+                    return true;
+                };
+                MenuItem(form, "Database", "Stored Covered Members/Benefits").PerformClick();
+                Assert.Equal("SMITH 1 I15 GOLD", shown);
+            }, covered: true);
+        }
+
+        [Fact]
+        public void AStoredRequestIsAnsweredFromItsWindow()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligSQLRequests)
+                    {
+                        // Newest first: the last row is the first request of the file, SMITH ANNA.
+                        var grid = (DataGridView)window.Controls.Find("dgvRequests", true)[0];
+                        grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[0];
+                        // Clicked once the watcher is done with this window, so that it sees the dialogs the click opens.
+                        window.BeginInvoke((Action)(() =>
+                        {
+                            window.Controls.OfType<ToolStrip>().First().Items["tsbCreateResponse"].PerformClick();
+                            window.Close();
+                        }));
+                        return false;
+                    }
+                    if (window is Frm271CreateResponse)
+                    {
+                        ((RadioButton)window.Controls.Find("rdbYes", true)[0]).Checked = true;
+                        ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
+                        ((Button)window.Controls.Find("btnDone", true)[0]).PerformClick();
+                        return false;
+                    }
+                    return true;
+                };
+                env.Autoprocess(true, false);
+                Run(form, env.CopyRequests(), false, true);
+                MenuItem(form, "Database", "Stored Eligibility Requests").PerformClick();
+
+                var answer = Answer(env, watcher);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                Assert.DoesNotContain("GREEN", answer);
+                Assert.Equal("SMITH", env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Cast<System.Data.DataRow>().Single()["SubscriberName"]);
             }, covered: true);
         }
     }
