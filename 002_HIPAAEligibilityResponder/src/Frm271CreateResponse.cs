@@ -10,10 +10,8 @@ using System.Windows.Forms;
 using DynamicArrayNamespace;
 using ExcelLibrary;
 using HIPAABase;
-using HIPAABase.FormTemplates;
 using HIPAABase.Messages;
 using HIPAAEligibilityResponder.Classes;
-using Template;
 
 
 
@@ -324,7 +322,7 @@ namespace HIPAAEligibilityResponder
                     HandlerEligibility.CurrentItem.StringValue)
                 {
                     if (
-                        Messages.HIPAAMessageBox.ShowConfirmation(
+                        HIPAAMessageBox.ShowConfirmation(
                             "You have unsaved changes.  Do you want to move next anyway?", "Unsaved Data",
                             MessageBoxButtons.YesNo) == DialogResult.No)
                     {
@@ -361,7 +359,7 @@ namespace HIPAAEligibilityResponder
             {
                 if (HandlerEligibility.colEBI[HandlerEligibility.CurrentID] != HandlerEligibility.CurrentItem.StringValue)
                 {
-                    if (Messages.HIPAAMessageBox.ShowConfirmation("You have unsaved changes.  Do you want to close form anyway?", "Unsaved Data",
+                    if (HIPAAMessageBox.ShowConfirmation("You have unsaved changes.  Do you want to close form anyway?", "Unsaved Data",
                         MessageBoxButtons.YesNo) == DialogResult.No)
                     {
                         return;
@@ -567,6 +565,22 @@ namespace HIPAAEligibilityResponder
                 dgvBenifits.Rows[i - 1].Cells[1].Value = HandlerEligibility.CurrentItem.Value(67, i).StringValue;
                 dgvBenifits.Rows[i - 1].Cells[2].Value = HandlerEligibility.CurrentItem.Value(65, i).StringValue;
                 dgvBenifits.Rows[i - 1].Cells[3].Value = HandlerEligibility.CurrentItem.Value(68, i).StringValue;
+            }
+        }
+
+        /// <summary>
+        /// Shows the current request in the embedded preview.
+        /// </summary>
+        private void Load_Inquiry()
+        {
+            if (printPreview == null || _printFormEligibility == null)
+                return;
+            _printFormEligibility.SetRecord(HandlerEligibility.CurrentItem, HandlerEligibility.CurrentID);
+            printPreview.Document = new System.Drawing.Printing.PrintDocument();
+            if (printPreview.Document != null)
+            {
+                printPreview.Document.BeginPrint += _printFormEligibility.BeginPrint;
+                printPreview.Document.PrintPage += _printFormEligibility.PrintPage;
             }
         }
 

@@ -1,0 +1,292 @@
+using System;
+using System.IO;
+using DynamicArrayNamespace;
+using System.Linq;
+using System.Windows.Forms;
+using HIPAAEligibility.Classes;
+using HIPAAEligibilityResponder;
+using HIPAAEligibilityResponder.Classes;
+using HIPAAUtilities.MainForm;
+using Security.Tests.Master999;
+using Xunit;
+
+namespace Security.Tests.Responder
+{
+    public class MainWindowTests
+    {
+        internal static ToolStripMenuItem MenuItem(Form form, params string[] path)
+        {
+            var items = form.Controls.OfType<MenuStrip>().First().Items;
+            ToolStripMenuItem item = null;
+            foreach (var text in path)
+            {
+                item = items.OfType<ToolStripMenuItem>().First(i => i.Text.Replace("&", "").Trim() == text);
+                items = item.DropDownItems;
+            }
+            return item;
+        }
+
+        /// <summary>Chooses the file as File > Open does, picks the mode and presses Run until it ends.</summary>
+        internal static void Run(frm270 form, string file, bool automatic, bool dataImport)
+        {
+            var presenter = ResponderEnv.Field<MainFormPresenter>(form, "_presenter");
+            ResponderEnv.Invoke(presenter, "FileSelected", file, Path.GetFileName(file), false);
+            ((RadioButton)form.Controls.Find(automatic ? "rdbAuto" : "rdbManual", true)[0]).Checked = true;
+            ((CheckBox)form.Controls.Find("cbxData", true)[0]).Checked = dataImport;
+            var run = (Button)form.Controls.Find("btnRun", true)[0];
+            run.PerformClick();
+            Assert.True(Master999Env.WaitFor(() => run.Text == "Run"));
+        }
+
+        internal static DataGridView Workplace(frm270 form) =>
+            (DataGridView)ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess").Controls.Find("dgvResults", true)[0];
+
+        /// <summary>
+        /// The window behind the licence gate, with the tables made (and the company and one covered
+        /// member, SMITH ANNA with one benefit) when the test needs them.
+        /// </summary>
+        private static void InWindow(Action<ResponderEnv, frm270, DialogWatcher> test, bool tables = false, bool covered = false,
+            bool requestHeaderAsNamed = false)
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                if (tables || covered)
+                    env.CreateTables(requestHeaderAsNamed);
+                if (covered)
+                {
+                    env.AddCompany();
+                    env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                }
+                form.Show();
+                test(env, form, watcher);
+            }
+        }
+
+        /// <summary>The one 271 file in the outbox.</summary>
+        private static string Answer(ResponderEnv env, DialogWatcher watcher)
+        {
+            var files = Directory.GetFiles(env.Outbox, "*", SearchOption.AllDirectories);
+            Assert.True(files.Length == 1, string.Join("\n", watcher.Seen));
+            Assert.Contains(watcher.Seen, s => s.Contains(Path.GetFileName(files[0]) + " has been created"));
+            return File.ReadAllText(files[0]);
+        }
+
+        private static string[] MemberIds() =>
+            HandlerEligibility.colEBI.Values.Select(r => new DynamicArray(r).Value(43, 6).StringValue).ToArray();
+
+        [Fact]
+        public void TheWindowOpensWithTheCodeSetsFromTheConfiguration()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                Assert.StartsWith("HIPAA Eligibility Responder", form.Text);
+                Assert.Contains(MenuItem(form, "CodeSets", "Q to Z").DropDownItems.Cast<ToolStripItem>(), i => i.Text == "Service Type Codes");
+                Assert.NotEmpty(DictionariesEligibility.ServiceType);
+            });
+        }
+
+        [Fact]
+        public void RunWithoutAFileAsksForOne()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                ResponderEnv.Invoke(form, "ProcessFile");
+                Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(s => s.Contains("Please select a file to process first")), 10),
+                    string.Join("\n", watcher.Seen));
+            });
+        }
+
+        [Fact]
+        public void RunInManualModeListsEachRequestInTheWorkplace()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                Run(form, env.CopyRequests(), false, false);
+                var grid = Workplace(form);
+                Assert.True(grid.Visible);
+                // Three patients: two subscribers and the dependent of the third subscriber.
+                Assert.Equal(3, grid.Rows.Count);
+                Assert.Equal(new[] { "I15M0001", "I15M0002", "I15M0999" }, MemberIds());
+                Assert.Equal("EMMA", new DynamicArray(HandlerEligibility.colEBI[2]).Value(75, 2).StringValue);
+                Assert.Empty(Directory.GetFiles(env.Outbox));
+            });
+        }
+
+        [Fact]
+        public void RunInAutomaticModeWithDataImportStoresEachRequestAndAnswersIt()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                env.Autoprocess(true, true);
+                Run(form, env.CopyRequests(), true, true);
+
+                Assert.Equal(3, env.Query("SELECT * FROM " + env.Table("EligRequestHeader")).Rows.Count);
+                Assert.Equal(3, env.Query("SELECT * FROM " + env.Table("EligRequestDetail")).Rows.Count);
+                // The answer goes to the outbox only where the EDI Exchange is licensed (it is not):
+                // behind that check, the run's answer is written as WriteAutoresponse goes on to.
+                Assert.Empty(Directory.GetFiles(env.Outbox));
+                var commands = ResponderEnv.Field<Commands270>(ResponderEnv.Field<object>(
+                    ResponderEnv.Field<MainFormPresenter>(form, "_presenter"), "_processor"), "_cmd");
+                var service = ResponderEnv.Field<Create271FileService>(commands, "_createService");
+                Assert.True(service.CheckOutbox() && service.WriteToFile(commands.ShortFileName, ""));
+
+                var answer = File.ReadAllText(Directory.GetFiles(env.Outbox).Single());
+                Assert.Contains("ST*271*", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                // The members not covered are answered with a rejection: subscriber (75) and patient (67) not found.
+                Assert.Contains("NM1*IL*1*GREEN*TOM****MI*I15M0999~", answer);
+                Assert.Contains("AAA*Y**75*C", answer);
+                Assert.Contains("NM1*03*1*BROWN*EMMA~", answer);
+                Assert.Contains("AAA*Y**67*C", answer);
+            }, covered: true);
+        }
+
+        [Fact]
+        public void TheResponseEditorSavesItsAnswerIntoTheRecord()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                watcher.Act = window =>
+                {
+                    if (window is Frm271CreateResponse)
+                    {
+                        ((RadioButton)window.Controls.Find("rdbYes", true)[0]).Checked = true;
+                        ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
+                    }
+                    return true;
+                };
+                Run(form, env.CopyRequests(), false, false);
+                ResponderEnv.Invoke(ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess"), "ViewResponses", 2);
+
+                Assert.Contains(watcher.Seen, s => s.StartsWith("Frm271CreateResponse"));
+                var record = new DynamicArray(HandlerEligibility.colEBI[2]);
+                Assert.Equal("1", record.SubValue(104, 1, 1).StringValue);
+                Assert.Equal("30", record.SubValue(104, 1, 3).StringValue);
+                Assert.Equal("", new DynamicArray(HandlerEligibility.colEBI[1]).Field(104).StringValue);
+            });
+        }
+
+        [Fact]
+        public void StoredRequestsAreReadBackAPageAtATime()
+        {
+            // The workplace's query names the request header table EDI_EligRequestHeader itself.
+            InWindow((env, form, watcher) =>
+            {
+                env.Autoprocess(true, false);
+                Run(form, env.CopyRequests(), false, true);
+                var workplace = ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess");
+                ((CheckBox)workplace.Controls.Find("chkPeriod", true)[0]).Checked = false;
+                ((CheckBox)workplace.Controls.Find("chkLimit", true)[0]).Checked = true;
+                workplace.Controls.Find("txtLimit", true)[0].Text = "2";
+                string[] Page(string button)
+                {
+                    ((Button)workplace.Controls.Find(button, true)[0]).PerformClick();
+                    return MemberIds();
+                }
+
+                // Newest first: the last two requests of the file, then the first.
+                Assert.Equal(new[] { "I15M0999", "I15M0002" }, Page("btnApplyQuerySettings"));
+                Assert.Equal(new[] { "I15M0001" }, Page("btnLoadMore"));
+                Assert.Equal(1, Workplace(form).Rows.Count);
+            }, tables: true, requestHeaderAsNamed: true);
+        }
+
+        [Fact]
+        public void CreateResponseFileWritesThe271OfTheSelectedRequest()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                Run(form, env.CopyRequests(), false, false);
+                Workplace(form).Rows[0].Selected = true;
+                ((Button)form.Controls.Find("btnCrtRepFile", true)[0]).PerformClick();
+
+                var answer = Answer(env, watcher);
+                Assert.StartsWith("ISA*00*          *00*          *ZZ*I15PAYER", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                Assert.DoesNotContain("I15M0999", answer);
+            }, covered: true);
+        }
+
+        [Fact]
+        public void StoredRequestsListTheRequestsARunStored()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                var rows = -1;
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligSQLRequests)
+                        rows = ((DataGridView)window.Controls.Find("dgvRequests", true)[0]).Rows.Count;
+                    return true;
+                };
+                env.Autoprocess(true, false);
+                Run(form, env.CopyRequests(), false, true);
+                MenuItem(form, "Database", "Stored Eligibility Requests").PerformClick();
+                Assert.Equal(3, rows);
+            }, tables: true);
+        }
+
+        [Fact]
+        public void StoredCoveredMembersShowTheirBenefits()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                string shown = null;
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligResponseMembers)
+                    {
+                        var members = (DataGridView)window.Controls.Find("dgvHeader", true)[0];
+                        var benefits = (DataGridView)window.Controls.Find("dgvDetail", true)[0];
+                        shown = members.Rows[0].Cells["MemberName"].Value + " " + benefits.Rows.Count + " " + benefits.Rows[0].Cells["PlanName"].Value;
+                    }
+                    return true;
+                };
+                MenuItem(form, "Database", "Stored Covered Members/Benefits").PerformClick();
+                Assert.Equal("SMITH 1 I15 GOLD", shown);
+            }, covered: true);
+        }
+
+        [Fact]
+        public void AStoredRequestIsAnsweredFromItsWindow()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                watcher.Act = window =>
+                {
+                    if (window is HIPAAEligibility.FrmEligSQLRequests)
+                    {
+                        // Newest first: the last row is the first request of the file, SMITH ANNA.
+                        var grid = (DataGridView)window.Controls.Find("dgvRequests", true)[0];
+                        grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[0];
+                        // Clicked once the watcher is done with this window, so that it sees the dialogs the click opens.
+                        window.BeginInvoke((Action)(() =>
+                        {
+                            window.Controls.OfType<ToolStrip>().First().Items["tsbCreateResponse"].PerformClick();
+                            window.Close();
+                        }));
+                        return false;
+                    }
+                    if (window is Frm271CreateResponse)
+                    {
+                        ((RadioButton)window.Controls.Find("rdbYes", true)[0]).Checked = true;
+                        ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
+                        ((Button)window.Controls.Find("btnDone", true)[0]).PerformClick();
+                        return false;
+                    }
+                    return true;
+                };
+                env.Autoprocess(true, false);
+                Run(form, env.CopyRequests(), false, true);
+                MenuItem(form, "Database", "Stored Eligibility Requests").PerformClick();
+
+                var answer = Answer(env, watcher);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                Assert.DoesNotContain("GREEN", answer);
+                Assert.Equal("SMITH", env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Cast<System.Data.DataRow>().Single()["SubscriberName"]);
+            }, covered: true);
+        }
+    }
+}
