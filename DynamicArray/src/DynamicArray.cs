@@ -121,6 +121,7 @@ namespace DynamicArrayNamespace
             }
             long number;
             decimal amount;
+            // A value that is not in the internal form, such as a date kept as text, comes back as it is.
             switch (conversion)
             {
                 case "D4/":
@@ -128,32 +129,32 @@ namespace DynamicArrayNamespace
                 case "YYYYMMDD":
                     if (!long.TryParse(value, NumberStyles.Integer, EngCulture, out number))
                     {
-                        return "";
+                        return value;
                     }
                     return DayZero.AddDays(number).ToString(conversion == "YYYYMMDD" ? "yyyyMMdd" : "MM/dd/yyyy", EngCulture);
                 case "MT":
                 case "MTS":
                     if (!long.TryParse(value, NumberStyles.Integer, EngCulture, out number))
                     {
-                        return "";
+                        return value;
                     }
                     return TimeSpan.FromSeconds(number % 86400).ToString(conversion == "MT" ? "hh\\:mm" : "hh\\:mm\\:ss", EngCulture);
                 case "MR2":
                     if (!decimal.TryParse(value, NumberStyles.Number, EngCulture, out amount))
                     {
-                        return "";
+                        return value;
                     }
                     return (amount / 100).ToString("0.00", EngCulture);
                 case "MR2-EDI":
                     if (!decimal.TryParse(value, NumberStyles.Number, EngCulture, out amount))
                     {
-                        return "";
+                        return value;
                     }
                     return EdiNumber(amount / 100);
                 case "N-EDI":
                     if (!decimal.TryParse(value, NumberStyles.Number | NumberStyles.AllowCurrencySymbol, EngCulture, out amount))
                     {
-                        return "";
+                        return value;
                     }
                     return EdiNumber(amount);
                 default:

@@ -96,6 +96,7 @@ namespace Security.Tests
             Assert.Equal("12.5", array.Oconv("MR2-EDI", new[] { 4, 2 }));
             Assert.Equal("1200", DynamicArray.OconvStr("1,200.00", "N-EDI"));
             Assert.Equal("", array.Oconv("D4/", 9));
+            Assert.Equal("03/15/2024", DynamicArray.OconvStr("03/15/2024", "D4/"));
             array.Iconv("not a date", "D", 5);
             Assert.Equal("", array.Field(5).StringValue);
         }

@@ -17,9 +17,12 @@ namespace Security.Tests.EdiExchange
     {
         private readonly Dictionary<string, object> _saved = new Dictionary<string, object>();
         private bool _licensed;
+        private readonly bool _formIsVisible = LogUtil.FormIsVisible;
 
         public ExchangeSettings()
         {
+            // The exchange jobs run without a window (command line, automatic processing), where the code asks nothing.
+            LogUtil.FormIsVisible = false;
             Root = Path.Combine(Path.GetTempPath(), "issue12-exchange-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Root);
         }
@@ -88,6 +91,7 @@ namespace Security.Tests.EdiExchange
 
         public void Dispose()
         {
+            LogUtil.FormIsVisible = _formIsVisible;
             foreach (var saved in _saved)
                 Registry.GetRegistryWrapper()[saved.Key] = saved.Value;
             if (_licensed)
