@@ -55,7 +55,7 @@ CREATE TABLE EDI_EligRequestHeader (
     ReceiverZip VARCHAR(80),
     ReceiverCountry VARCHAR(80),
     ReceiverSubdivision VARCHAR(80),
-    ReceieverContact VARCHAR(255),
+    RecieverContact VARCHAR(255),
     ReceiverTelefone VARCHAR(80),
     ReceiverExtension VARCHAR(80),
     ReceiverFax VARCHAR(80),

@@ -55,7 +55,7 @@ CREATE TABLE EDI_EligRequestHeader (
     `ReceiverZip` varchar(80) NULL,
     `ReceiverCountry` varchar(80) NULL,
     `ReceiverSubdivision` varchar(80) NULL,
-    `ReceieverContact` varchar(255) NULL,
+    `RecieverContact` varchar(255) NULL,
     `ReceiverTelefone` varchar(80) NULL,
     `ReceiverExtension` varchar(80) NULL,
     `ReceiverFax` varchar(80) NULL,

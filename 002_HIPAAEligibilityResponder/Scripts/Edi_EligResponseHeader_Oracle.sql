@@ -38,7 +38,7 @@ CREATE TABLE EDI_EligResponseHeader (
     ReceiverZip VARCHAR2(80) NULL,
     ReceiverCountry VARCHAR2(80) NULL,
     ReceiverSubdivision VARCHAR2(80) NULL,
-    ReceieverContact VARCHAR2(255) NULL,
+    RecieverContact VARCHAR2(255) NULL,
     ReceiverTelefone VARCHAR2(80) NULL,
     ReceiverExtension VARCHAR2(80) NULL,
     ReceiverFax VARCHAR2(80) NULL,

@@ -38,7 +38,7 @@ CREATE TABLE EDI_EligResponseHeader (
     [ReceiverZip] varchar(80) NULL,
     [ReceiverCountry] varchar(80) NULL,
     [ReceiverSubdivision] varchar(80) NULL,
-    [ReceieverContact] varchar(255) NULL,
+    [RecieverContact] varchar(255) NULL,
     [ReceiverTelefone] varchar(80) NULL,
     [ReceiverExtension] varchar(80) NULL,
     [ReceiverFax] varchar(80) NULL,

@@ -1,0 +1,192 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using DynamicArrayNamespace;
+using HIPAAEligibility.Classes;
+using HIPAAEligibilityResponder.Classes;
+using HIPAAUtilities;
+using Xunit;
+
+namespace Security.Tests.Eligibility
+{
+    public class EligibilityJobsTests
+    {
+        private static readonly string Request = EligibilityEnv.DataFile("Eligibility", "Data", "request.270");
+
+        [Fact]
+        public void Handler270MakesOneRecordForEachPatientWithItsInquiries()
+        {
+            using (new EligibilityEnv())
+            {
+                var records = EligibilityEnv.Parse(Request);
+
+                Assert.Equal(2, records.Count);
+                // the subscriber who is the patient
+                Assert.Equal("Y", records[0].Field(60).StringValue);
+                Assert.Equal("I14M0001", records[0].Value(43, 6).StringValue);
+                Assert.Equal(new[] { "30", "1", "88" }, Values(records[0], 65));
+                // the dependent, with her subscriber's data carried over
+                Assert.Equal("N", records[1].Field(60).StringValue);
+                Assert.Equal("ROE", records[1].Value(43, 1).StringValue);
+                Assert.Equal("ANNA", records[1].Value(75, 2).StringValue);
+                Assert.Equal(new[] { "30" + Unidata.SVM + "35", "AL" }, Values(records[1], 65));
+                Assert.Equal("I14PAYER", records[1].Value(20, 6).StringValue);
+            }
+        }
+
+        [Fact]
+        public void SQLExport270StoresTheRequestsAndSqlToArray270ReadsOneBack()
+        {
+            using (var env = new EligibilityEnv())
+            {
+                env.CreateTables("EligRequestHeader", "EligRequestDetail", "EligRequestValidation", "EligResponseHeader", "EligResponseMembers");
+                var records = EligibilityEnv.Parse(Request);
+                var export = new SQLExport270();
+                Assert.True(export.Initialize(""));
+                foreach (var record in records)
+                    Assert.True(export.WriteSQLEligibilityRecord(record, "request.270", false, HandlerEligibility.version));
+                export.Finish();
+
+                var headers = env.Query("SELECT EligRequestID, SubscriberID, DependentFirstName FROM " + env.Table("EligRequestHeader") + " ORDER BY EligRequestID");
+                Assert.Equal(new[] { "I14M0001:", "I14M0002:ANNA" }, headers.Rows.Cast<DataRow>().Select(r => r[1] + ":" + r[2]));
+                Assert.Equal(5, env.Query("SELECT * FROM " + env.Table("EligRequestDetail")).Rows.Count);
+                var db = new DatabaseEligibility();
+                Assert.True(db.OpenDataConnection(false));
+                var stored = SqlToArray270.GetRequestWithEligibilityInfo(db, headers.Rows[1][0].ToString());
+                db.CloseConnection();
+                Assert.Equal("ROE", stored.Value(75, 1).StringValue);
+                Assert.Equal("MARY", stored.Value(43, 2).StringValue);
+                Assert.Equal(records[1].Field(58).StringValue, stored.Field(58).StringValue);
+                Assert.Equal(Values(records[1], 65), Values(stored, 65));
+            }
+        }
+
+        [Fact]
+        public void SqlToArrayCoveredFindsACoveredMemberByTheDefaultSearchOptionsAndRejectsAnother()
+        {
+            using (var env = new EligibilityEnv())
+            {
+                env.CreateTables("CoveredMembers", "CoveredBenefits");
+                env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
+                    "MemberBirthDate", "1980-01-15", "MemberSex", "M");
+                var records = EligibilityEnv.Parse(Request);
+                var db = new DatabaseEligibility();
+                Assert.True(db.OpenDataConnection(false));
+                var covered = new SqlToArrayCovered(db);
+
+                Assert.Equal(CoveredMembersSearchResults.Success, covered.FindMember(records[0], new CoveredMemberSearchParams(records[0])));
+                Assert.Equal("", records[0].Field(101).StringValue);
+                Assert.Equal(CoveredMembersSearchResults.PatientnotFound, covered.FindMember(records[1], new CoveredMemberSearchParams(records[1])));
+                Assert.Equal("67", records[1].Value(101, 1).StringValue);
+                db.CloseConnection();
+            }
+        }
+
+        [Fact]
+        public void Create271StringAnswersAFoundMemberWithItsBenefitsAndRejectsOneNotFound()
+        {
+            using (var env = new EligibilityEnv())
+            {
+                env.CreateTables("CoveredMembers", "CoveredBenefits", "CoveredPlans");
+                var member = env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
+                    "MemberBirthDate", "1980-01-15", "MemberSex", "M");
+                env.Insert("CoveredBenefits", "MemberID", member, "PlanName", "I14 GOLD", "EligibilityStatus", "1", "CoverageLevel", "IND",
+                    "ServiceTypeCode", "30", "InsuranceTypeCode", "HM", "PlanCoverageDescription", "I14 GOLD PLAN");
+                var records = EligibilityEnv.Parse(Request);
+                var db = new DatabaseEligibility();
+                Assert.True(db.OpenDataConnection(false));
+                var covered = new SqlToArrayCovered(db);
+                var company = new CompanySetup(env, LogEligibility.Instance, db)
+                {
+                    Name = "Issue Fourteen Health Plan", SenderID = "I14PAYER", SenderIDQualifier = "ZZ"
+                };
+
+                var answer = new Create271String();
+                Assert.True(answer.Start271(company, null, records[0], HandlerEligibility.version));
+                foreach (var record in records)
+                    answer.AutoresponseTransaction(record, covered.FindMember);
+                answer.WrapUp();
+                db.CloseConnection();
+
+                System.Console.WriteLine(answer.ResultString);
+                var segments = answer.ResultString.Split('~').Select(s => s.Trim()).ToList();
+                Assert.StartsWith("ISA*", segments[0]);
+                Assert.Contains("NM1*IL*1*DOE*JOHN****MI*I14M0001", segments);
+                Assert.Contains(segments, s => s.StartsWith("EB*1*IND*30"));
+                Assert.Contains("AAA*N**75*C", segments);
+            }
+        }
+
+        [Fact]
+        public void ArchiveServiceMovesTheOldRequestsToTheArchiveTables()
+        {
+            using (var env = new EligibilityEnv())
+            {
+                env.CreateTables("EligRequestHeader", "EligRequestDetail");
+                env.CreateTableLike("EligRequestHeader", EligibilityEnv.Prefix + "EligRequestHeaderArchive");
+                env.CreateTableLike("EligRequestDetail", EligibilityEnv.Prefix + "EligRequestDetailArchive");
+                env.SaveArchive();
+                var records = EligibilityEnv.Parse(Request);
+                // the first request was processed two years ago
+                records[0].Field(9).StringValue = (DateTime.Today.AddYears(-2) - new DateTime(1967, 12, 31)).Days.ToString();
+                var export = new SQLExport270();
+                Assert.True(export.Initialize(""));
+                foreach (var record in records)
+                    Assert.True(export.WriteSQLEligibilityRecord(record, "request.270", false, HandlerEligibility.version));
+                export.Finish();
+
+                // The service writes the cutoff in the user's short date format and MariaDB reads year-month-day
+                // dates only: a user whose format is that one.
+                var culture = CultureInfo.CurrentCulture;
+                var isoDates = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+                isoDates.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+                isoDates.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+                Thread.CurrentThread.CurrentCulture = isoDates;
+                try
+                {
+                    new ArchiveService().ArchiveRequestsForCmd(DateTime.Today.AddDays(-30));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
+
+                Assert.Equal(new object[] { "I14M0002" }, Column(env, "SELECT SubscriberID FROM " + env.Table("EligRequestHeader")));
+                Assert.Equal(new object[] { "I14M0001" }, Column(env, "SELECT SubscriberID FROM " + EligibilityEnv.Prefix + "EligRequestHeaderArchive"));
+                Assert.Equal(new object[] { "30", "1", "88" },
+                    Column(env, "SELECT ServiceTypeCode FROM " + EligibilityEnv.Prefix + "EligRequestDetailArchive ORDER BY EligibilityDetailId"));
+                Assert.Equal(2, env.Query("SELECT * FROM " + env.Table("EligRequestDetail")).Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void TheCodeListsLoadFromTheShippedCodesets()
+        {
+            var path = DictionariesUtil.filePath;
+            try
+            {
+                DictionariesUtil.filePath = EligibilityEnv.DataFile("Configuration") + Path.DirectorySeparatorChar;
+                LogUtil.ErrorsHappened = false;
+                new DictionariesEligibility();
+
+                Assert.False(LogUtil.ErrorsHappened);
+                Assert.Equal("Health Benefit Plan Coverage", DictionariesEligibility.ServiceType["30"]);
+                Assert.Equal("Active Coverage", DictionariesEligibility.EligibilityCode["1"]);
+                Assert.Equal(new[] { "Subscriber/Insured Not Found", "2100C" }, DictionariesEligibility.RejectCode["75"].Split('\t'));
+                Assert.Equal("Please Correct and Resubmit", DictionariesEligibility.FollowUpCode["C"]);
+            }
+            finally
+            {
+                DictionariesUtil.filePath = path;
+            }
+        }
+
+        private static object[] Column(EligibilityEnv env, string sql) => env.Query(sql).Rows.Cast<DataRow>().Select(r => r[0]).ToArray();
+
+        private static string[] Values(DynamicArray record, int field) =>
+            Enumerable.Range(1, record.Field(field).count).Select(i => record.Value(field, i).StringValue).ToArray();
+    }
+}
