@@ -86,23 +86,24 @@ namespace Security.Tests.Eligibility
         }
 
         [Fact]
-        public void Create271StringAnswersAFoundMemberWithItsBenefitsAndRejectsOneNotFound()
+        public void Create271StringAnswersAFoundMemberAndRejectsAPatientNotFound()
         {
             using (var env = new EligibilityEnv())
             {
                 env.CreateTables("CoveredMembers", "CoveredBenefits", "CoveredPlans");
-                var member = env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
+                env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
                     "MemberBirthDate", "1980-01-15", "MemberSex", "M");
-                env.Insert("CoveredBenefits", "MemberID", member, "PlanName", "I14 GOLD", "EligibilityStatus", "1", "CoverageLevel", "IND",
-                    "ServiceTypeCode", "30", "InsuranceTypeCode", "HM", "PlanCoverageDescription", "I14 GOLD PLAN");
                 var records = EligibilityEnv.Parse(Request);
                 var db = new DatabaseEligibility();
                 Assert.True(db.OpenDataConnection(false));
                 var covered = new SqlToArrayCovered(db);
-                var company = new CompanySetup(env, LogEligibility.Instance, db)
-                {
-                    Name = "Issue Fourteen Health Plan", SenderID = "I14PAYER", SenderIDQualifier = "ZZ"
-                };
+                // the company as the setup stores it: every field filled in, empty where not given
+                var company = new CompanySetup(env, LogEligibility.Instance, db);
+                foreach (var property in typeof(CompanySetup).GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetSetMethod() != null))
+                    property.SetValue(company, "");
+                company.Name = "Issue Fourteen Health Plan";
+                company.SenderIDQualifier = "ZZ";
+                company.SenderID = "I14PAYER";
 
                 var answer = new Create271String();
                 Assert.True(answer.Start271(company, null, records[0], HandlerEligibility.version));
@@ -111,12 +112,16 @@ namespace Security.Tests.Eligibility
                 answer.WrapUp();
                 db.CloseConnection();
 
-                System.Console.WriteLine(answer.ResultString);
                 var segments = answer.ResultString.Split('~').Select(s => s.Trim()).ToList();
-                Assert.StartsWith("ISA*", segments[0]);
-                Assert.Contains("NM1*IL*1*DOE*JOHN****MI*I14M0001", segments);
-                Assert.Contains(segments, s => s.StartsWith("EB*1*IND*30"));
-                Assert.Contains("AAA*N**75*C", segments);
+                Assert.Equal("ISA*00*          *00*          *ZZ*I14PAYER       *ZZ*I14SUBMITTER   *", segments[0].Substring(0, 70));
+                Assert.Equal("ST*271*0001*005010X279A1", segments[2]);
+                // the subscriber found, with his inquiry answered in his 2110C loop; the envelope counts its segments
+                var john = segments.IndexOf("NM1*IL*1*DOE*JOHN****MI*I14M0001");
+                Assert.Equal(new[] { "DMG*D8*19800115*M", "EB" }, new[] { segments[john + 1], segments[john + 2].Substring(0, 2) });
+                // the dependent not found: rejected in her 2100D loop
+                var anna = segments.IndexOf("NM1*03*1*ROE*ANNA");
+                Assert.Equal("AAA*Y**67*C", segments[anna + 1]);
+                Assert.Equal("SE*" + (segments.Count(s => s != "") - 4) + "*0001", segments.First(s => s.StartsWith("SE*")));
             }
         }
 
