@@ -53,8 +53,7 @@ namespace Security.Tests.Eligibility
                 var headers = env.Query("SELECT EligRequestID, SubscriberID, DependentFirstName FROM " + env.Table("EligRequestHeader") + " ORDER BY EligRequestID");
                 Assert.Equal(new[] { "I14M0001:", "I14M0002:ANNA" }, headers.Rows.Cast<DataRow>().Select(r => r[1] + ":" + r[2]));
                 Assert.Equal(5, env.Query("SELECT * FROM " + env.Table("EligRequestDetail")).Rows.Count);
-                var db = new DatabaseEligibility();
-                Assert.True(db.OpenDataConnection(false));
+                var db = Open();
                 var stored = SqlToArray270.GetRequestWithEligibilityInfo(db, headers.Rows[1][0].ToString());
                 db.CloseConnection();
                 Assert.Equal("ROE", stored.Value(75, 1).StringValue);
@@ -69,12 +68,8 @@ namespace Security.Tests.Eligibility
         {
             using (var env = new EligibilityEnv())
             {
-                env.CreateTables("CoveredMembers", "CoveredBenefits");
-                env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
-                    "MemberBirthDate", "1980-01-15", "MemberSex", "M");
+                var db = CoverTheFirstSubscriber(env);
                 var records = EligibilityEnv.Parse(Request);
-                var db = new DatabaseEligibility();
-                Assert.True(db.OpenDataConnection(false));
                 var covered = new SqlToArrayCovered(db);
 
                 Assert.Equal(CoveredMembersSearchResults.Success, covered.FindMember(records[0], new CoveredMemberSearchParams(records[0])));
@@ -90,12 +85,8 @@ namespace Security.Tests.Eligibility
         {
             using (var env = new EligibilityEnv())
             {
-                env.CreateTables("CoveredMembers", "CoveredBenefits", "CoveredPlans");
-                env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
-                    "MemberBirthDate", "1980-01-15", "MemberSex", "M");
+                var db = CoverTheFirstSubscriber(env);
                 var records = EligibilityEnv.Parse(Request);
-                var db = new DatabaseEligibility();
-                Assert.True(db.OpenDataConnection(false));
                 var covered = new SqlToArrayCovered(db);
                 // the company as the setup stores it: every field filled in, empty where not given
                 var company = new CompanySetup(env, LogEligibility.Instance, db);
@@ -187,6 +178,22 @@ namespace Security.Tests.Eligibility
             {
                 DictionariesUtil.filePath = path;
             }
+        }
+
+        /// <summary>The covered tables with the first subscriber of the request in them; an open connection.</summary>
+        private static DatabaseEligibility CoverTheFirstSubscriber(EligibilityEnv env)
+        {
+            env.CreateTables("CoveredMembers", "CoveredBenefits", "CoveredPlans");
+            env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
+                "MemberBirthDate", "1980-01-15", "MemberSex", "M");
+            return Open();
+        }
+
+        private static DatabaseEligibility Open()
+        {
+            var db = new DatabaseEligibility();
+            Assert.True(db.OpenDataConnection(false));
+            return db;
         }
 
         private static object[] Column(EligibilityEnv env, string sql) => env.Query(sql).Rows.Cast<DataRow>().Select(r => r[0]).ToArray();
