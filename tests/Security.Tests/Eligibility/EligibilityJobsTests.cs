@@ -42,7 +42,7 @@ namespace Security.Tests.Eligibility
         {
             using (var env = new EligibilityEnv())
             {
-                env.CreateTables("EligRequestHeader", "EligRequestDetail", "EligRequestValidation", "EligResponseHeader", "EligResponseMembers");
+                env.CreateTables("EligRequestHeader", "EligRequestDetail", "EligRequestValidation", "EligResponseHeader", "EligResponseMembers", "EligResponseBenefits");
                 var records = EligibilityEnv.Parse(Request);
                 var export = new SQLExport270();
                 Assert.True(export.Initialize(""));
