@@ -452,7 +452,7 @@ namespace HIPAAEligibility.Classes
                 {
                     Loop_2000C();
                     Loop_2100C(false, nm1_2100C);
-                    // Any result other than MemberFound or PatientnotEligible leaves the member
+                    // Any result other than Success or PatientnotEligible leaves the member
                     // loop without an EB segment.
                     if (searchResult == CoveredMembersSearchResults.Success)
                     {
