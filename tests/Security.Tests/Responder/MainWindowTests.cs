@@ -288,5 +288,33 @@ namespace Security.Tests.Responder
                 Assert.Equal("SMITH", env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Cast<System.Data.DataRow>().Single()["SubscriberName"]);
             }, covered: true);
         }
+
+        [Theory]
+        [InlineData("Log", "Daily Log", "FrmViewLog")]
+        [InlineData("Log", "Statistics", "FrmStats")]
+        [InlineData("View", "EDI Editor", "FrmEdiEditor")]
+        [InlineData("Setup", "Company Setup", "FrmCompanySetup")]
+        [InlineData("Setup", "Delimiters Setup", "FrmDelimiters")]
+        [InlineData("Setup", "Member Search Option Setup", "FrmMemberSearchConditionSetup")]
+        [InlineData("Setup", "Database Archiving Setup", "FrmDatabaseArchivingSetup")]
+        [InlineData("Database", "Table Creation", "Frm270CreateTable")]
+        [InlineData("Database", "Fields Mapping", "Frm270FieldMappings")]
+        [InlineData("Database", "Stored Eligibility Responses", "FrmEligCheckerSQLRecords")]
+        [InlineData("Database", "Covered Health Plans Benefits", "FrmEligCoveredPlan")]
+        [InlineData("Database", "Load Membership from Excel", "FrmImportFromExcel")]
+        [InlineData("Database", "Database Archiving", "FrmDatabaseArchiving")]
+        [InlineData("Help", "Settings Manager", "RegistryManagerForm")]
+        [InlineData("Help", "Troubleshooter", "ForceUninstaller")]
+        [InlineData("Help", "About", "FrmAbout")]
+        [InlineData("Help", "Project History", "FrmProjectHistory")]
+        [InlineData("Help", "Features and Licenses", "FrmControlFeatures")]
+        public void AMenuItemOpensItsWindow(string menu, string item, string window)
+        {
+            InWindow((env, form, watcher) =>
+            {
+                MenuItem(form, menu, item).PerformClick();
+                Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(s => s.StartsWith(window)), 10), string.Join("\n", watcher.Seen));
+            }, tables: menu == "Database");
+        }
     }
 }
