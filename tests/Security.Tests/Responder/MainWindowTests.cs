@@ -316,5 +316,47 @@ namespace Security.Tests.Responder
                 Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(s => s.StartsWith(window)), 10), string.Join("\n", watcher.Seen));
             }, tables: menu == "Database");
         }
+
+        [Fact]
+        public void TheResponseEditorAsksForTheEligibilityAndKeepsTheMilitaryInformation()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                watcher.Act = window =>
+                {
+                    if (window is FrmMPI)
+                    {
+                        foreach (var name in new[] { "cmbInfoStatus", "cmbEmployment", "cmbAffiliation" })
+                            ((ComboBox)window.Controls.Find(name, true)[0]).SelectedIndex = 0;
+                        ((Button)window.Controls.Find("btnSave", true)[0]).PerformClick();
+                        return false;
+                    }
+                    if (window is Frm271CreateResponse)
+                    {
+                        // Once the watcher is done with this window, so that it sees the dialogs these open.
+                        window.BeginInvoke((Action)(() =>
+                        {
+                            // Add Benefit with no eligibility chosen, then Military Info, then Save.
+                            ResponderEnv.Invoke(window, "BtnAddBenifit_Click", null, EventArgs.Empty);
+                            ResponderEnv.Invoke(window, "BtnMPI_Click", null, EventArgs.Empty);
+                            ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
+                            window.Close();
+                        }));
+                        return false;
+                    }
+                    return true;
+                };
+                Run(form, env.CopyRequests(), false, false);
+                ResponderEnv.Invoke(ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess"), "ViewResponses", 1);
+
+                Assert.Contains(watcher.Seen, s => s.EndsWith("Please give at least Eligibility Status Information"));
+                var mpi = new DynamicArray(HandlerEligibility.colEBI[1]);
+                Assert.Equal(Code(DictionariesEligibility.InformationStatusCode), mpi.Value(115, 1).StringValue);
+                Assert.Equal(Code(DictionariesEligibility.EmploymentStatusCode), mpi.Value(115, 2).StringValue);
+                Assert.Equal(Code(DictionariesEligibility.GovernmentServiceAffiliationCode), mpi.Value(115, 3).StringValue);
+            });
+        }
+
+        private static string Code(System.Collections.Generic.Dictionary<string, string> codes) => codes.Keys.First();
     }
 }
