@@ -358,5 +358,25 @@ namespace Security.Tests.Responder
         }
 
         private static string Code(System.Collections.Generic.Dictionary<string, string> codes) => codes.Keys.First();
+
+        [Fact]
+        public void FindResponsesInTheDatabaseMarksWhetherTheMemberIsCovered()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                Run(form, env.CopyRequests(), false, false);
+                var grid = Workplace(form);
+                var find = (Button)form.Controls.Find("btnFindResponses", true)[0];
+                string Found(int row)
+                {
+                    grid.Rows[row].Selected = true;
+                    find.PerformClick();
+                    return new DynamicArray(HandlerEligibility.colEBI[row + 1]).Value(120, 1).StringValue;
+                }
+
+                Assert.Equal("1", Found(0));
+                Assert.Equal("0", Found(2));
+            }, covered: true);
+        }
     }
 }
