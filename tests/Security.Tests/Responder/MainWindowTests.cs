@@ -378,5 +378,20 @@ namespace Security.Tests.Responder
                 Assert.Equal("0", Found(2));
             }, covered: true);
         }
+
+        [Fact]
+        public void ViewReportPreviewsTheAnsweredRequests()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                Run(form, env.CopyRequests(), false, false);
+                Workplace(form).Rows[0].Selected = true;
+                ((Button)form.Controls.Find("btnFindResponses", true)[0]).PerformClick();
+                var report = (Button)form.Controls.Find("btnReport", true)[0];
+                Assert.True(report.Enabled);
+                report.PerformClick();
+                Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(s => s.StartsWith("FrmHipaaPrintPreview")), 10), string.Join("\n", watcher.Seen));
+            }, covered: true);
+        }
     }
 }
