@@ -288,5 +288,110 @@ namespace Security.Tests.Responder
                 Assert.Equal("SMITH", env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Cast<System.Data.DataRow>().Single()["SubscriberName"]);
             }, covered: true);
         }
+
+        [Theory]
+        [InlineData("Log", "Daily Log", "FrmViewLog")]
+        [InlineData("Log", "Statistics", "FrmStats")]
+        [InlineData("View", "EDI Editor", "FrmEdiEditor")]
+        [InlineData("Setup", "Company Setup", "FrmCompanySetup")]
+        [InlineData("Setup", "Delimiters Setup", "FrmDelimiters")]
+        [InlineData("Setup", "Member Search Option Setup", "FrmMemberSearchConditionSetup")]
+        [InlineData("Setup", "Database Archiving Setup", "FrmDatabaseArchivingSetup")]
+        [InlineData("Database", "Table Creation", "Frm270CreateTable")]
+        [InlineData("Database", "Fields Mapping", "Frm270FieldMappings")]
+        [InlineData("Database", "Stored Eligibility Responses", "FrmEligCheckerSQLRecords")]
+        [InlineData("Database", "Covered Health Plans Benefits", "FrmEligCoveredPlan")]
+        [InlineData("Database", "Load Membership from Excel", "FrmImportFromExcel")]
+        [InlineData("Database", "Database Archiving", "FrmDatabaseArchiving")]
+        [InlineData("Help", "Settings Manager", "RegistryManagerForm")]
+        [InlineData("Help", "Troubleshooter", "ForceUninstaller")]
+        [InlineData("Help", "About", "FrmAbout")]
+        [InlineData("Help", "Project History", "FrmProjectHistory")]
+        [InlineData("Help", "Features and Licenses", "FrmControlFeatures")]
+        public void AMenuItemOpensItsWindow(string menu, string item, string window)
+        {
+            InWindow((env, form, watcher) =>
+            {
+                MenuItem(form, menu, item).PerformClick();
+                Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(s => s.StartsWith(window)), 10), string.Join("\n", watcher.Seen));
+            }, tables: menu == "Database");
+        }
+
+        [Fact]
+        public void TheResponseEditorAsksForTheEligibilityAndKeepsTheMilitaryInformation()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                watcher.Act = window =>
+                {
+                    if (window is FrmMPI)
+                    {
+                        foreach (var name in new[] { "cmbInfoStatus", "cmbEmployment", "cmbAffiliation" })
+                            ((ComboBox)window.Controls.Find(name, true)[0]).SelectedIndex = 0;
+                        ((Button)window.Controls.Find("btnSave", true)[0]).PerformClick();
+                        return false;
+                    }
+                    if (window is Frm271CreateResponse)
+                    {
+                        // Once the watcher is done with this window, so that it sees the dialogs these open.
+                        window.BeginInvoke((Action)(() =>
+                        {
+                            // Add Benefit with no eligibility chosen, then Military Info, then Save.
+                            ResponderEnv.Invoke(window, "BtnAddBenifit_Click", null, EventArgs.Empty);
+                            ResponderEnv.Invoke(window, "BtnMPI_Click", null, EventArgs.Empty);
+                            ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
+                            window.Close();
+                        }));
+                        return false;
+                    }
+                    return true;
+                };
+                Run(form, env.CopyRequests(), false, false);
+                ResponderEnv.Invoke(ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess"), "ViewResponses", 1);
+
+                Assert.Contains(watcher.Seen, s => s.EndsWith("Please give at least Eligibility Status Information"));
+                var mpi = new DynamicArray(HandlerEligibility.colEBI[1]);
+                Assert.Equal(Code(DictionariesEligibility.InformationStatusCode), mpi.Value(115, 1).StringValue);
+                Assert.Equal(Code(DictionariesEligibility.EmploymentStatusCode), mpi.Value(115, 2).StringValue);
+                Assert.Equal(Code(DictionariesEligibility.GovernmentServiceAffiliationCode), mpi.Value(115, 3).StringValue);
+            });
+        }
+
+        private static string Code(System.Collections.Generic.Dictionary<string, string> codes) => codes.Keys.First();
+
+        [Fact]
+        public void FindResponsesInTheDatabaseMarksWhetherTheMemberIsCovered()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                Run(form, env.CopyRequests(), false, false);
+                var grid = Workplace(form);
+                var find = (Button)form.Controls.Find("btnFindResponses", true)[0];
+                string Found(int row)
+                {
+                    grid.Rows[row].Selected = true;
+                    find.PerformClick();
+                    return new DynamicArray(HandlerEligibility.colEBI[row + 1]).Value(120, 1).StringValue;
+                }
+
+                Assert.Equal("1", Found(0));
+                Assert.Equal("0", Found(2));
+            }, covered: true);
+        }
+
+        [Fact]
+        public void ViewReportPreviewsTheAnsweredRequests()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                Run(form, env.CopyRequests(), false, false);
+                Workplace(form).Rows[0].Selected = true;
+                ((Button)form.Controls.Find("btnFindResponses", true)[0]).PerformClick();
+                var report = (Button)form.Controls.Find("btnReport", true)[0];
+                Assert.True(report.Enabled);
+                report.PerformClick();
+                Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(s => s.StartsWith("FrmHipaaPrintPreview")), 10), string.Join("\n", watcher.Seen));
+            }, covered: true);
+        }
     }
 }
