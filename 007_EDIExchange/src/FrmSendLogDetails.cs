@@ -18,7 +18,7 @@ namespace EDI_Exchange
         {
             InitializeComponent();
             dataGridView1.DataSource = details;
-            dataGridView1.Columns[0].Width = 0;
+            dataGridView1.Columns[0].Width = dataGridView1.Columns[0].MinimumWidth;
             dataGridView1.Columns[1].Width = 55;
             dataGridView1.Columns[2].Width = 85;
             dataGridView1.Columns[3].Width = 30;

@@ -1285,10 +1285,10 @@ namespace EDI_Exchange.Classes
             GstrStage = "Check the file";
             if (!CheckFileExistance(filePath)) return false;
             
-            // The header is logged without its trailing two characters, so the log line does not
+            // The header is logged without its trailing new line, so the log line does not
             // end with a blank line.
             _message = new StringBuilder($"\t---> Compliance Check\n\tFilename: {_fileName}{Environment.NewLine}");
-            LogExchange.Instance.LogEvent(Message.Substring(0, Message.Length - 2)); // message excluding new line at the end
+            LogExchange.Instance.LogEvent(Message.Substring(0, Message.Length - Environment.NewLine.Length)); // message excluding new line at the end
 
             GstrStage = "Analyzing the file with EDIware";
             if (!_fileParser.AnalyzeFile(_sql, _fullFilePath, _fileName, _isOutgoingFile, CheckStopProcess, AddToMessage))
