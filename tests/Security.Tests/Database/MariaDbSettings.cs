@@ -33,11 +33,14 @@ namespace Security.Tests.Database
             _childInstance = null;
         }
 
-        /// <summary>Opens the configured database and creates the tables from the shipped MySQL scripts.</summary>
+        /// <summary>Opens the configured database and creates the tables afresh from the shipped MySQL scripts.</summary>
         public DatabaseUtil CreateTables(params string[] scriptNames)
         {
             var db = new DatabaseUtil(true, true, true);
             db.OpenSQLConnection(DatabaseSettings.GetCommonDatabaseSettings(""));
+            // the test's tables start empty, whatever an earlier test of the run left
+            foreach (string table in _tables)
+                db.ExecuteCommand("DROP TABLE IF EXISTS " + table);
             foreach (string scriptName in scriptNames)
             {
                 string script = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Scripts", scriptName + "_MySQL.sql"));
