@@ -730,7 +730,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand responseHeaderCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT COUNT(*) FROM {responseHeaderTableName} " +
-                      $"WHERE ProcessDate <= '{archivingDate:yyyy-MM-dd}'";
+                      $"WHERE ProcessDate <= '{archivingDate.ToShortDateString()}'";
 
                 responseHeaderCmd.CommandText = commandText;
 
@@ -758,7 +758,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand responseHeaderCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT * FROM {responseHeaderTableName} " +
-                      $"WHERE ProcessDate <= '{archivingDate:yyyy-MM-dd}'";
+                      $"WHERE ProcessDate <= '{archivingDate.ToShortDateString()}'";
 
                 commandText = commandText + $" order by ProcessDate desc";
 
@@ -878,7 +878,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand requestHeaderCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT * FROM {requestHeaderTableName} " +
-                      $"WHERE ProcessDate <= '{archivingDate:yyyy-MM-dd}'";
+                      $"WHERE ProcessDate <= '{archivingDate.ToShortDateString()}'";
 
                 commandText = commandText + $" order by ProcessDate desc";
 
@@ -919,7 +919,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand requestHeaderCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT COUNT(*) FROM {requestHeaderTableName} " +
-                      $"WHERE ProcessDate <= '{archivingDate:yyyy-MM-dd}'";
+                      $"WHERE ProcessDate <= '{archivingDate.ToShortDateString()}'";
 
                 requestHeaderCmd.CommandText = commandText;
 
@@ -1094,7 +1094,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand transLogCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT * FROM TRANS_LOG " +
-                      $"WHERE PROCESS_DATE <= '{archivingDate:yyyy-MM-dd}'";
+                      $"WHERE PROCESS_DATE <= '{archivingDate.ToShortDateString()}'";
 
                 commandText = commandText + $" order by PROCESS_DATE desc, Process_Time desc";
 
@@ -1136,7 +1136,7 @@ namespace HIPAAEligibility.Classes
 
                 using DbCommand realtimeLogsCmd = eligDb.CurrentConnection.CreateCommand();
 
-                string commandText = $"SELECT * FROM RealTime_Log WHERE WrittenOn <= '{archivingDate:yyyy-MM-dd}' AND PayloadId = 'NoPayloadId'";
+                string commandText = $"SELECT * FROM RealTime_Log WHERE WrittenOn <= '{archivingDate.ToShortDateString()}' AND PayloadId = 'NoPayloadId'";
                 commandText = commandText + $" order by WrittenOn desc";
 
                 if (!eligDb.DbSettings.ServerType.Contains("SQL Server") && !eligDb.DbSettings.ServerType.Contains("Oracle"))
@@ -1177,7 +1177,7 @@ namespace HIPAAEligibility.Classes
 
                 using DbCommand transLogCmd = eligDb.CurrentConnection.CreateCommand();
 
-                string commandText = $"SELECT COUNT(*) FROM {transLogTableName} WHERE PROCESS_DATE <= '{archivingDate:yyyy-MM-dd}'";
+                string commandText = $"SELECT COUNT(*) FROM {transLogTableName} WHERE PROCESS_DATE <= '{archivingDate.ToShortDateString()}'";
 
                 transLogCmd.CommandText = commandText;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using DynamicArrayNamespace;
 using HIPAAEligibility.Classes;
 using HIPAAEligibilityResponder.Classes;
@@ -134,21 +132,8 @@ namespace Security.Tests.Eligibility
                     Assert.True(export.WriteSQLEligibilityRecord(record, "request.270", false, HandlerEligibility.version));
                 export.Finish();
 
-                // The service writes the cutoff in the user's short date format and MariaDB reads year-month-day
-                // dates only: a user whose format is that one.
-                var culture = CultureInfo.CurrentCulture;
-                var isoDates = (CultureInfo)CultureInfo.InvariantCulture.Clone();
-                isoDates.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
-                isoDates.DateTimeFormat.LongTimePattern = "HH:mm:ss";
-                Thread.CurrentThread.CurrentCulture = isoDates;
-                try
-                {
+                using (Responder.ArchivingTests.IsoDates())
                     new ArchiveService().ArchiveRequestsForCmd(DateTime.Today.AddDays(-30));
-                }
-                finally
-                {
-                    Thread.CurrentThread.CurrentCulture = culture;
-                }
 
                 Assert.Equal(new object[] { "I14M0002" }, Column(env, "SELECT SubscriberID FROM " + env.Table("EligRequestHeader")));
                 Assert.Equal(new object[] { "I14M0001" }, Column(env, "SELECT SubscriberID FROM " + EligibilityEnv.Prefix + "EligRequestHeaderArchive"));

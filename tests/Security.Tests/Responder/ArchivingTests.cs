@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using HIPAAEligibilityResponder;
 using HIPAAUtilities.Database;
@@ -78,6 +80,24 @@ namespace Security.Tests.Responder
             public void Dispose() => _action();
         }
 
+        /// <summary>
+        /// The service writes its cutoff in the user's short date format and MariaDB reads
+        /// year-month-day dates only: a user whose format is that one, on every thread.
+        /// </summary>
+        internal static IDisposable IsoDates()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            var isoDates = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            isoDates.DateTimeFormat.ShortDatePattern = "yyyy-MM-dd";
+            isoDates.DateTimeFormat.LongTimePattern = "HH:mm:ss";
+            Thread.CurrentThread.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = isoDates;
+            return new Cleanup(() =>
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                CultureInfo.DefaultThreadCurrentCulture = null;
+            });
+        }
+
         private static int Count(ResponderEnv env, string table) => env.Query("SELECT * FROM " + table).Rows.Count;
 
         [Fact]
@@ -107,8 +127,11 @@ namespace Security.Tests.Responder
         {
             form.Controls.Find("archive" + kind + "OlderDaysTxt", true)[0].Text = days;
             var run = All(form).OfType<Button>().Single(b => b.Name.StartsWith("run") && b.Name.Contains(kind));
-            run.PerformClick();
-            Assert.True(Master999Env.WaitFor(() => run.Enabled));
+            using (IsoDates())
+            {
+                run.PerformClick();
+                Assert.True(Master999Env.WaitFor(() => run.Enabled));
+            }
             return counters.Select(c => form.Controls.Find(c, true)[0].Text).ToArray();
         }
 
