@@ -232,7 +232,7 @@ namespace EDI_Exchange.Classes
                 else
                   LogExchange.Instance.LogEvent("\t\tFile: " + fileNameWithPath + " deleted on server.");
               }
-              else if (!ftp.RenameRemoteFile(localDir + "/" + fileNameWithPath, localDir + "/" + tradingPartner.RemoteFTP.Archive + "/" + fileNameWithPath))
+              else if (!ftp.RenameRemoteFile(fileNameWithPath, "/" + tradingPartner.RemoteFTP.Archive + "/" + fileNameWithPath))
                 LogExchange.Instance.LogEvent("\t\t" + ftp.LastErrorText + " Filename: " + fileNameWithPath);
               else
                 LogExchange.Instance.LogEvent("\t\tFile: " + fileNameWithPath + " moved to archive on server.");

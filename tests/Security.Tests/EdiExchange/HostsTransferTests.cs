@@ -77,6 +77,26 @@ namespace Security.Tests.EdiExchange
             Assert.Empty(Directory.GetFiles(Path.Combine(HostsEnv.SftpHome, _env.Tag, "out")));
         }
 
+        /// <summary>"Move to Folder": the file goes to the archive folder under the partner's root on the server, so the next Get Files finds nothing.</summary>
+        [Fact]
+        public void Get_files_with_an_archive_folder_moves_the_file_there_on_the_ftp_server()
+        {
+            var tp = HostsEnv.ReadPartner(HostsEnv.FtpPartnerId);
+            tp.RemoteFTP.Archive = _env.Tag + "/arc";
+            using (var partners = new TradingPartner())
+                Assert.True(partners.WriteTradingPartner(tp));
+            Directory.CreateDirectory(Path.Combine(HostsEnv.FtpRoot, tp.RemoteFTP.Archive));
+            File.WriteAllText(Path.Combine(HostsEnv.FtpRoot, _env.Tag, "out", "ftp2.270"), "ISA*from ftp~");
+            _env.Set("CheckFTP", "1");
+
+            Assert.True(new FtpScanner().ScanFtpServers());
+            File.Delete(Path.Combine(_env.Folder("Inbox"), "ftp2.270"));
+            Assert.True(new FtpScanner().ScanFtpServers());
+
+            Assert.True(File.Exists(Path.Combine(HostsEnv.FtpRoot, tp.RemoteFTP.Archive, "ftp2.270")));
+            Assert.False(File.Exists(Path.Combine(_env.Folder("Inbox"), "ftp2.270")));
+        }
+
         [Fact]
         public void Get_files_reads_the_get_folder_and_each_folder_of_the_partners_outbox_list()
         {
