@@ -57,7 +57,7 @@ namespace EDI_Exchange
 				HIPAAMessageBox.ShowWarning("Please enter the required " + cmbSendMethod.Text + " Batch Address(es)/Endpoint(s) first.", "");
 				return;
 			}
-			TestingInterface test = new TestingInterface(TestingInterface.Test.Realtime, tradingPartner, txtCoreRTMimeAddr.Text, txtCoreRTSoapAddr.Text, txtCoreBatchMimeSub.Text, txtCoreBatchMimeRe.Text, txtCoreBatchSoapSub.Text, txtCoreBatchSoapRe.Text);
+			TestingInterface test = new TestingInterface(TestingInterface.Test.Batch, tradingPartner, txtCoreRTMimeAddr.Text, txtCoreRTSoapAddr.Text, txtCoreBatchMimeSub.Text, txtCoreBatchMimeRe.Text, txtCoreBatchSoapSub.Text, txtCoreBatchSoapRe.Text);
 			test.ShowDialog();
 		}
 		private void CmbSendMethod_SelectedIndexChanged(object sender, System.EventArgs e)

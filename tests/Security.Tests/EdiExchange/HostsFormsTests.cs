@@ -156,6 +156,23 @@ namespace Security.Tests.EdiExchange
         }
 
         [Fact]
+        public void Batch_test_button_of_the_partner_form_opens_the_test_window_in_batch_mode()
+        {
+            bool? batch = null;
+            using (var form = new FrmTradingPartner())
+            using (new DialogWatcher(form) { Act = window => { batch = window is TestingInterface ? Find<RadioButton>(window, "rdbBatch").Checked : batch; return true; } })
+            {
+                form.Show();
+                Find<ComboBox>(form, "cmbSendMethod").SelectedItem = "MIME";
+                Find<TextBox>(form, "txtCoreBatchMimeRe").Text = Endpoint;
+
+                Master999Env.Invoke(form, "BtnBatchTest_Click", form, EventArgs.Empty);
+            }
+
+            Assert.True(batch);
+        }
+
+        [Fact]
         public void Auto_process_options_saved_by_the_form_are_read_back()
         {
             _env.Set("Autoprocess", "");
