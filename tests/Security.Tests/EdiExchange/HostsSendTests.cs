@@ -107,6 +107,8 @@ namespace Security.Tests.EdiExchange
             File.Copy(HostsEnv.Data("ack.999"), ack);
             var sql = new SqlToArrayExchange();
             var parser = new FileParser();
+            // The exchange runs in the Responder, where the 999 Master's classes are not stand-alone (a 999 Master test may have set it).
+            HIPAA999Master.Program.IsStandAloneApp = false;
 
             // The partner lookup of the inbox run is behind the licence gate; what follows it once it passes:
             Assert.True(parser.AnalyzeFile(sql, ack, "ack.999", false, () => false, _ => { }));

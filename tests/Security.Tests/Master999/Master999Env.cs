@@ -27,6 +27,7 @@ namespace Security.Tests.Master999
             "TiffHorizontalResolution", "TiffVerticalResolution", "UsePdfCompression" };
 
         private static readonly PropertyInfo ChildInstance = typeof(RegistryUtil).GetProperty("_childInstance", BindingFlags.Static | BindingFlags.NonPublic);
+        private static readonly FieldInfo Instance999 = typeof(Registry999).GetField("m_instance", BindingFlags.Static | BindingFlags.NonPublic);
         private readonly string _codeSetsPath = DictionariesUtil.filePath;
         private readonly object _settings;
 
@@ -35,12 +36,18 @@ namespace Security.Tests.Master999
             // As Program.Main does before and at the gate; the refused licence still grants the
             // base features (database, images) that the jobs need.
             Program.IsStandAloneApp = true;
+            // A test of the EDI Exchange may have loaded Registry999 as the exchange does (not
+            // stand-alone), leaving its instance without the program's keys.
+            if (!Registry999.GetRegistryWrapper999().Exists("999Ack"))
+                Instance999.SetValue(null, Activator.CreateInstance(typeof(Registry999), true));
             Reg = Registry999.GetRegistryWrapper999();
             // Registry999's static constructor makes it the settings of the process; other tests
             // may have put their own in its place since.
             _settings = ChildInstance.GetValue(null);
             ChildInstance.SetValue(null, Reg);
             LogUtil.FormIsVisible = window;
+            // As Log999's making at the start leaves them; the Responder's log may have turned WriteLog off.
+            LogUtil.WriteLog = true;
             LogUtil.ErrorsHappened = false;
             Program.License = ProgramLicenseCreator.License999(Log999.GetLog(), Registry999.GetRegistryWrapper());
             Reg["ProcessedFiles"] = "Leave";
