@@ -1,7 +1,7 @@
 CREATE TABLE EDI_EligRequestDetail (
     `EligibilityDetailId` int NOT NULL AUTO_INCREMENT PRIMARY KEY,
     `EligibilityId` int NULL,
-    `ServiceTypeCode` varchar(80) NULL,
+    `ServiceTypeCode` varchar(296) NULL,
     `ProcedureIDQual` varchar(80) NULL,
     `ProcedureID` varchar(80) NULL,
     `Modifier1` varchar(80) NULL,

@@ -1,7 +1,7 @@
 CREATE TABLE EDI_EligRequestDetail (
     [EligibilityDetailId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     [EligibilityId] int NULL,
-    [ServiceTypeCode] varchar(80) NULL,
+    [ServiceTypeCode] varchar(296) NULL,
     [ProcedureIDQual] varchar(80) NULL,
     [ProcedureID] varchar(80) NULL,
     [Modifier1] varchar(80) NULL,

@@ -39,10 +39,10 @@ CREATE TABLE EDI_EligResponseHeader (
     ReceiverCountry VARCHAR(80),
     ReceiverSubdivision VARCHAR(80),
     RecieverContact VARCHAR(255),
-    ReceiverTelefone VARCHAR(80),
-    ReceiverExtension VARCHAR(80),
-    ReceiverFax VARCHAR(80),
-    ReceiverEmail VARCHAR(255),
+    ReceiverTelefone VARCHAR(256),
+    ReceiverExtension VARCHAR(256),
+    ReceiverFax VARCHAR(256),
+    ReceiverEmail VARCHAR(256),
     ReceiverProviderCode VARCHAR(3),
     ReceiverProviderTaxonomy VARCHAR(80)
 );

@@ -39,10 +39,10 @@ CREATE TABLE EDI_EligResponseHeader (
     `ReceiverCountry` varchar(80) NULL,
     `ReceiverSubdivision` varchar(80) NULL,
     `RecieverContact` varchar(255) NULL,
-    `ReceiverTelefone` varchar(80) NULL,
-    `ReceiverExtension` varchar(80) NULL,
-    `ReceiverFax` varchar(80) NULL,
-    `ReceiverEmail` varchar(255) NULL,
+    `ReceiverTelefone` varchar(256) NULL,
+    `ReceiverExtension` varchar(256) NULL,
+    `ReceiverFax` varchar(256) NULL,
+    `ReceiverEmail` varchar(256) NULL,
     `ReceiverProviderCode` varchar(3) NULL,
     `ReceiverProviderTaxonomy` varchar(80) NULL
 );

@@ -39,10 +39,10 @@ CREATE TABLE EDI_EligResponseHeader (
     ReceiverCountry VARCHAR2(80) NULL,
     ReceiverSubdivision VARCHAR2(80) NULL,
     RecieverContact VARCHAR2(255) NULL,
-    ReceiverTelefone VARCHAR2(80) NULL,
-    ReceiverExtension VARCHAR2(80) NULL,
-    ReceiverFax VARCHAR2(80) NULL,
-    ReceiverEmail VARCHAR2(255) NULL,
+    ReceiverTelefone VARCHAR2(256) NULL,
+    ReceiverExtension VARCHAR2(256) NULL,
+    ReceiverFax VARCHAR2(256) NULL,
+    ReceiverEmail VARCHAR2(256) NULL,
     ReceiverProviderCode VARCHAR2(3) NULL,
     ReceiverProviderTaxonomy VARCHAR2(80) NULL
 );

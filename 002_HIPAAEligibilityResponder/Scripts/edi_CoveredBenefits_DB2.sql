@@ -124,9 +124,9 @@ CREATE TABLE EDI_CoveredBenefits (
     RemainingBenefitDedOutNetworkIND VARCHAR(80),
     RemainingBenefitDedOutNetworkFAM VARCHAR(80),
     CoPayInNetworkQual VARCHAR(3),
-    CoPayInNetwork VARCHAR(3),
+    CoPayInNetwork VARCHAR(18),
     CoPayOutNetworkQual VARCHAR(3),
-    CoPayOutNetwork VARCHAR(3),
-    CoInsuranceInNetwork VARCHAR(3),
-    CoInsuranceOutNetwork VARCHAR(3)
+    CoPayOutNetwork VARCHAR(18),
+    CoInsuranceInNetwork VARCHAR(10),
+    CoInsuranceOutNetwork VARCHAR(10)
 );

@@ -124,9 +124,9 @@ CREATE TABLE EDI_CoveredBenefits (
     RemainingBenefitDedOutNetworkIND VARCHAR2(80) NULL,
     RemainingBenefitDedOutNetworkFAM VARCHAR2(80) NULL,
     CoPayInNetworkQual VARCHAR2(3) NULL,
-    CoPayInNetwork VARCHAR2(3) NULL,
+    CoPayInNetwork VARCHAR2(18) NULL,
     CoPayOutNetworkQual VARCHAR2(3) NULL,
-    CoPayOutNetwork VARCHAR2(3) NULL,
-    CoInsuranceInNetwork VARCHAR2(3) NULL,
-    CoInsuranceOutNetwork VARCHAR2(3) NULL
+    CoPayOutNetwork VARCHAR2(18) NULL,
+    CoInsuranceInNetwork VARCHAR2(10) NULL,
+    CoInsuranceOutNetwork VARCHAR2(10) NULL
 );

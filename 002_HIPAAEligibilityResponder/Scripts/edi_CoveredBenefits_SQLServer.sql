@@ -124,9 +124,9 @@ CREATE TABLE EDI_CoveredBenefits (
     [RemainingBenefitDedOutNetworkIND] varchar(80) NULL,
     [RemainingBenefitDedOutNetworkFAM] varchar(80) NULL,
     [CoPayInNetworkQual] varchar(3) NULL,
-    [CoPayInNetwork] varchar(3) NULL,
+    [CoPayInNetwork] varchar(18) NULL,
     [CoPayOutNetworkQual] varchar(3) NULL,
-    [CoPayOutNetwork] varchar(3) NULL,
-    [CoInsuranceInNetwork] varchar(3) NULL,
-    [CoInsuranceOutNetwork] varchar(3) NULL
+    [CoPayOutNetwork] varchar(18) NULL,
+    [CoInsuranceInNetwork] varchar(10) NULL,
+    [CoInsuranceOutNetwork] varchar(10) NULL
 );

@@ -60,7 +60,7 @@ CREATE TABLE TradingPartner (
     SoapBatchSubAddr VARCHAR(200),
     SoapBatchRecAddr VARCHAR(200),
     SoapSSLCertificate VARCHAR(200),
-    SoapVersion VARCHAR(10),
+    SoapVersion VARCHAR(15),
     SourceEntityID VARCHAR(10),
     SourceIDQualifier VARCHAR(10),
     SourceID VARCHAR(80),

@@ -60,7 +60,7 @@ CREATE TABLE TradingPartner (
     `SoapBatchSubAddr` varchar(200) NULL,
     `SoapBatchRecAddr` varchar(200) NULL,
     `SoapSSLCertificate` varchar(200) NULL,
-    `SoapVersion` varchar(10) NULL,
+    `SoapVersion` varchar(15) NULL,
     `SourceEntityID` varchar(10) NULL,
     `SourceIDQualifier` varchar(10) NULL,
     `SourceID` varchar(80) NULL,

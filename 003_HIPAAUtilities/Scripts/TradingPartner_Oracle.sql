@@ -60,7 +60,7 @@ CREATE TABLE TradingPartner (
     SoapBatchSubAddr VARCHAR2(200) NULL,
     SoapBatchRecAddr VARCHAR2(200) NULL,
     SoapSSLCertificate VARCHAR2(200) NULL,
-    SoapVersion VARCHAR2(10) NULL,
+    SoapVersion VARCHAR2(15) NULL,
     SourceEntityID VARCHAR2(10) NULL,
     SourceIDQualifier VARCHAR2(10) NULL,
     SourceID VARCHAR2(80) NULL,

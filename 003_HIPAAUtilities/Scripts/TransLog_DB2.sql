@@ -17,9 +17,9 @@ CREATE TABLE TRANS_LOG (
     FilePath VARCHAR(500),
     ExitCode INTEGER,
     ErrorCode VARCHAR(50),
-    ErrorMessage VARCHAR(1000),
+    ErrorMessage VARCHAR(1024),
     ProcessStartDateTime TIMESTAMP,
     ProcessEndDateTime TIMESTAMP,
-    EDIVersion VARCHAR(10),
+    EDIVersion VARCHAR(12),
     LoadStatus VARCHAR(50)
 )

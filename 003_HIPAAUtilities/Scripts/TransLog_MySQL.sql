@@ -17,9 +17,9 @@ CREATE TABLE TRANS_LOG (
     `FilePath` varchar(500) NULL,
     `ExitCode` int NULL,
     `ErrorCode` varchar(50) NULL,
-    `ErrorMessage` varchar(1000) NULL,
+    `ErrorMessage` varchar(1024) NULL,
     `ProcessStartDateTime` datetime NULL,
     `ProcessEndDateTime` datetime NULL,
-    `EDIVersion` varchar(10) NULL,
+    `EDIVersion` varchar(12) NULL,
     `LoadStatus` varchar(50) NULL
 )

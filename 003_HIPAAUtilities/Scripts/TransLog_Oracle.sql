@@ -17,9 +17,9 @@ CREATE TABLE TRANS_LOG (
     FilePath VARCHAR2(500) NULL,
     ExitCode NUMBER(10) NULL,
     ErrorCode VARCHAR2(50) NULL,
-    ErrorMessage VARCHAR2(1000) NULL,
+    ErrorMessage VARCHAR2(1024) NULL,
     ProcessStartDateTime DATE NULL,
     ProcessEndDateTime DATE NULL,
-    EDIVersion VARCHAR2(10) NULL,
+    EDIVersion VARCHAR2(12) NULL,
     LoadStatus VARCHAR2(50) NULL
 )
