@@ -2,10 +2,12 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DynamicArrayNamespace;
 using HIPAAEligibility.Classes;
 using HIPAAEligibilityResponder.Classes;
 using HIPAAUtilities;
+using HIPAAUtilities.Database;
 using Xunit;
 
 namespace Security.Tests.Eligibility
@@ -58,6 +60,33 @@ namespace Security.Tests.Eligibility
                 Assert.Equal("MARY", stored.Value(43, 2).StringValue);
                 Assert.Equal(records[1].Field(58).StringValue, stored.Field(58).StringValue);
                 Assert.Equal(Values(records[1], 65), Values(stored, 65));
+            }
+        }
+
+        [Fact]
+        public void SQLExport270StoresTheHeaderWithTheGroupsApplicationCodes()
+        {
+            using (var env = new EligibilityEnv())
+            {
+                env.CreateTables("EligRequestHeader", "EligRequestDetail");
+                // the connection setup with the optional file level fields (GS02, GS03, ...) checked too
+                using (var tree = new TreeView())
+                {
+                    SQLSetupEligUtil.FillRequestHeaderNodes(tree);
+                    foreach (TreeNode node in tree.Nodes)
+                        foreach (TreeNode field in node.Nodes.Cast<TreeNode>().Append(node))
+                            field.Checked = true;
+                    env.SetFieldInArray("EligRequestHeaderFields", SQLSetupUtil.CheckedNodesInArrays(tree));
+                }
+                // as the command line <file>,X stores it
+                LogEligibility.Instance.WithoutMessage = true;
+                var export = new SQLExport270();
+                Assert.True(export.Initialize(""));
+                export.WriteSQLEligibilityRecord(EligibilityEnv.Parse(Request)[0], "request.270", false, HandlerEligibility.version);
+                export.Finish();
+
+                var header = env.Query("SELECT AppSenderCode, AppRecieverCode FROM " + env.Table("EligRequestHeader")).Rows.Cast<DataRow>().Single();
+                Assert.Equal(new object[] { "I14SUBMITTER", "I14PAYER" }, header.ItemArray);
             }
         }
 

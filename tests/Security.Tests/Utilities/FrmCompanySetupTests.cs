@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using HIPAABase.License;
+using HIPAAEligibility.Classes;
 using HIPAAUtilities;
 using Security.Tests.Database;
 using Xunit;
@@ -40,6 +41,42 @@ namespace Security.Tests.Utilities
                 Assert.Equal("ZZ", company.SenderIDQualifier);
                 Assert.Equal("P", company.TP);
                 Assert.Equal("0", company.ACK);
+            }
+        }
+
+        [Fact]
+        public void InTheDatabaseTheCompanyIsSavedWithItsEntityType()
+        {
+            var log = new RecordingLog();
+            var path = DictionariesUtil.filePath;
+            using (var settings = new MariaDbSettings("COMPANY_SETUP"))
+            {
+                settings.CreateTables("CompanySetup").CloseConnection();
+                ProgramLicenseCreator.License270(log, settings);
+                DictionariesUtil.filePath = AppDomain.CurrentDomain.BaseDirectory + "/Configuration/";
+                new DictionariesEligibility();
+                DictionariesUtil.filePath = path;
+
+                // the Responder's Setup > Company Setup, with the longest entity type of its list chosen
+                using (new DialogDriver<Form>(box => { }))
+                using (new DialogDriver<FrmCompanySetup>(form =>
+                {
+                    foreach (var field in new[] { "Name:Acme Clinic", "City:Springfield", "EIN:123456789", "EDINO:99", "SenderIDQualifier:ZZ",
+                                 "SenderID:ACME", "Contact:Jane Roe", "Tel:8005550100", "Email:jane@clinic.example" })
+                        DialogDriver<Form>.Find<TextBox>(form, "txt" + field.Split(':')[0]).Text = field.Split(':')[1];
+                    DialogDriver<Form>.Find<ComboBox>(form, "cboState").SelectedIndex = 0;
+                    var entityType = DialogDriver<Form>.Find<ComboBox>(form, "cboEntityType");
+                    entityType.SelectedIndex = entityType.FindString("2B - ");
+                    DialogDriver<Form>.Find<Button>(form, "btnSave").PerformClick();
+                }))
+                using (var frm = new FrmCompanySetup(settings, log, "", DictionariesEligibility.EntityCodeCompany, false))
+                {
+                    frm.ShowDialog();
+                }
+
+                Assert.True(CompanySetup.ReadCompany(settings, log, out CompanySetup company));
+                Assert.Equal("ACME CLINIC", company.Name);
+                Assert.StartsWith("2B", company.EntityType);
             }
         }
     }
