@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using HIPAABase.License;
 using HIPAAEligibility.Classes;
@@ -20,20 +21,7 @@ namespace Security.Tests.Utilities
                 settings["DatabaseFeature"] = "0";
                 ProgramLicenseCreator.License999(log, settings);
 
-                // the message box that tells the outcome
-                using (new DialogDriver<Form>(box => { }))
-                using (new DialogDriver<FrmCompanySetup>(form =>
-                {
-                    foreach (var field in new[] { "Name:Acme Clinic", "City:Springfield", "EIN:123456789", "EDINO:99", "SenderIDQualifier:ZZ",
-                                 "SenderID:ACME", "Contact:Jane Roe", "Tel:8005550100", "Email:jane@clinic.example" })
-                        DialogDriver<Form>.Find<TextBox>(form, "txt" + field.Split(':')[0]).Text = field.Split(':')[1];
-                    DialogDriver<Form>.Find<ComboBox>(form, "cboState").SelectedIndex = 0;
-                    DialogDriver<Form>.Find<Button>(form, "btnSave").PerformClick();
-                }))
-                using (var frm = new FrmCompanySetup(settings, log, "", null, false))
-                {
-                    frm.ShowDialog();
-                }
+                Save(settings, log, null, null);
 
                 Assert.True(CompanySetup.ReadCompany(settings, log, out CompanySetup company));
                 Assert.Equal("ACME CLINIC", company.Name);
@@ -58,25 +46,32 @@ namespace Security.Tests.Utilities
                 DictionariesUtil.filePath = path;
 
                 // the Responder's Setup > Company Setup, with the longest entity type of its list chosen
-                using (new DialogDriver<Form>(box => { }))
-                using (new DialogDriver<FrmCompanySetup>(form =>
-                {
-                    foreach (var field in new[] { "Name:Acme Clinic", "City:Springfield", "EIN:123456789", "EDINO:99", "SenderIDQualifier:ZZ",
-                                 "SenderID:ACME", "Contact:Jane Roe", "Tel:8005550100", "Email:jane@clinic.example" })
-                        DialogDriver<Form>.Find<TextBox>(form, "txt" + field.Split(':')[0]).Text = field.Split(':')[1];
-                    DialogDriver<Form>.Find<ComboBox>(form, "cboState").SelectedIndex = 0;
-                    var entityType = DialogDriver<Form>.Find<ComboBox>(form, "cboEntityType");
-                    entityType.SelectedIndex = entityType.FindString("2B - ");
-                    DialogDriver<Form>.Find<Button>(form, "btnSave").PerformClick();
-                }))
-                using (var frm = new FrmCompanySetup(settings, log, "", DictionariesEligibility.EntityCodeCompany, false))
-                {
-                    frm.ShowDialog();
-                }
+                Save(settings, log, DictionariesEligibility.EntityCodeCompany, "2B - ");
 
                 Assert.True(CompanySetup.ReadCompany(settings, log, out CompanySetup company));
                 Assert.Equal("ACME CLINIC", company.Name);
                 Assert.StartsWith("2B", company.EntityType);
+            }
+        }
+
+        /// <summary>Company Setup filled in as a user does (the required fields, a state, the entity type if given) and saved.</summary>
+        private static void Save(RegistryUtil settings, RecordingLog log, Dictionary<string, string> entityTypes, string entityType)
+        {
+            // the message box that tells the outcome
+            using (new DialogDriver<Form>(box => { }))
+            using (new DialogDriver<FrmCompanySetup>(form =>
+            {
+                foreach (var field in new[] { "Name:Acme Clinic", "City:Springfield", "EIN:123456789", "EDINO:99", "SenderIDQualifier:ZZ",
+                             "SenderID:ACME", "Contact:Jane Roe", "Tel:8005550100", "Email:jane@clinic.example" })
+                    DialogDriver<Form>.Find<TextBox>(form, "txt" + field.Split(':')[0]).Text = field.Split(':')[1];
+                DialogDriver<Form>.Find<ComboBox>(form, "cboState").SelectedIndex = 0;
+                var types = DialogDriver<Form>.Find<ComboBox>(form, "cboEntityType");
+                types.SelectedIndex = entityType == null ? -1 : types.FindString(entityType);
+                DialogDriver<Form>.Find<Button>(form, "btnSave").PerformClick();
+            }))
+            using (var frm = new FrmCompanySetup(settings, log, "", entityTypes, false))
+            {
+                frm.ShowDialog();
             }
         }
     }
