@@ -21,7 +21,7 @@ CREATE TABLE COMPANY_SETUP (
     TP VARCHAR(20),
     PayorID VARCHAR(80),
     PlanID VARCHAR(80),
-    EntityType VARCHAR(49),
+    EntityType VARCHAR(3),
     EDIVersion VARCHAR(10),
     SourceEntityID VARCHAR(10),
     SourceName VARCHAR(100),

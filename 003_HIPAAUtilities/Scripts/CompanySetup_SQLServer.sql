@@ -21,7 +21,7 @@ CREATE TABLE COMPANY_SETUP (
     [TP] varchar(20) NULL,
     [PayorID] varchar(80) NULL,
     [PlanID] varchar(80) NULL,
-    [EntityType] varchar(49) NULL,
+    [EntityType] varchar(3) NULL,
     [EDIVersion] varchar(10) NULL,
     [SourceEntityID] varchar(10) NULL,
     [SourceName] varchar(100) NULL,

@@ -212,7 +212,7 @@ namespace HIPAAUtilities
             _company.PlanID = _fields["PlanID"].Text;
             _company.ACK = chkACK.Checked ? "1" : "0";
             _company.TP = Convert.ToString(cboTP.SelectedItem);
-            _company.EntityType = Convert.ToString(cboEntityType.SelectedItem);
+            _company.EntityType = Convert.ToString(cboEntityType.SelectedItem).Split(' ')[0];
             _company.EDIVersion = Convert.ToString(cboEdiVersion.SelectedItem);
 
             string id = SelectedId;

@@ -45,12 +45,12 @@ namespace Security.Tests.Utilities
                 new DictionariesEligibility();
                 DictionariesUtil.filePath = path;
 
-                // the Responder's Setup > Company Setup, with the longest entity type of its list chosen
+                // the Responder's Setup > Company Setup, with an entity type of its list chosen (its code is saved)
                 Save(settings, log, DictionariesEligibility.EntityCodeCompany, "2B - ");
 
                 Assert.True(CompanySetup.ReadCompany(settings, log, out CompanySetup company));
                 Assert.Equal("ACME CLINIC", company.Name);
-                Assert.StartsWith("2B", company.EntityType);
+                Assert.Equal("2B", company.EntityType);
             }
         }
 
