@@ -76,6 +76,7 @@ namespace HIPAAEligibilityResponder.Classes
 				if (exportToSQLFromSQL.Initialize())
 				{
 					exportToSQLFromSQL.ShortFileName = clsCreate271.ShortFileName;
+					exportToSQLFromSQL.WriteHeader(HandlerEligibility.CurrentItem, clsCreate271.ShortFileName);
 					exportToSQLFromSQL.WriteSQLResponseRecord(HandlerEligibility.CurrentItem, true, true);
 					exportToSQLFromSQL.Finish();
 				}

@@ -250,7 +250,7 @@ namespace Security.Tests.Responder
         }
 
         [Fact]
-        public void AStoredRequestIsAnsweredFromItsWindow()
+        public void AStoredRequestIsAnsweredFromItsWindowAndItsResponseStored()
         {
             InWindow((env, form, watcher) =>
             {
@@ -285,7 +285,10 @@ namespace Security.Tests.Responder
                 var answer = Answer(env, watcher);
                 Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
                 Assert.DoesNotContain("GREEN", answer);
-                Assert.Equal("SMITH", env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Cast<System.Data.DataRow>().Single()["SubscriberName"]);
+                // The response is stored as a header with the member's record under it.
+                var member = env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Cast<System.Data.DataRow>().Single();
+                Assert.Equal("SMITH", member["SubscriberName"]);
+                Assert.Equal(env.Query("SELECT ID FROM " + env.Table("EligResponseHeader")).Rows.Cast<System.Data.DataRow>().Single()[0], member["EligibilityID"]);
             }, covered: true);
         }
 
