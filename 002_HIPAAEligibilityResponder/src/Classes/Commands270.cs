@@ -388,6 +388,7 @@ namespace HIPAAEligibilityResponder.Classes
                 _isLoadFile = true;
                 _errorMsg = String.Empty;
             }
+            LogEligibility.Instance.StatsInLog(_hndl.RecordCounter);
             EndWorkWithFile();
 
             LogEligibility.Instance.LogEvent("\t<---Processing ended at " + DateTime.Now);

@@ -321,6 +321,18 @@ namespace Security.Tests.Responder
         }
 
         [Fact]
+        public void StatisticsCountTheRequestsOfAFileRead()
+        {
+            InWindow((env, form, watcher) =>
+            {
+                env.Set("CurrentStats", null);
+                Run(form, env.CopyRequests(), false, false);
+                MenuItem(form, "Log", "Statistics").PerformClick();
+                Assert.True(watcher.Seen.Any(s => s.StartsWith("FrmStats") && s.Contains("Total Records Processed: 3")), string.Join("\n", watcher.Seen));
+            });
+        }
+
+        [Fact]
         public void TheResponseEditorAsksForTheEligibilityAndKeepsTheMilitaryInformation()
         {
             InWindow((env, form, watcher) =>
