@@ -139,7 +139,7 @@ namespace EDI_Exchange.Integration
                 }
                 var sendLog = new SendLog(LogExchange.Instance);
                 sendLog.ReadRecord(tradingPartnerId + "*" + fileName);
-                if (sendLog.LogDetails == null || sendLog.LogDetails.Columns.Count < 5)
+                if (sendLog.LogDetails == null || sendLog.LogDetails.Rows.Count == 0)
                 {
                     LogExchange.Instance.ErrorMessage("There are no send log details for " + fileName + ".");
                     return;

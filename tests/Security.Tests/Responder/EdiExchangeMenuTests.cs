@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using EDI_Exchange;
+using EDI_Exchange.Classes;
 using HIPAAEligibilityResponder;
 using HIPAAEligibilityResponder.Classes;
 using Security.Tests.Master999;
@@ -36,6 +38,60 @@ namespace Security.Tests.Responder
                 Click(getFiles);
                 Click(processInbox);
                 Assert.Equal(2, watcher.Seen.Count(s => s.StartsWith("FrmInboxManager")));
+            }
+        }
+
+        [Fact]
+        public void SendLogDetailsOfAFileWithoutDetailsSaySo()
+        {
+            using (var env = new ResponderEnv(true))
+            using (var form = new frm270())
+            using (var watcher = new DialogWatcher(form))
+            {
+                env.CreateTables();
+                env.ExchangeTable("SEND_LOG", "SendLog");
+                env.ExchangeTable("SendLogItems", "SendLogItems");
+                // a file sent to the partner, its send log written through the code with no items
+                var file = Path.Combine(env.Outbox, "sent.271");
+                File.WriteAllText(file, "ISA");
+                var sendLog = new SendLog(LogExchange.Instance) { TradingPartnerID = "I23PARTNER", TransactionType = "271", EDI_String = "ISA" };
+                sendLog.Initialize();
+                Assert.True(sendLog.WritetoSendLog("sent.271", file));
+                string message = null;
+                watcher.Act = window =>
+                {
+                    if (window.GetType().Name == "MessageBoxForm")
+                        message = ResponderEnv.Field<string>(window, "msgbox_text");
+                    // the partner chosen, as the dialog gives it behind the exchange licence that its read checks
+                    if (window is frmSelectTradingPartner select)
+                    {
+                        select.ItemTP.TradingPartnerId = "I23PARTNER";
+                        select.DialogResult = DialogResult.OK;
+                        return false;
+                    }
+                    if (window.Text != "Select the sent file")
+                        return true;
+                    ArchivingTests.All(window).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    ArchivingTests.All(window).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                    return false;
+                };
+                form.Show();
+                try
+                {
+                    // the item as it is behind the licence: enabled
+                    var item = MainWindowTests.MenuItem(form, "EDI Exchange", "Send Log Details");
+                    item.Enabled = true;
+                    Click(item);
+                }
+                finally
+                {
+                    env.Execute("DELETE FROM SEND_LOG WHERE TRADING_PARTNER = 'I23PARTNER'");
+                }
+
+                // the partner, the file, then the message: no error before it, no details window after it
+                var seen = string.Join("\n", watcher.Seen);
+                Assert.True(watcher.Seen.Count == 3 && seen.EndsWith("MessageBoxForm: Error: "), seen);
+                Assert.Equal("There are no send log details for sent.271.", message);
             }
         }
 

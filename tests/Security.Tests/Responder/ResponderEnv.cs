@@ -194,6 +194,17 @@ namespace Security.Tests.Responder
             _companyAdded = true;
         }
 
+        /// <summary>A table of the EDI Exchange under its own name: made from its script when missing, and then dropped at the end.</summary>
+        public void ExchangeTable(string table, string script)
+        {
+            if (EdiExchange.ExchangeSettings.MissingTables(new[] { table, script }).Length == 0)
+                return;
+            WithDatabase(db => db.ExecuteCommand(Script(script), false));
+            _tables[table] = table;
+        }
+
+        public void Execute(string sql) => WithDatabase(db => db.ExecuteCommand(sql, false));
+
         /// <summary>The table made for this registry key.</summary>
         public string Table(string key) => _tables[key];
 
