@@ -496,7 +496,6 @@ namespace EDI_Exchange.Classes {
                                 AddQueryParameter(_command, "id", tradingPartnerId);
                 _adapter.SelectCommand = _command;
                 _tableTradingPartners = new DataTable("TradingPartner");
-                _adapter.FillSchema(_tableTradingPartners, SchemaType.Mapped);
                 _adapter.Fill(_tableTradingPartners);
 
                 if (_tableTradingPartners.Rows.Count == 0)
