@@ -337,7 +337,6 @@ namespace EDI_Exchange.Classes {
                 _command.CommandText = "select NAME from TradingPartner where TradingPartnerID=" + AddQueryParameter(_command, "id", tradingPartner);
                 _adapter.SelectCommand = _command;
                 _tableTradingPartners = new DataTable("TradingPartner");
-                _adapter.FillSchema(_tableTradingPartners, SchemaType.Mapped);
                 _adapter.Fill(_tableTradingPartners);
 
                 if (_tableTradingPartners.Rows.Count == 0)
@@ -1474,7 +1473,6 @@ namespace EDI_Exchange.Classes {
                 _command.CommandText = "select ErrorCode, ErrorMessage from TRANS_LOG where PayloadId=" + AddQueryParameter(_command, "payloadId", payloadId);
                 _adapter.SelectCommand = _command;
                 var table = new DataTable("TRANS_LOG");
-                _adapter.FillSchema(table, SchemaType.Mapped);
                 _adapter.Fill(table);
                 if (table.Rows.Count == 0)
                     return false;

@@ -97,6 +97,24 @@ namespace Security.Tests.EdiExchange
             Assert.Contains("License for EDI Exchange is not valid!", log);
         }
 
+        /// <summary>The readers of columns without the table's key: a partner's name and the errors of a payload.</summary>
+        [Fact]
+        public void A_partners_name_and_a_payloads_errors_are_read_by_their_columns()
+        {
+            Exchange.WriteProcessingInTransLogWithErrors(_env.Tag, "Sender", "Unknown sender", HostsEnv.FtpPartnerId, "err.270");
+            var sql = new SqlToArrayExchange();
+            try
+            {
+                Assert.Equal(_env.FtpPartner.Name, sql.ReadTradingPartnerNameNormalCaseSQL(HostsEnv.FtpPartnerId));
+                Assert.True(sql.ReadTransLogErrors(_env.Tag, out string code, out string message));
+                Assert.Equal("Sender|Unknown sender", code + "|" + message);
+            }
+            finally
+            {
+                sql.CloseConnection();
+            }
+        }
+
         [Fact]
         public void The_partner_form_lists_the_saved_partners()
         {
