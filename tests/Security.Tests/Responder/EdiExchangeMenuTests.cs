@@ -85,7 +85,7 @@ namespace Security.Tests.Responder
                 }
                 finally
                 {
-                    env.Execute("DELETE FROM SEND_LOG WHERE TRADING_PARTNER = 'I23PARTNER'");
+                    env.Query("DELETE FROM SEND_LOG WHERE TRADING_PARTNER = 'I23PARTNER'");
                 }
 
                 // the partner, the file, then the message: no error before it, no details window after it

@@ -203,8 +203,6 @@ namespace Security.Tests.Responder
             _tables[table] = table;
         }
 
-        public void Execute(string sql) => WithDatabase(db => db.ExecuteCommand(sql, false));
-
         /// <summary>The table made for this registry key.</summary>
         public string Table(string key) => _tables[key];
 
