@@ -49,6 +49,8 @@ namespace Security.Tests.Responder
             using (var watcher = new DialogWatcher(form))
             {
                 env.CreateTables();
+                // the partner list that the partner dialog reads, and the send log
+                env.ExchangeTable("TradingPartner", "TradingPartner");
                 env.ExchangeTable("SEND_LOG", "SendLog");
                 env.ExchangeTable("SendLogItems", "SendLogItems");
                 // a file sent to the partner, its send log written through the code with no items
