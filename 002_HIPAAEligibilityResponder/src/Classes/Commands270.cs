@@ -114,30 +114,6 @@ namespace HIPAAEligibilityResponder.Classes
             if (Initialize())
             {
                 Execute();
-                // Runs after Execute, so colEBI already holds every response item collected in
-                // Hndl_RecordIsReady; the first entry also feeds the header.
-                if (NeedToSaveResponseToDB)
-                {
-                    try
-                    {
-                         _sqlexport271.ShortFileName = ShortFileName;
-                        _sqlexport271.WriteHeader(new DynamicArray(Handler270.colEBI[1]), ShortFileName);
-                        // colEBI is indexed from 1 up to Count inclusive.
-                        for (int i = 1; i <= Handler270.colEBI.Count; i++)
-                        {
-                            _sqlexport271.WriteSQLResponseRecord(new DynamicArray(Handler270.colEBI[i]));
-                        }
-
-                        
-                    }
-                    finally
-                    {
-                        // Finish runs even when a write throws, so the response export is always
-                        // closed.
-                        _sqlexport271.Finish();
-                    }
-
-                }
             }
 
             // Reset so a later manual Execute opens a new log item instead of appending to this
@@ -290,7 +266,7 @@ namespace HIPAAEligibilityResponder.Classes
                 {
                     _sqlexport271 = new SQLExport271();
                     // The same fallback applies to response storage: a failed initialize clears
-                    // NeedToSaveResponseToDB, and AutoprocessInternal then skips writing the
+                    // NeedToSaveResponseToDB, and Hndl_FinishParsing then skips writing the
                     // stored responses.
                     if (!_sqlexport271.Initialize())
                     {
@@ -389,6 +365,30 @@ namespace HIPAAEligibilityResponder.Classes
                 _errorMsg = String.Empty;
             }
             LogEligibility.Instance.StatsInLog(_hndl.RecordCounter);
+            // Runs when the file is parsed, so colEBI holds every response item of this file
+            // collected in Hndl_RecordIsReady; the first entry also feeds the header.
+            if (NeedToSaveResponseToDB)
+            {
+                try
+                {
+                     _sqlexport271.ShortFileName = ShortFileName;
+                    _sqlexport271.WriteHeader(new DynamicArray(Handler270.colEBI[1]), ShortFileName);
+                    // colEBI is indexed from 1 up to Count inclusive.
+                    for (int i = 1; i <= Handler270.colEBI.Count; i++)
+                    {
+                        _sqlexport271.WriteSQLResponseRecord(new DynamicArray(Handler270.colEBI[i]));
+                    }
+
+                    
+                }
+                finally
+                {
+                    // Finish runs even when a write throws, so the response export is always
+                    // closed.
+                    _sqlexport271.Finish();
+                }
+
+            }
             EndWorkWithFile();
 
             LogEligibility.Instance.LogEvent("\t<---Processing ended at " + DateTime.Now);

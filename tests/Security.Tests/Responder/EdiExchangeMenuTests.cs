@@ -98,15 +98,19 @@ namespace Security.Tests.Responder
         }
 
         [Fact]
-        public void BehindTheLicenceAutoProcessesTheInboxs270Folder()
+        public void BehindTheLicenceAutoProcessesTheInboxs270FolderAndStoresTheAnswersOfEachFile()
         {
             using (var env = new ResponderEnv(false))
             {
                 env.CreateTables();
-                env.Autoprocess(true, false);
+                env.AddCompany();
+                env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                env.Autoprocess(true, true);
+                env.Set("StoreResponseToDB", true);
                 var inbox = Path.Combine(env.Folder, "inbox");
                 Directory.CreateDirectory(Path.Combine(inbox, "270"));
                 File.Copy(env.CopyRequests(), Path.Combine(inbox, "270", "requests.270"));
+                File.Copy(env.CopyRequests(), Path.Combine(inbox, "270", "requests2.270"));
                 var exchange = EDI_Exchange.Classes.Registry.GetRegistryWrapper();
                 var saved = exchange["Inbox"];
                 exchange["Inbox"] = inbox;
@@ -121,7 +125,11 @@ namespace Security.Tests.Responder
                     exchange["Inbox"] = saved;
                 }
 
-                Assert.Equal(3, env.Query("SELECT * FROM " + env.Reg.RegistryValue("EligRequestHeader")).Rows.Count);
+                Assert.Equal(6, env.Query("SELECT * FROM " + env.Reg.RegistryValue("EligRequestHeader")).Rows.Count);
+                // each file's answers: a response header of its own with its three members
+                Assert.Equal(new object[] { "requests.270", "requests2.270" },
+                    env.Query("SELECT FileName FROM " + env.Table("EligResponseHeader") + " ORDER BY FileName").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
+                Assert.Equal(6, env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Count);
             }
         }
 
