@@ -554,14 +554,14 @@ namespace HIPAAEligibility.Classes
             }
             for (o = 1; o <= 2; o++)//could be up to 2 rows
             {
-                // Each dependent trace goes to a new value of field 40 (position -1), so these
-                // come after any subscriber traces written above at values 1 and 2 and never
-                // overwrite them.
-                if (HeaderFieldInArray("DependentTraceNumber" + o.ToString(), Eligibility.SubValue(40, -1, 2), ""))
+                // Each dependent trace goes to one new value of field 40, so these come after any
+                // subscriber traces written above at values 1 and 2 and never overwrite them.
+                int traceValue = Eligibility.Field(40).count + 1;
+                if (HeaderFieldInArray("DependentTraceNumber" + o.ToString(), Eligibility.SubValue(40, traceValue, 2), ""))
                 {
-                    Eligibility.SubValue(40, -1, 1).StringValue = "2000D";
-                    HeaderFieldInArray("DependentTraceEntityID" + o.ToString(), Eligibility.SubValue(40, -1, 3), "");
-                    HeaderFieldInArray("DependentTraceAddiID" + o.ToString(), Eligibility.SubValue(40, -1, 4), "");
+                    Eligibility.SubValue(40, traceValue, 1).StringValue = "2000D";
+                    HeaderFieldInArray("DependentTraceEntityID" + o.ToString(), Eligibility.SubValue(40, traceValue, 3), "");
+                    HeaderFieldInArray("DependentTraceAddiID" + o.ToString(), Eligibility.SubValue(40, traceValue, 4), "");
                 }
             }
 

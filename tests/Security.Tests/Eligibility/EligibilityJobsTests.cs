@@ -60,6 +60,8 @@ namespace Security.Tests.Eligibility
                 Assert.Equal("MARY", stored.Value(43, 2).StringValue);
                 Assert.Equal(records[1].Field(58).StringValue, stored.Field(58).StringValue);
                 Assert.Equal(Values(records[1], 65), Values(stored, 65));
+                // the subscriber's trace and the dependent's, each loop with its number in one value
+                Assert.Equal(records[1].Field(40).StringValue, stored.Field(40).StringValue);
             }
         }
 
@@ -115,13 +117,7 @@ namespace Security.Tests.Eligibility
                 var db = CoverTheFirstSubscriber(env);
                 var records = EligibilityEnv.Parse(Request);
                 var covered = new SqlToArrayCovered(db);
-                // the company as the setup stores it: every field filled in, empty where not given
-                var company = new CompanySetup(env, LogEligibility.Instance, db);
-                foreach (var property in typeof(CompanySetup).GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetSetMethod() != null))
-                    property.SetValue(company, "");
-                company.Name = "Issue Fourteen Health Plan";
-                company.SenderIDQualifier = "ZZ";
-                company.SenderID = "I14PAYER";
+                var company = Company(env, db);
 
                 var answer = new Create271String();
                 Assert.True(answer.Start271(company, null, records[0], HandlerEligibility.version));
@@ -140,6 +136,37 @@ namespace Security.Tests.Eligibility
                 var anna = segments.IndexOf("NM1*03*1*ROE*ANNA");
                 Assert.Equal("AAA*Y**67*C", segments[anna + 1]);
                 Assert.Equal("SE*" + (segments.Count(s => s != "") - 4) + "*0001", segments.First(s => s.StartsWith("SE*")));
+            }
+        }
+
+        /// <summary>
+        /// With the source verified against the company setup (the Responder's default), a 270 from the company's payer
+        /// is answered without the source's rejection, and one from another payer gets it.
+        /// </summary>
+        [Theory]
+        [InlineData("I14PAYER", false)]
+        [InlineData("I14OTHER", true)]
+        public void TheVerifiedSourceAnswersTheCompanysPayerAndRejectsAnother(string sourceId, bool rejected)
+        {
+            using (var env = new EligibilityEnv())
+            {
+                var db = CoverTheFirstSubscriber(env);
+                env["VerifySourceAgainstCompanySetuptable"] = true;
+                var company = Company(env, db);
+                company.EDINO = "I14PAYER";
+                company.SourceName = "Issue Fourteen Health Plan";
+                company.SourceIDQual = "PI";
+                company.SourceID = sourceId;
+                var request = EligibilityEnv.Parse(Request)[0];
+
+                var answer = new Create271String();
+                Assert.True(answer.Start271(company, null, request, HandlerEligibility.version));
+                answer.AutoresponseTransaction(request, new SqlToArrayCovered(db).FindMember);
+                answer.WrapUp();
+                db.CloseConnection();
+
+                Assert.Equal(rejected, answer.ResultString.Contains("~AAA*N**79*C~"));
+                Assert.Contains("~NM1*PR*2*Issue Fourteen Health Plan*****PI*" + sourceId + "~", answer.ResultString);
             }
         }
 
@@ -201,6 +228,18 @@ namespace Security.Tests.Eligibility
             env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
                 "MemberBirthDate", "1980-01-15", "MemberSex", "M");
             return Open();
+        }
+
+        /// <summary>The company as the setup stores it: every field filled in, empty where not given.</summary>
+        private static CompanySetup Company(EligibilityEnv env, DatabaseEligibility db)
+        {
+            var company = new CompanySetup(env, LogEligibility.Instance, db);
+            foreach (var property in typeof(CompanySetup).GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetSetMethod() != null))
+                property.SetValue(company, "");
+            company.Name = "Issue Fourteen Health Plan";
+            company.SenderIDQualifier = "ZZ";
+            company.SenderID = "I14PAYER";
+            return company;
         }
 
         private static DatabaseEligibility Open()
