@@ -128,6 +128,9 @@ namespace HIPAAUtilities
             _fields["Email"].Text = _company.Email;
             _fields["PayorID"].Text = _company.PayorID;
             _fields["PlanID"].Text = _company.PlanID;
+            _fields["SourceName"].Text = _company.SourceName;
+            _fields["SourceIDQual"].Text = _company.SourceIDQual;
+            _fields["SourceID"].Text = _company.SourceID;
             chkACK.Checked = _company.ACK == "1";
             cboTP.SelectedItem = _company.TP == "T" ? "T" : "P";
             cboEntityType.SelectedIndex = cboEntityType.FindString((_company.EntityType ?? "") + " - ");
@@ -210,6 +213,9 @@ namespace HIPAAUtilities
             _company.Email = _fields["Email"].Text;
             _company.PayorID = _fields["PayorID"].Text;
             _company.PlanID = _fields["PlanID"].Text;
+            _company.SourceName = _fields["SourceName"].Text;
+            _company.SourceIDQual = _fields["SourceIDQual"].Text;
+            _company.SourceID = _fields["SourceID"].Text;
             _company.ACK = chkACK.Checked ? "1" : "0";
             _company.TP = Convert.ToString(cboTP.SelectedItem);
             _company.EntityType = Convert.ToString(cboEntityType.SelectedItem).Split(' ')[0];
@@ -304,6 +310,9 @@ namespace HIPAAUtilities
             AddField("E-Mail", "Email", 80);
             AddField("Payor ID", "PayorID", 80);
             AddField("Plan ID", "PlanID", 80);
+            AddField("Source Name", "SourceName", 60);
+            AddField("Source ID Qualifier", "SourceIDQual", 2);
+            AddField("Source ID", "SourceID", 80);
             cboEntityType.DropDownStyle = ComboBoxStyle.DropDownList;
             cboEntityType.Name = "cboEntityType";
             AddRow("Entity Type", cboEntityType);

@@ -29,6 +29,7 @@ namespace Security.Tests.Utilities
                 Assert.Equal("ZZ", company.SenderIDQualifier);
                 Assert.Equal("P", company.TP);
                 Assert.Equal("0", company.ACK);
+                Assert.Equal(new[] { "ACME HEALTH PLAN", "PI", "ACMEPAYER" }, new[] { company.SourceName, company.SourceIDQual, company.SourceID });
             }
         }
 
@@ -62,7 +63,8 @@ namespace Security.Tests.Utilities
             using (new DialogDriver<FrmCompanySetup>(form =>
             {
                 foreach (var field in new[] { "Name:Acme Clinic", "City:Springfield", "EIN:123456789", "EDINO:99", "SenderIDQualifier:ZZ",
-                             "SenderID:ACME", "Contact:Jane Roe", "Tel:8005550100", "Email:jane@clinic.example" })
+                             "SenderID:ACME", "Contact:Jane Roe", "Tel:8005550100", "Email:jane@clinic.example",
+                             "SourceName:ACME HEALTH PLAN", "SourceIDQual:PI", "SourceID:ACMEPAYER" })
                     DialogDriver<Form>.Find<TextBox>(form, "txt" + field.Split(':')[0]).Text = field.Split(':')[1];
                 DialogDriver<Form>.Find<ComboBox>(form, "cboState").SelectedIndex = 0;
                 var types = DialogDriver<Form>.Find<ComboBox>(form, "cboEntityType");
