@@ -74,7 +74,7 @@ namespace EDI_Exchange
 
         /// <summary>
         /// The endpoint RTClient takes for the partner's send method: a real-time request goes to
-        /// the RT address, a batch submission to BatchSoapSub for SOAP and BatchMimeRe for MIME.
+        /// the RT address, a batch submission to BatchSoapSub for SOAP and BatchMimeSub for MIME.
         /// </summary>
         private string Endpoint()
         {
@@ -88,7 +88,7 @@ namespace EDI_Exchange
             }
             if (_tradingPartner.SendMethod == "MIME")
             {
-                return rdbRealtime.Checked ? _rtMimeAddr : _batchMimeRe;
+                return rdbRealtime.Checked ? _rtMimeAddr : _batchMimeSub;
             }
             return "";
         }

@@ -318,9 +318,7 @@ namespace EDI_Exchange.Classes
                 testTrading = receiver.Status.Equals("Test only");
                 if (sendMethod == "SOAP")
                 {
-                    // The SOAP branch uses BatchSoapSub, while the overload below uses
-                    // BatchSoapRe. Both branches pass the trading partner's ReceiverID instead of
-                    // SourceName.
+                    // Both branches pass the trading partner's ReceiverID instead of SourceName.
                     targetAddress = receiver.Core.BatchSoapSub;
 
                     //target address checking
@@ -334,7 +332,7 @@ namespace EDI_Exchange.Classes
                 }
                 else if (sendMethod == "MIME")
                 {
-                    targetAddress = receiver.Core.BatchMimeRe;
+                    targetAddress = receiver.Core.BatchMimeSub;
 
                     if (targetAddress.Substring(0, targetAddress.IndexOf("://")).ToLower() == "http" && !testTrading)
                     {
@@ -401,7 +399,7 @@ namespace EDI_Exchange.Classes
                 if (sendMethod == "SOAP")
                 {
                     //target address checking
-                    targetAddress = receiver.Core.BatchSoapRe;
+                    targetAddress = receiver.Core.BatchSoapSub;
                     if (targetAddress.Substring(0, targetAddress.IndexOf("://")).ToLower() == "http" && !testTrading)
                     {
                         responsePayloadType = "";
@@ -411,7 +409,7 @@ namespace EDI_Exchange.Classes
                 }
                 else if (sendMethod == "MIME")
                 {
-                    targetAddress = receiver.Core.BatchMimeRe;
+                    targetAddress = receiver.Core.BatchMimeSub;
 
                     if (targetAddress.Substring(0, targetAddress.IndexOf("://")).ToLower() == "http" && !testTrading)
                     {

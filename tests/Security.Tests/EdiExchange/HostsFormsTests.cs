@@ -143,7 +143,8 @@ namespace Security.Tests.EdiExchange
             tp.SendMethod = "MIME";
             tp.Core.Username = "issue13b";
             tp.Core.Password = "secret";
-            using (var form = new TestingInterface(TestingInterface.Test.Batch, tp, Endpoint, "", Endpoint, Endpoint, "", ""))
+            // the batch submission address alone, the one the partner form requires for MIME
+            using (var form = new TestingInterface(TestingInterface.Test.Batch, tp, Endpoint, "", Endpoint, "", "", ""))
             {
                 form.Show();
                 Find<TextBox>(form, "txtRequest").Text = File.ReadAllText(HostsEnv.Data("req.270"));
