@@ -23,6 +23,8 @@ namespace Security.Tests.EdiExchange
 
                 var sql = new SqlToArrayExchange();
                 Assert.True(sql.WriteInTransLog("ISSUE21TP*answer.271", record, null, true));
+                // written again with the values it holds, as by a second file of the partner in one run
+                Assert.True(sql.WriteInTransLog("ISSUE21TP*answer.271", record, null, true));
                 sql.CloseConnection();
 
                 Assert.Equal("005010X279A1", db.GetData("SELECT EDIVersion FROM TRANS_LOG WHERE ID = 'ISSUE21TP*answer.271'").Rows[0][0]);
