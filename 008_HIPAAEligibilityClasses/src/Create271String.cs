@@ -77,6 +77,7 @@ namespace HIPAAEligibility.Classes
             _strInfoReceiverLevel = "";
             _strLastSource = "";
             _strLastReceiver = "";
+            _rejectionOn2000ALevel = false;
             _str271 = new StringBuilder();
             UpdateDelimiters();
             _lngHLCounter = 0;
@@ -422,10 +423,9 @@ namespace HIPAAEligibility.Classes
                     }
                 }
 
-                // Once a 2000A rejection was placed, this and every later record with verification
-                // on stops here with no receiver or member loops. _rejectionOn2000ALevel is never
-                // reset in the shown code, not even by ResetVariables, so it stays set for the
-                // life of this instance.
+                // Once a 2000A rejection was placed, this and every later record of the same 271
+                // with verification on stops here with no receiver or member loops. ResetVariables
+                // clears _rejectionOn2000ALevel when the next 271 is started.
                 if (_rejectionOn2000ALevel && _verifySender)
                 {
                     return;

@@ -140,13 +140,12 @@ namespace Security.Tests.Eligibility
         }
 
         /// <summary>
-        /// With the source verified against the company setup (the Responder's default), a 270 from the company's payer
-        /// is answered without the source's rejection, and one from another payer gets it.
+        /// With the source verified against the company setup (the Responder's default), one run that answers file after file
+        /// with one Create271String (as auto reads an inbox) rejects the 270 from another payer and answers the next one, from
+        /// the company's payer, with its member loops.
         /// </summary>
-        [Theory]
-        [InlineData("I14PAYER", false)]
-        [InlineData("I14OTHER", true)]
-        public void TheVerifiedSourceAnswersTheCompanysPayerAndRejectsAnother(string sourceId, bool rejected)
+        [Fact]
+        public void TheVerifiedSourceRejectsAnotherPayerAndAnswersTheCompanysInTheNextFileOfTheRun()
         {
             using (var env = new EligibilityEnv())
             {
@@ -156,17 +155,31 @@ namespace Security.Tests.Eligibility
                 company.EDINO = "I14PAYER";
                 company.SourceName = "Issue Fourteen Health Plan";
                 company.SourceIDQual = "PI";
-                company.SourceID = sourceId;
-                var request = EligibilityEnv.Parse(Request)[0];
+                company.SourceID = "I14PAYER";
+                var partner = new TradingPartnerUtility { Status = "Test only" };
+                partner.EdiIdentification.ReceiverIDQualifier = "ZZ";
+                partner.EdiIdentification.ReceiverID = "I14SUBMITTER";
+                partner.EdiIdentification.ReceiverAppCode = "I14SUBMITTER";
+                var otherPayer = Path.Combine(Path.GetTempPath(), "issue29-other-payer.270");
+                File.WriteAllText(otherPayer, File.ReadAllText(Request).Replace("*PI*I14PAYER~", "*PI*I14OTHER~"));
 
                 var answer = new Create271String();
-                Assert.True(answer.Start271(company, null, request, HandlerEligibility.version));
-                answer.AutoresponseTransaction(request, new SqlToArrayCovered(db).FindMember);
-                answer.WrapUp();
+                var answers = new[] { otherPayer, Request }.Select(file =>
+                {
+                    var request = EligibilityEnv.Parse(file)[0];
+                    Assert.True(answer.Start271(company, partner, request, HandlerEligibility.version));
+                    answer.AutoresponseTransaction(request, new SqlToArrayCovered(db).FindMember);
+                    answer.WrapUp();
+                    return answer.ResultString;
+                }).ToList();
                 db.CloseConnection();
+                File.Delete(otherPayer);
 
-                Assert.Equal(rejected, answer.ResultString.Contains("~AAA*N**79*C~"));
-                Assert.Contains("~NM1*PR*2*Issue Fourteen Health Plan*****PI*" + sourceId + "~", answer.ResultString);
+                Assert.Contains("~AAA*N**79*C~", answers[0]);
+                Assert.DoesNotContain("NM1*IL*", answers[0]);
+                // no rejection in its 2000A loop, and the company's source in 2100A
+                Assert.Contains("~HL*1**20*1~NM1*PR*2*Issue Fourteen Health Plan*****PI*I14PAYER~", answers[1]);
+                Assert.Contains("~NM1*IL*1*DOE*JOHN****MI*I14M0001~", answers[1]);
             }
         }
 
