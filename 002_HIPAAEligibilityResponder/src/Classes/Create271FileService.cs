@@ -352,9 +352,8 @@ namespace HIPAAEligibilityResponder.Classes
 
 					FindTP(currentItem);
 
-					// This passes the raw handler version, while CreateFile passes the derived
-					// FileVersion.
-					if (!_create271.Start271(_itemCompany, _tradingPartner, currentItem, HandlerEligibility.version))
+					// This passes the derived FileVersion, as CreateFile does.
+					if (!_create271.Start271(_itemCompany, _tradingPartner, currentItem, FileVersion))
 					{
 						return false;
 					}
