@@ -532,7 +532,7 @@ namespace HIPAAEligibilityResponder
             {
                 var index = e.Row.Index + 1;
 
-                HandlerEligibility.CurrentItem.Remove(106, _tempBenefit, index);
+                _tempItem.Remove(106, _tempBenefit, index);
 
             }
             catch (Exception ex)
