@@ -139,7 +139,8 @@ namespace HIPAAEligibilityResponder
 
                 // The row is removed from the record before the grid drops it. Later benefits
                 // shift down by one, which keeps grid rows and benefit numbers aligned.
-                HandlerEligibility.CurrentItem.Remove(new int[] { 104, e.Row.Index + 1 });
+                foreach (int fld in new int[] { 104, 101, 103, 105, 106, 107, 108, 109, 110, 111, 112, 113, 114 })
+                    HandlerEligibility.CurrentItem.Remove(new int[] { fld, e.Row.Index + 1 });
 
                 btnSaveResponse.Enabled = true;
             }
