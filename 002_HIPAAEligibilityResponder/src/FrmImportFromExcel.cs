@@ -535,6 +535,8 @@ namespace HIPAAEligibilityResponder
             foreach (KeyValuePair<int, string> pair in members)
             {
                 string memberID = "";
+                lastID = null;
+                subCount = 0;
                 ExcelLibrary.SpreadSheet.Worksheet sheet = workbook.Worksheets[pair.Key];
 
                 // Member rows are read only from rows 2 to 4, and each one with a value in column
@@ -615,20 +617,17 @@ namespace HIPAAEligibilityResponder
                             // sheet.
                             if (!CreateDbRecord(db, _coveredMembersTable, valuesToAdd, out lastID))
                             {
-                                LogEvent("Can't create record for Member: " + valuesToAdd["MemberName"] + " " +
-                                               valuesToAdd["MemberFirstName"]);
+                                LogEvent("Can't create record for Member: " + MemberNameText(valuesToAdd));
                                 continue;
                             }
                         }
                         catch (AbortProcessingException)
                         {
-                            LogEvent("Can't create record for Member: " + valuesToAdd["MemberName"] + " " +
-                                           valuesToAdd["MemberFirstName"]);
+                            LogEvent("Can't create record for Member: " + MemberNameText(valuesToAdd));
                             LogEvent("Process aborted");
                             return true;
                         }
-                        LogEvent("Record created for Member: " + valuesToAdd["MemberName"] + " " +
-                                       valuesToAdd["MemberFirstName"]);
+                        LogEvent("Record created for Member: " + MemberNameText(valuesToAdd));
                     }
                 }
 
@@ -649,7 +648,7 @@ namespace HIPAAEligibilityResponder
                         {
                             for (int j = 16; j <= 25; j++)
                             {
-                                if (j != 21)
+                                if (j != 21 && databaseMappingBenefits.ContainsKey(j))
                                 {
                                     ExcelLibrary.SpreadSheet.Cell tempCell = row.GetCell(j);
                                     double d;
@@ -735,6 +734,14 @@ namespace HIPAAEligibilityResponder
                 }
             }
             return false;
+        }
+
+        private static string MemberNameText(Dictionary<string, string> valuesToAdd)
+        {
+            string last, first;
+            valuesToAdd.TryGetValue("MemberName", out last);
+            valuesToAdd.TryGetValue("MemberFirstName", out first);
+            return last + " " + first;
         }
 
         /// <summary>
