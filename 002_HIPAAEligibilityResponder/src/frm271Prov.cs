@@ -93,7 +93,7 @@ namespace HIPAAEligibilityResponder
                     if (dgvCommunication.Rows[r].Cells[0].Value != null)
                     {
                         _currentItem.SubTextValue(113, _currentBenefit, 1, reps, pt).StringValue = Unidata.Field(dgvCommunication.Rows[r].Cells[0].Value.ToString(), " ", 1);
-                        _currentItem.SubTextValue(113, _currentBenefit, 1, reps, pt + 1).StringValue = Regex.Replace(dgvCommunication.Rows[r].Cells[1].Value.ToString(), "[() -]+", "");
+                        _currentItem.SubTextValue(113, _currentBenefit, 1, reps, pt + 1).StringValue = Regex.Replace(Convert.ToString(dgvCommunication.Rows[r].Cells[1].Value), "[() -]+", "");
                         pt += 2;
                         if (pt % 8 == 0)
                         {
@@ -288,7 +288,7 @@ namespace HIPAAEligibilityResponder
                 }
                 cmbProvType.SelectedIndex = StringFunc.GetComboBoxIndex(_currentItem.TextValue(114, _currentBenefit, 1, 1).StringValue, cmbProvType);
                 cmbIDQualifier.SelectedIndex = StringFunc.GetComboBoxIndex(_currentItem.TextValue(114, _currentBenefit, 1, 2).StringValue, cmbIDQualifier);
-                txtID.Text = _currentItem.SubValue(114, _currentBenefit, 3).StringValue;
+                txtID.Text = _currentItem.TextValue(114, _currentBenefit, 1, 3).StringValue;
 
                 // Filling the combos above raises their SelectedIndexChanged handlers, which set
                 // the flag. Resetting it here means simply opening the form counts as no change.
