@@ -108,8 +108,7 @@ namespace HIPAAUtilities
                     else if (control.GetType() == typeof(GroupBox) || control.GetType() == typeof(Panel))
                         ClearContainer(control);
                     else if (control.Controls.Count > 0)
-                        foreach (Control cntrl in control.Controls)
-                            ClearContainer(cntrl);
+                        ClearContainer(control);
                 }
             }
             catch (Exception e)
@@ -161,10 +160,10 @@ namespace HIPAAUtilities
         public static void AllowEditInDataGridView(DataGridView dgv, int maxLinesCount)
         {
             // Rows.Count includes the new-row placeholder while AllowUserToAddRows is on, so the
-            // limit is checked against that count. Example: maxLinesCount 3 with 3 data rows plus
-            // the placeholder gives Count 4, which turns adding off. With adding off, Count is 3,
-            // so it turns back on.
-            dgv.AllowUserToAddRows = dgv.Rows.Count <= maxLinesCount;
+            // placeholder is left out of the count. Example: maxLinesCount 3 with 3 data rows plus
+            // the placeholder gives 3 data rows, which turns adding off. With adding off, there are
+            // still 3 data rows, so it stays off.
+            dgv.AllowUserToAddRows = dgv.Rows.Count - (dgv.NewRowIndex >= 0 ? 1 : 0) < maxLinesCount;
         }
     }
 }
