@@ -12,7 +12,8 @@ namespace HIPAAUtilities.CreateFiles
   {
     /// <summary>
     /// Returns false after logging when the company is missing, when there is neither a trading
-    /// partner nor a non-empty saved GS, or when no file version results.
+    /// partner nor a non-empty saved GS, when the GS settings can't be used, or when no file version
+    /// results.
     /// </summary>
     public static bool CreateEnvelope(ILogUtil log, ISavedEnvelope savedEnvelope, TradingPartnerUtility tp,
       CompanySetup company, DateTime dateToUse, GSSettings gsSettings,
@@ -38,11 +39,14 @@ namespace HIPAAUtilities.CreateFiles
 
       // The saved segments are set first because they feed the new ones. Saved GS08 may decide the
       // version, and saved ISA07/ISA08 become the receiver when there is no trading partner.
-      envelope.ISASegment = savedEnvelope.SavedISA;
-      envelope.GSSegment = savedEnvelope.SavedGS;
-      envelope.FileVersion = GetFileVersion(savedEnvelope.SavedGS, tp, company, gsSettings);
+      envelope.ISASegment = savedEnvelope?.SavedISA;
+      envelope.GSSegment = savedEnvelope?.SavedGS;
+      envelope.FileVersion = GetFileVersion(savedEnvelope?.SavedGS, tp, company, gsSettings);
 
-      CheckGSSettings(log, company, envelope, gsSettings);
+      if (CheckGSSettings(log, company, envelope, gsSettings))
+      {
+        return false;
+      }
       if (envelope.FileVersion == EDIVersion.OriginalVersion)
       {
         log.ErrorMessage("Can't get file version.");
@@ -54,7 +58,7 @@ namespace HIPAAUtilities.CreateFiles
       // Fields 8 and 9 of the saved ISA hold ISA07 and ISA08.
       envelope.ISASegment = CreateISAArray(company, tp, envelope.FileVersion == EDIVersion.Version5010,
         envelope.DateToUse,
-        envelope.InterchangeID, envelope.ISASegment.Field(8).StringValue, envelope.ISASegment.Field(9).StringValue, RS, SS);
+        envelope.InterchangeID, envelope.ISASegment?.Field(8).StringValue ?? "", envelope.ISASegment?.Field(9).StringValue ?? "", RS, SS);
       envelope.GSSegment = CreateGSArray(company, tp, envelope, gsSettings);
 
       // Array fields are joined by Unidata.AM. Replacing it with the element separator and
@@ -106,7 +110,7 @@ namespace HIPAAUtilities.CreateFiles
         return fileVersion;
       }
 
-      if (gsSettings.GS8FromSavedValue && !string.IsNullOrWhiteSpace(savedGS.Field(9).StringValue))
+      if (gsSettings.GS8FromSavedValue && savedGS != null && !string.IsNullOrWhiteSpace(savedGS.Field(9).StringValue))
       {
         fileVersion = savedGS.Field(9).StringValue.Contains("5010")
           ? EDIVersion.Version5010
@@ -242,8 +246,8 @@ namespace HIPAAUtilities.CreateFiles
         apiInfo.Field(11).StringValue = "U";
         apiInfo.Field(12).StringValue = "00401";
       }
-      // Padding is on the right, so "42" becomes "420000000". Longer IDs are not cut.
-      apiInfo.Field(13).StringValue = interchangeID.PadRight(9, '0');
+      // Padding is on the left, so "42" becomes "000000042". Longer IDs are not cut.
+      apiInfo.Field(13).StringValue = interchangeID.PadLeft(9, '0');
       // An empty ACK becomes "0".
       apiInfo.Field(14).StringValue = mitemCompany.ACK.PadRight(1, '0');
       if (tpExists)
