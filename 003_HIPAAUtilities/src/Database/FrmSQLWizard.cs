@@ -331,6 +331,8 @@ namespace HIPAAUtilities.Database
                 // page.
                 if (!CheckNonExistingTables())
                 {
+                    SaveTablesData();
+                    EndProcess(execStatus + ": Passed");
                     CheckOptions(page.Name);
                     return false;
                 }
@@ -758,11 +760,22 @@ namespace HIPAAUtilities.Database
             catch(Exception e)
             {
                 string[] firstLine = StringFunc.Split(e.Message, 150);
-                HIPAAMessageBox.Show(string.Join(Environment.NewLine, firstLine),
-                    "Test connection", HIPAAMessageIcons.Error);
-                // After any failure the database name is cleared, so it is chosen again against
-                // the new settings.
-                txtDatabase.Text = "";
+                Action report = () =>
+                {
+                    HIPAAMessageBox.Show(string.Join(Environment.NewLine, firstLine),
+                        "Test connection", HIPAAMessageIcons.Error);
+                    // After any failure the database name is cleared, so it is chosen again against
+                    // the new settings.
+                    txtDatabase.Text = "";
+                };
+                if (InvokeRequired)
+                {
+                    Invoke(report);
+                }
+                else
+                {
+                    report();
+                }
                 return false;
             }
         }
@@ -932,6 +945,7 @@ namespace HIPAAUtilities.Database
             string execStatus = "Testing Connection";
             StartProcess(execStatus);
             CheckOdbcSettings();
+            _db.CloseConnection();
             bool status = TestDbConnection(true);
             // The test outcome is recorded whether it passed or failed.
             RegistryUtil.GetRegistryWrapper()[_dbRegNames.RegTested] = status;
