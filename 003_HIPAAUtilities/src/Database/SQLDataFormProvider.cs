@@ -229,6 +229,12 @@ namespace HIPAAUtilities.Database
 
             strEnrollmentIDs = strEnrollmentIDs.TrimEnd(',', ' ');
 
+            // With no headers the list holds NULL, which matches no rows but keeps the query valid.
+            if (string.IsNullOrEmpty(strEnrollmentIDs))
+            {
+                strEnrollmentIDs = "NULL";
+            }
+
             _commandDetails.CommandText = @"SELECT * FROM " + _detailTable + " WHERE " + DataForm.DetailTableFKtoHeader + " IN (" + strEnrollmentIDs + ")";
             _dataSetClaims.Tables.Add(_detailTableNameInDataSet);
             _adapterDetails.FillSchema(_dataSetClaims.Tables[_detailTableNameInDataSet], SchemaType.Mapped);
@@ -287,6 +293,12 @@ namespace HIPAAUtilities.Database
             }
 
             strAdditionalIDs = strAdditionalIDs.TrimEnd(',', ' ');
+
+            // With no values the list holds NULL, which matches no rows but keeps the query valid.
+            if (string.IsNullOrEmpty(strAdditionalIDs))
+            {
+                strAdditionalIDs = "NULL";
+            }
 
             command.CommandText = @"SELECT * FROM " + _detailTable + " WHERE MemberID is NULL and " + additionalRow + " IN (" + strAdditionalIDs + ")";
             _dataSetClaims.Tables.Add(tableName);
@@ -391,9 +403,10 @@ namespace HIPAAUtilities.Database
                     {
                         if (bNullOrEmpty)
                         {
-                            // The OR is added to the same line. For example, Name = 'a' OR Name =
-                            // 'b'.
-                            query = query + " OR " + row.Cells[0].Value + " " + row.Cells[2].Value + subStart + EscapeSqlLiteral(row.Cells[4].Value) + subEnd;
+                            // The OR is added to the same line, bracketed with the first value. For
+                            // example, (Name = 'a' OR Name = 'b').
+                            string firstCondition = row.Cells[0].Value + " " + row.Cells[2].Value + subStart + EscapeSqlLiteral(row.Cells[3].Value) + subEnd;
+                            query = query.Substring(0, query.Length - firstCondition.Length) + "(" + firstCondition + " OR " + row.Cells[0].Value + " " + row.Cells[2].Value + subStart + EscapeSqlLiteral(row.Cells[4].Value) + subEnd + ")";
                         }
                         else
                         {
