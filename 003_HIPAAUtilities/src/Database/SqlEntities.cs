@@ -369,7 +369,8 @@ namespace HIPAAUtilities.Database
                 }
                 catch ( Exception )
                 {
-                    newRow[currentField] = null;
+                    if ( column.AllowDBNull )
+                        newRow[currentField] = DBNull.Value;
                     ErrorMessageWhileUpdate("Value is not in a format recognized by " + column.DataType, currentField,
                         currentValue);
                 }
