@@ -204,11 +204,12 @@ namespace HIPAAUtilities.Database
 
                 _adapter.SelectCommand = _command;
 
-                _table = new DataTable(_tableName);
+                var table = new DataTable(_tableName);
                 // Loading the schema first brings in the primary key, which the command builder
                 // needs to generate the UPDATE and DELETE commands.
-                _adapter.FillSchema(_table, SchemaType.Mapped);
-                _adapter.Fill(_table);
+                _adapter.FillSchema(table, SchemaType.Mapped);
+                _adapter.Fill(table);
+                _table = table;
 
                 try
                 {
@@ -308,7 +309,7 @@ namespace HIPAAUtilities.Database
             for (var i = 0; i < numberFields; i++)
             {
                 _dataGridViewQuery.Rows.Add();
-                _dataGridViewQuery.Rows[i].Cells[0].Value = _table.Columns[i];
+                _dataGridViewQuery.Rows[i + 1].Cells[0].Value = _table.Columns[i];
             }
 
             // Above 12 fields the rows no longer fit, so vertical scrolling is turned on.
@@ -361,6 +362,10 @@ namespace HIPAAUtilities.Database
                     }
 
                     var isCondition1 = false;
+                    // The first value's condition is built once, so a second value can bracket
+                    // exactly the text that was appended.
+                    string firstCondition = row.Cells[0].Value + " " + row.Cells[2].Value +
+                                            condition1 + EscapeValue(row.Cells[3].Value) + condition2;
 
                     if (row.Cells[3].Value != null && !string.IsNullOrEmpty(row.Cells[3].Value.ToString()))
                     {
@@ -369,16 +374,12 @@ namespace HIPAAUtilities.Database
                         {
                             // The first condition opens the WHERE clause, and every later field is
                             // added on a new line with AND.
-                            sqlQuery = sqlQuery + Environment.NewLine + "WHERE " + row.Cells[0].Value + " " +
-                                       row.Cells[2].Value +
-                                       condition1 + EscapeValue(row.Cells[3].Value) + condition2;
+                            sqlQuery = sqlQuery + Environment.NewLine + "WHERE " + firstCondition;
                             isFirstField = false;
                         }
                         else
                         {
-                            sqlQuery = sqlQuery + Environment.NewLine + "AND " + row.Cells[0].Value + " " +
-                                       row.Cells[2].Value +
-                                       condition1 + EscapeValue(row.Cells[3].Value) + condition2;
+                            sqlQuery = sqlQuery + Environment.NewLine + "AND " + firstCondition;
                         }
 
                         isCondition1 = true;
@@ -389,13 +390,14 @@ namespace HIPAAUtilities.Database
                         // Condition2
                         if (isCondition1)
                         {
-                            // A second value on the same field is appended with OR. Values 1 and 2
-                            // on A, then 3 on B, give WHERE A = '1' OR A = '2' followed by AND B =
-                            // '3'.
-                            sqlQuery += " OR " + row.Cells[0].Value + " " +
-                                        row.Cells[2].Value +
-                                        condition1 + EscapeValue(row.Cells[4].Value) +
-                                        condition2;
+                            // A second value on the same field is appended with OR, bracketed with
+                            // the first. Values 1 and 2 on A, then 3 on B, give WHERE (A = '1' OR
+                            // A = '2') followed by AND B = '3'.
+                            sqlQuery = sqlQuery.Substring(0, sqlQuery.Length - firstCondition.Length) + "(" +
+                                       firstCondition + " OR " + row.Cells[0].Value + " " +
+                                       row.Cells[2].Value +
+                                       condition1 + EscapeValue(row.Cells[4].Value) +
+                                       condition2 + ")";
                         }
                         else if (isFirstField)
                         {
