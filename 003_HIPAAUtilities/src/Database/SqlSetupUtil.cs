@@ -286,6 +286,7 @@ namespace HIPAAUtilities.Database
             // This overload appends to a caller-owned builder, so results for several tables can
             // be gathered into one report.
             List<string> badFields = new List<string>();
+            int startLength = errors.Length;
             foreach (TreeNode node in treeView.Nodes)
             {
                 if (node.Checked)
@@ -326,12 +327,12 @@ namespace HIPAAUtilities.Database
                 }
             }
 
-            // Any text already in the builder before this call also counts here. It ends up below
-            // this table's header.
-            if (errors.Length > 0)
+            // Only text added by this call counts here. Earlier text stays above this table's
+            // header.
+            if (errors.Length > startLength)
             {
-                // Inserting at position 0 puts the header before all of this table's messages.
-                errors.Insert(0, "======= Table " + nameOfTable + " =======" + Environment.NewLine);
+                // Inserting at the starting length puts the header before all of this table's messages.
+                errors.Insert(startLength, "======= Table " + nameOfTable + " =======" + Environment.NewLine);
             }
 
             return badFields;
