@@ -164,9 +164,9 @@ namespace HIPAAUtilities
                 return input;
             }
 
-            // Find the last space within the maxLength
+            // Find the last space within the maxLength or right after it
             string substring = input.Substring(0, maxLength);
-            int lastSpaceIndex = substring.LastIndexOf(' ');
+            int lastSpaceIndex = input.Substring(0, maxLength + 1).LastIndexOf(' ');
 
             // A space at index 0 is ignored, so the hard cut at maxLength is used instead.
             if (lastSpaceIndex > 0)
