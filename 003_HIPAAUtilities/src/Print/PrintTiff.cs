@@ -11,6 +11,8 @@ namespace HIPAAUtilities.Print
     {
         private readonly TiffUtil _tiff;
 
+        private bool _printFailed;
+
 
         public PrintTiff(LogUtil log, IImagePathProvider pathProvider, IImageInfoProvider infoProvider)
             : base(pathProvider, infoProvider)
@@ -84,6 +86,7 @@ namespace HIPAAUtilities.Print
             catch (Exception e)
             {
                 _log.ErrorMessage(e);
+                _printFailed = true;
             }
         }
 
@@ -134,6 +137,7 @@ namespace HIPAAUtilities.Print
                 form.RecordIsPrinted += FormOnRecordIsPrinted;
 
                 form.BeginPrint();
+                _printFailed = false;
                 PrintInTiff();
                 form.EndPrint();
 
@@ -145,6 +149,11 @@ namespace HIPAAUtilities.Print
                 form.RecordIsPrinted -= FormOnRecordIsPrinted;
                 Form = null;
                 ClearMemory();
+
+                if (_printFailed)
+                {
+                    return false;
+                }
             }
             catch (ApplicationException e)
             {
