@@ -158,6 +158,8 @@ namespace HIPAAUtilities
 
                 if (regValue is JArray jlModel)
                     strValues = jlModel.ToObject<string[]>();
+                else if (regValue is string strValue)
+                    strValues = new[] { strValue };
                 else
                     strValues = (string[])regValue;
                 
