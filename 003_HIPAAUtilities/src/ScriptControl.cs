@@ -63,8 +63,8 @@ namespace HIPAAUtilities
             _registry = registry;
             _regTableName = regTableName;
 
-            // EnableAdditionalButton can show this button to anyone. The remove-columns handler
-            // stays attached, so a click runs both handlers.
+            // EnableAdditionalButton can show this button to anyone. It detaches the remove-columns
+            // handler, so a click runs only the caller's handler.
             btnRemoveEmptyColumns.Visible = RegistryBase.IsUserAdministrator();
         }
 
@@ -97,6 +97,7 @@ namespace HIPAAUtilities
         public void EnableAdditionalButton(string buttonText, EventHandler btnAdditional_Click)
         {
             btnRemoveEmptyColumns.Text = buttonText;
+            btnRemoveEmptyColumns.Click -= btnRemoveEmptyColumns_Click;
             // Each call adds one more handler, so calling this twice runs the caller's handler
             // twice per click.
             btnRemoveEmptyColumns.Click += btnAdditional_Click;
@@ -163,9 +164,8 @@ namespace HIPAAUtilities
         private bool ValidateScript(string script, out List<string> errors)
         {
             errors = new List<string>();
-            // Only MySQL skips parsing. SQL Server, Oracle and DB2 scripts all have to pass the
-            // T-SQL parser before they can be saved.
-            if (!_isMySql())
+            // Only SQL Server scripts have to pass the T-SQL parser before they can be saved.
+            if (_isSqlServer())
             {
                 // False starts parsing with QUOTED_IDENTIFIER off, so double-quoted text is read
                 // as a string literal.
