@@ -160,11 +160,10 @@ namespace HIPAAUtilities
                         }
                         break;
                     case "RTM":
-                        // Substring(2) keeps the whole rest of the string, not only the minutes,
-                        // so the output repeats characters from position 5 on. This is left as it
-                        // stands.
+                        // A time range such as "0800-1700" gives "08:00-17:00"; the character at
+                        // index 4 is the separator.
                         DateStr = DateString.Substring(0, 2) + ":" +
-                            DateString.Substring(2) + "-" +
+                            DateString.Substring(2, 2) + "-" +
                             DateString.Substring(5, 2) + ":" +
                             DateString.Substring(7, 2);
                         break;
