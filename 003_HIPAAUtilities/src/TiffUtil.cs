@@ -90,6 +90,7 @@ namespace HIPAAUtilities {
     public bool CloseFileTiff() {
       try {
         tif?.Dispose();
+        tif = null;
         return true;
       } catch (Exception) {
         return false;
@@ -402,7 +403,8 @@ namespace HIPAAUtilities {
     }
 
     private static Bitmap ConvertToPalette(Bitmap original) {
-      using (var stream = new System.IO.MemoryStream()) {
+      var stream = new System.IO.MemoryStream(); // stays open while the returned bitmap exists
+      {
         // Saving to GIF makes GDI+ quantise the image to an 8-bit palette, and that result is then
         // reloaded.
         original.Save(stream, System.Drawing.Imaging.ImageFormat.Gif);
@@ -436,7 +438,7 @@ namespace HIPAAUtilities {
         for (x = 0; x < width; x++) {
           // The sum of three channels is at most 765, and dividing by 48 maps it to a 4-bit level
           // between 0 and 15.
-          int grayscaleValue = (values[sourceyOffset + 3] + values[sourceyOffset + 2] + values[sourceyOffset + 1]) / 48;
+          int grayscaleValue = (values[sourceyOffset + 2] + values[sourceyOffset + 1] + values[sourceyOffset]) / 48;
           outputByte += (byte)grayscaleValue;
           // Two pixels go into each byte with the first in the high nibble. The XOR with 0xff
           // inverts both pixels for MINISWHITE.
@@ -496,7 +498,7 @@ namespace HIPAAUtilities {
         byte m = 128;
         int x;
         for (x = 0; x < width; x++) {
-          if (values[sourceyOffset + 1] + values[sourceyOffset + 2] + values[sourceyOffset + 3] > Threshold) {
+          if (values[sourceyOffset] + values[sourceyOffset + 1] + values[sourceyOffset + 2] > Threshold) {
             outputByte += m;
           }
           if (m == 1) {
