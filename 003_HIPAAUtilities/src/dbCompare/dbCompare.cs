@@ -277,11 +277,11 @@ namespace HIPAAUtilities.dbCompare
                         else
                             data.DataType = s_fields[1].Trim('\'', ' ', '[', ']');
 
-                        // A column is nullable only when "NULL," or "DEFAULT NULL," follows the
-                        // type, and both forms need the trailing comma to match. s_fields[3] is
+                        // A column is nullable only when "NULL" or "DEFAULT NULL" follows the
+                        // type, with or without a trailing comma. s_fields[3] is
                         // read only when the third token is DEFAULT.
-                        if ((s_fields[2].Trim().ToUpper() == "DEFAULT" && s_fields[3].Trim().ToUpper() == "NULL,") ||
-                            (s_fields[2].Trim().ToUpper() == "NULL,"))
+                        if ((s_fields[2].Trim().ToUpper() == "DEFAULT" && s_fields[3].Trim().TrimEnd(',').ToUpper() == "NULL") ||
+                            (s_fields[2].Trim().TrimEnd(',').ToUpper() == "NULL"))
                             data.Nullable = true;
                         else if ((s_fields[2].Trim().ToUpper()) == "NOT")
                             data.Nullable = false;
@@ -311,7 +311,7 @@ namespace HIPAAUtilities.dbCompare
                         int i = line.IndexOf(" (");
 
                         if (i > 0)
-                            line = line.Substring(0, i + 1) + line.Substring(i + 2);//remove space between type and (length))
+                            line = line.Substring(0, i) + line.Substring(i + 1);//remove space between type and (length))
 
                         line = line.Trim();
 
@@ -363,7 +363,7 @@ namespace HIPAAUtilities.dbCompare
                         int i = line.IndexOf(" (");
 
                         if (i > 0)
-                            line = line.Substring(0, i + 1) + line.Substring(i + 2);//remove space between type and (length))
+                            line = line.Substring(0, i) + line.Substring(i + 1);//remove space between type and (length))
 
                         line = line.Trim();
 
