@@ -48,13 +48,13 @@ namespace HIPAAEntities.Source
         {
             try
             {
-                // Single quotes in EntityID are doubled so the value stays inside its SQL literal.
-                // For example, O'Hare becomes 'O''Hare'. A null EntityID gives the condition
+                // Single quotes in ID are doubled so the value stays inside its SQL literal.
+                // For example, O'Hare becomes 'O''Hare'. A null ID gives the condition
                 // SourceID=''.
                 return SaveEntityObject( delegate (DataRow rows)
                 {
                     SaveSourceInDb(rows, entity);
-                }, entity, _idField + "='" + entity.EntityID?.Replace("'", "''") + "'");
+                }, entity, _idField + "='" + entity.ID?.Replace("'", "''") + "'");
             }
             catch ( Exception exc )
             {
