@@ -727,9 +727,9 @@ namespace HIPAAsuiteRegistryManager
             // written instead of checking the next hive.
             var regKeyUser = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegView).OpenSubKey(regKey, true);
             if (regKeyUser == null)
-                regKeyUser = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegView).OpenSubKey(regKey, true);
+                regKeyUser = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegView).OpenSubKey(regKey, false);
             if (regKeyUser == null)
-                regKeyUser = RegistryKey.OpenBaseKey(RegistryHive.Users, RegView).OpenSubKey(Path.Combine(".DEFAULT", regKey), true);
+                regKeyUser = RegistryKey.OpenBaseKey(RegistryHive.Users, RegView).OpenSubKey(Path.Combine(".DEFAULT", regKey), false);
 
             if (regKeyUser != null)
             {

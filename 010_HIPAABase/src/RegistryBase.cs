@@ -136,9 +136,9 @@ namespace HIPAABase
                 var regSettingsPath = "SOFTWARE\\HIPAAsuite\\regSettings\\";
                 var key = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegView).OpenSubKey(regSettingsPath, true);
                 if (key == null)
-                    key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegView).OpenSubKey(regSettingsPath, true);
+                    key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegView).OpenSubKey(regSettingsPath, false);
                 if (key == null)
-                    key = RegistryKey.OpenBaseKey(RegistryHive.Users, RegView).OpenSubKey(Path.Combine(".DEFAULT",regSettingsPath), true);
+                    key = RegistryKey.OpenBaseKey(RegistryHive.Users, RegView).OpenSubKey(Path.Combine(".DEFAULT",regSettingsPath), false);
                 if (key != null)
                 { 
                     var value = key.GetValue("source");
