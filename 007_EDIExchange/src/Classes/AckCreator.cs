@@ -25,6 +25,7 @@ namespace EDI_Exchange.Classes
     string LastInterChangeID;
     string LastSegment;
     int GroupCounter;
+    string TA1File;
 
 
     /// <summary>
@@ -100,8 +101,9 @@ namespace EDI_Exchange.Classes
           createResult = 0;
         }
 
-        // SplitFile runs even when the write failed, and it reads the file back from disk.
-        if (_oTA1.EnableInterchangeAcknowledgment)
+        // SplitFile runs only when the write succeeded, and it reads the file back from disk.
+        TA1File = null;
+        if (createResult == 1 && _oTA1.EnableInterchangeAcknowledgment)
         {
           SplitFile(_ackFile, CompanyItem, tradingPartner, AddToMessage, _fileName, VersionID);
         }
@@ -138,10 +140,9 @@ namespace EDI_Exchange.Classes
         {
           SendFile.Send_File(tradingPartner, _ackFile, "997/999");
 
-          if (_oTA1.EnableInterchangeAcknowledgment && GetOutboxDir(tradingPartner, "TA1", out var pstrTA1OutboxFolder))
+          if (_oTA1.EnableInterchangeAcknowledgment && TA1File != null)
           {
-            SendFile.Send_File(tradingPartner,
-              GetTA1FileName(tradingPartner, CompanyItem, pstrTA1OutboxFolder, VersionID, _fileName), "TA1");
+            SendFile.Send_File(tradingPartner, TA1File, "TA1");
           }
         }
 
@@ -243,6 +244,7 @@ namespace EDI_Exchange.Classes
           }
 
           AddToMessage("\tTA1 file created as per ISA_14: " + TA1FileName);
+          TA1File = TA1FileName;
         }
 
         ta1 = ta1.Substring(indexOfLast997ISA);
