@@ -35,10 +35,10 @@ namespace EDI_Exchange.Classes
             try
             {
                 // The companion takes one argument, "auto," followed by the file name, and runs
-                // with no window. A path containing commas or spaces reaches it unquoted.
+                // with no window. The whole argument is quoted so a path with spaces stays whole.
                 var startInfo = new ProcessStartInfo
                 {
-                    Arguments = "auto," + fileName,
+                    Arguments = "\"auto," + fileName + "\"",
                     FileName = exePath,
                     WindowStyle = ProcessWindowStyle.Hidden,
                     CreateNoWindow = true,
