@@ -1300,7 +1300,8 @@ namespace EDI_Exchange.Classes
                 if (!_isOutgoingFile)
                 {
                     AddToMessage("\tIt will not be processed");
-                    MoveFileToAnotherDirectory(_suspenseDir, FolderTypes.Other);
+                    if (checkSettings || CheckSettings(false))
+                        MoveFileToAnotherDirectory(_suspenseDir, FolderTypes.Other);
                 }
                 return false;
             }
@@ -1574,7 +1575,7 @@ namespace EDI_Exchange.Classes
             var rejectCount = GetRejectCount();
             // This reads the trading partner object held by the parser, not the tradingPartner
             // argument, which may be null.
-            if (_fileParser._objTradingPartner.Options.RejectBadFiles)
+            if (_fileParser._objTradingPartner != null && _fileParser._objTradingPartner.Options.RejectBadFiles)
             {
                 rejectCount = 0;
             }
@@ -1596,8 +1597,8 @@ namespace EDI_Exchange.Classes
             GstrStage = "LoadEDI method " + _fullFilePath;
 
             // LoadEdi returning 0 means the document could not be loaded. Its load warnings are
-            // logged, but not counted or added to Warning, and _errorsCount still holds its value
-            // from an earlier walk.
+            // logged, but not counted or added to Warning, and the file is treated as incomplete
+            // and failed.
             if (_oEdiDoc.LoadEdi(_fullFilePath) == 0)
             {
                 ediWarnings oWarnings = null;
@@ -1625,7 +1626,8 @@ namespace EDI_Exchange.Classes
                                    oWarnings.get_Warning(i));
                     LogExchange.Instance.LogEvent($"Error while load file: {oWarning.Code} {oWarning.Description}");
                 }
-                return _errorsCount == 0;
+                InterChangeTailFound = false;
+                return false;
             }
 
             // A true result means StopProcess interrupted the walk; TooManyErrors and the
@@ -1908,7 +1910,7 @@ namespace EDI_Exchange.Classes
                                     $"Warning in Line {claimLineNumber} --> The claim with the ID: {currentClaimId} starting at line {claimLineNumber} does not balance. " +
                                     $"The payment amount of ${ClaimPaymentAmount} does not equal the sum of line payments of ${SumOfLinePayments} minus the sum of claim level deductions of ${SumOfClaimLevelDeductions}.");
 
-                                ValidateConditionAndLogError(() => !claimLevelAdjudication && LinePayment != LineCharge - LineDeductions, warningsList, ref warningCount,
+                                ValidateConditionAndLogError(() => LineCounter > 0 && !claimLevelAdjudication && LinePayment != LineCharge - LineDeductions, warningsList, ref warningCount,
                                     $"Warning in Line {serviceLineNumber} --> The claim with the ID: '{currentClaimId}' starting at line {claimLineNumber} has line {LineCounter} which does not balance. " +
                                     $"The line payment of ${LinePayment} does not equal the the line charge of ${LineCharge} minus the sum of all deductions ${LineDeductions}.");
                                 // Only the provider adjustment is cleared here; the other totals
