@@ -479,7 +479,8 @@ namespace EDI_Exchange.Classes
                 // is only created when the key is missing.
                 if (CheckCPP2005MFCRedistributable(out lm) && startUpdateNum <= 1)
                 {
-                    startUpdateNum = 2;
+                    if (startUpdateNum == 1)
+                        startUpdateNum = 2;
                 }
                 else if (lm != null)
                 {
@@ -491,7 +492,7 @@ namespace EDI_Exchange.Classes
             if (updateNum < 4)
             {
                 LinkMessage lm;
-                if (CheckCPP2010Redistributable(out lm) && startUpdateNum <= 3)
+                if (CheckCPP2010Redistributable(out lm) && startUpdateNum >= 2)
                 {
                     startUpdateNum = 4;
                 }
@@ -500,8 +501,8 @@ namespace EDI_Exchange.Classes
                     messages.Add(lm);
                 }
             }
-            // Step 3 has no check of its own and is marked done unconditionally.
-            if (updateNum < 3)
+            // Step 3 has no check of its own and is marked done once steps 1 and 2 are done.
+            if (updateNum < 3 && startUpdateNum == 2)
             {
                 startUpdateNum = 3;
             }
