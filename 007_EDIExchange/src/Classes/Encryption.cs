@@ -163,8 +163,8 @@ namespace EDI_Exchange.Classes
                     return false;
                 }
 
-                // A "UseGnuPG" value other than "Yes" or "No" skips decryption yet still returns
-                // true.
+                // A "UseGnuPG" value other than "Yes" or "No" means PGP is not set up, and
+                // decryption fails.
                 if (reg.RegistryValue("UseGnuPG") == "Yes")
                 {
                     if (!EncryptionGnuPGP.Decrypt(passphrase, fileToDecrypt, decryptedFileName))
@@ -193,6 +193,11 @@ namespace EDI_Exchange.Classes
                         }
                         return false;
                     }
+                }
+                else
+                {
+                    LogExchange.Instance.ErrorMessage("You have not set up PGP settings.");
+                    return false;
                 }
 
                 LogExchange.Instance.LogEvent("\tFile  decrypted: " + fileToDecrypt);
