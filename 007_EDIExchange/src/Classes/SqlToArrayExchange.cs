@@ -1244,11 +1244,11 @@ namespace EDI_Exchange.Classes {
                 if (_tradingPartnerNotFound)
                     return false;
                 #region req. fields
-                if (DefaultOutbox.GetOutboxDir() == null) {
+                if (string.IsNullOrEmpty(DefaultOutbox.GetOutboxDir())) {
                     LogExchange.Instance.ErrorMessage("You have not yet set up Outbox Root Directory for EDI Exchange!");
                     return false;
                 }
-                if (EdiExchange.GetProcessedFileDir() == null) {
+                if (string.IsNullOrEmpty(EdiExchange.GetProcessedFileDir())) {
                     LogExchange.Instance.ErrorMessage("You have not yet set up Processed Files Root Directory for EDI Exchange!");
                     return false;
                 }

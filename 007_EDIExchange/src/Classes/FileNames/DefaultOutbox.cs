@@ -23,6 +23,7 @@ namespace EDI_Exchange.Classes.FileNames
             {
                 // Without a partner, the folder is Outbox\fileType\ plus a date-based subpath.
                 outboxDir = tradingPartner != null ? GetOutboxDirForTP(tradingPartnerID, fileType, tradingPartner)
+                              : string.IsNullOrEmpty(GetOutboxDir()) ? ""
                               : System.IO.Path.Combine(GetOutboxDir(), fileType, EdiExchange.GetDirectoryPathByDate());
             }
             else
