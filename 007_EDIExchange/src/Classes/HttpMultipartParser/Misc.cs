@@ -45,9 +45,9 @@ namespace EDI_Exchange.Classes.HttpMultipartParser
                 }
                 else // No match, start matching all over again after the index
                 {
-                    // Scanning for the first search byte starts again at the byte that broke the
-                    // partial match.
-                    index = Array.IndexOf(searchWithin, serachFor[0], index + matchedCount);
+                    // Scanning for the first search byte starts again just after the current start,
+                    // so starts inside the failed partial match are still tried.
+                    index = Array.IndexOf(searchWithin, serachFor[0], index + 1);
 
                     // We need to be able to find the start of the string if the match fails!
                     if (index == -1)
