@@ -114,6 +114,7 @@ namespace EDI_Exchange.Classes
       catch (Exception e)
       {
         LogExchange.Instance.ErrorMessage(e);
+        FinishProcess();
         return false;
       }
       return checkResult;
@@ -170,6 +171,7 @@ namespace EDI_Exchange.Classes
       catch (Exception e)
       {
         LogExchange.Instance.ErrorMessage(e);
+        FinishProcess();
       }
     }
 
@@ -182,6 +184,7 @@ namespace EDI_Exchange.Classes
 
     private void BeforeStartProcess(ProcessType type, InboxManagerProgress progress)
     {
+      _stopFlag = false;
       _currentProcess = type;
       _currentCheckProgress = progress;
     }
@@ -211,6 +214,7 @@ namespace EDI_Exchange.Classes
       catch (Exception e)
       {
         LogExchange.Instance.ErrorMessage(e);
+        FinishProcess();
       }
     }
 
