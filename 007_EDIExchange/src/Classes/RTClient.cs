@@ -21,11 +21,12 @@ namespace EDI_Exchange.Classes
 {
     /// <summary>
     /// Static entry point for sending CORE envelopes over SOAP 1.1, SOAP 1.2, MTOM or multipart
-    /// MIME. The shared targetAddress field is overwritten by each dispatcher before it calls a
-    /// sender, so concurrent sends from different threads can see each other's address.
+    /// MIME. The per-thread targetAddress field is overwritten by each dispatcher before it calls a
+    /// sender, so concurrent sends from different threads do not see each other's address.
     /// </summary>
     public static class RTClient
     {
+        [ThreadStatic]
         static string targetAddress = "";
 
         /// <summary>
@@ -137,7 +138,7 @@ namespace EDI_Exchange.Classes
                 testTrading = receiver.Status.Equals("Test only");
                 if (sendMethod == "SOAP")
                 {
-                    // This writes the shared static field, not a local variable.
+                    // This writes the per-thread static field, not a local variable.
                     targetAddress = receiver.Core.RTSoapAddr;
 
                     //target address checking
@@ -662,9 +663,9 @@ namespace EDI_Exchange.Classes
             theRequest.payloadType = payloadType;
             theRequest.processingMode = "RealTime"; //Enumeration
             theRequest.payloadID = payloadID;
-            // Adds a literal "Z" after the local time and then the "%K" offset, which gives, for
-            // example, "2020-01-02T03:04:05Z+02:00" on a non-UTC machine.
-            theRequest.timeStamp = DateTime.Now.ToString("s") + "Z" + DateTime.Now.ToString("%K");
+            // Adds a literal "Z" after the UTC time, which gives, for example,
+            // "2020-01-02T01:04:05Z".
+            theRequest.timeStamp = DateTime.UtcNow.ToString("s") + "Z";
             theRequest.senderID = senderID;
             theRequest.receiverID = receiverID; //CORE payer
             theRequest.coreRuleVersion = "2.2.0";
@@ -844,7 +845,10 @@ namespace EDI_Exchange.Classes
             }
             finally
             {
-                ((ICommunicationObject)factory)?.Close();
+                if (((ICommunicationObject)factory)?.State == CommunicationState.Faulted)
+                    ((ICommunicationObject)factory).Abort();
+                else
+                    ((ICommunicationObject)factory)?.Close();
                 factory = null;
             }
         }
@@ -921,8 +925,8 @@ namespace EDI_Exchange.Classes
             payloadIDContent.Headers.Remove("Content-Type");
             mfdContent.Add(payloadIDContent, "\"PayloadID\"");
 
-            // Uses DateTime.Now in the current culture's format, which varies between machines.
-            var timeStampContent = new StringContent(DateTime.Now.ToString());
+            // Uses DateTime.Now in the sortable XML dateTime format, independent of culture.
+            var timeStampContent = new StringContent(DateTime.Now.ToString("s"));
             timeStampContent.Headers.Remove("Content-Type");
             mfdContent.Add(timeStampContent, "\"TimeStamp\"");
 
@@ -1155,7 +1159,7 @@ namespace EDI_Exchange.Classes
                     ProcessingMode = "Batch",
                     PayloadID = payloadID,
                     PayloadLength = payload.Length,
-                    TimeStamp = DateTime.Now.ToString(),
+                    TimeStamp = DateTime.Now.ToString("s"),
                     SenderID = senderID,
                     ReceiverID = receiverID,
                     CORERuleVersion = "2.2.0",
@@ -1179,7 +1183,10 @@ namespace EDI_Exchange.Classes
             }
             finally
             {
-                ((ICommunicationObject)factory)?.Close();
+                if (((ICommunicationObject)factory)?.State == CommunicationState.Faulted)
+                    ((ICommunicationObject)factory).Abort();
+                else
+                    ((ICommunicationObject)factory)?.Close();
                 factory = null;
             }
         }
@@ -1199,7 +1206,7 @@ namespace EDI_Exchange.Classes
                     PayloadType = payloadType,
                     ProcessingMode = "Batch",
                     PayloadID = payloadID,
-                    TimeStamp = DateTime.Now.ToString(),
+                    TimeStamp = DateTime.Now.ToString("s"),
                     SenderID = senderID,
                     ReceiverID = receiverID,
                     CORERuleVersion = "2.2.0"
@@ -1221,7 +1228,10 @@ namespace EDI_Exchange.Classes
             }
             finally
             {
-                ((ICommunicationObject)factory)?.Close();
+                if (((ICommunicationObject)factory)?.State == CommunicationState.Faulted)
+                    ((ICommunicationObject)factory).Abort();
+                else
+                    ((ICommunicationObject)factory)?.Close();
                 factory = null;
             }
         }
@@ -1242,7 +1252,7 @@ namespace EDI_Exchange.Classes
                     PayloadType = payloadType,
                     ProcessingMode = "Batch",
                     PayloadID = payloadID,
-                    TimeStamp = DateTime.Now.ToString(),
+                    TimeStamp = DateTime.Now.ToString("s"),
                     SenderID = senderID,
                     ReceiverID = receiverID,
                     CORERuleVersion = "2.2.0"
@@ -1256,9 +1266,8 @@ namespace EDI_Exchange.Classes
                 catch (Exception ex)
                 {
 
-                    // On the placeholder response, Payload may be null, so ToString here can throw
-                    // inside the catch block.
-                    if (String.IsNullOrEmpty(response.Payload.ToString()))
+                    // On the placeholder response, Payload may be null or empty.
+                    if (response.Payload == null || response.Payload.Length == 0)
                     {
                         HIPAAMessageBox.ShowError("Exception during EDI send.\n" + ex.Message, "Error while sending EDI request");
                     }
@@ -1269,11 +1278,14 @@ namespace EDI_Exchange.Classes
                 }
 
                 responsePayloadType = response.PayloadType;
-                return Encoding.Default.GetString(response.Payload);
+                return response.Payload == null ? "" : Encoding.Default.GetString(response.Payload);
             }
             finally
             {
-                ((ICommunicationObject)factory)?.Close();
+                if (((ICommunicationObject)factory)?.State == CommunicationState.Faulted)
+                    ((ICommunicationObject)factory).Abort();
+                else
+                    ((ICommunicationObject)factory)?.Close();
                 factory = null;
             }
         }
@@ -1295,7 +1307,7 @@ namespace EDI_Exchange.Classes
                     ProcessingMode = "Batch",
                     PayloadID = payloadID,
                     PayloadLength = payload.Length,
-                    TimeStamp = DateTime.Now.ToString(),
+                    TimeStamp = DateTime.Now.ToString("s"),
                     SenderID = senderID,
                     ReceiverID = receiverID,
                     CORERuleVersion = "2.2.0",
@@ -1317,7 +1329,10 @@ namespace EDI_Exchange.Classes
             }
             finally
             {
-                ((ICommunicationObject)factory)?.Close();
+                if (((ICommunicationObject)factory)?.State == CommunicationState.Faulted)
+                    ((ICommunicationObject)factory).Abort();
+                else
+                    ((ICommunicationObject)factory)?.Close();
                 factory = null;
             }
         }
