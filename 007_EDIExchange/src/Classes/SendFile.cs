@@ -193,9 +193,6 @@ namespace EDI_Exchange.Classes
 						ftpUp.Hostname = TradingPartner.RemoteFTP.FTP;
 						ftpUp.Username = TradingPartner.RemoteFTP.RemoteUser;
 						ftpUp.Password = TradingPartner.RemoteFTP.RemotePassword;
-						// Ssl is read here before the Explicit/Implicit block below sets it, so
-						// the port is chosen from the default Ssl value.
-						ftpUp.Port = FtpScanner.GetCurrentPort(TradingPartner.RemoteFTP.Port, true, ftpUp.Ssl);
 						if (TradingPartner.RemoteFTP.FTPorSFTP == "Explicit")
 						{
 							ftpUp.AuthTls = true;
@@ -206,6 +203,9 @@ namespace EDI_Exchange.Classes
 							ftpUp.AuthTls = false;
 							ftpUp.Ssl = true;
 						}
+						// Ssl is read after the Explicit/Implicit block above sets it, so the
+						// port is chosen from the configured TLS mode.
+						ftpUp.Port = FtpScanner.GetCurrentPort(TradingPartner.RemoteFTP.Port, true, ftpUp.Ssl);
 						ftpUp.AutoFeat = true;
 						ftpUp.AutoSetUseEpsv = true;
 						bool success;
@@ -399,7 +399,7 @@ namespace EDI_Exchange.Classes
 				result = Send_File(receiver, filePath, payloadType) ? "Success" : null;
 				responsePayloadType = "";
 			}
-			WriteInSendLog(payloadType, receiver, fileName);
+			WriteInSendLog(payloadType, receiver, fileName, "");
 			return result;
 		}
 
@@ -579,9 +579,14 @@ namespace EDI_Exchange.Classes
 					string responseType;
 					CompanySetup itemCompanySetup = new CompanySetup();
 					HIPAAUtilities.CompanySetup.ReadCompany(EDI_Exchange.Classes.Registry.GetRegistryWrapper(), LogExchange.Instance, out itemCompanySetup);
-					Send_FileWithoutPayloadID(transactionType, tradingPartner, itemCompanySetup.Name,
+					string result = Send_FileWithoutPayloadID(transactionType, tradingPartner, itemCompanySetup.Name,
 											fileName.Substring(fileName.LastIndexOf("\\") + "\\".Length), fileName,
 											strText, out responseType, isBatch: false, records: null);
+					if (result == null)
+					{
+						LogExchange.Instance.ErrorMessage("Response was not sent!");
+						return false;
+					}
 				}
 				else
 				{
@@ -720,7 +725,7 @@ namespace EDI_Exchange.Classes
 	    {
 		    // A length of 196 covers the 106-character ISA plus a 90-character window for the GS
 		    // segment; shorter text returns an empty string.
-		    if (strText.Length < 196) // GS* + SenderDuns + ISA15 + ISA16 + ISA15 + ISA16 + ISA15 + ISA16 + ISA16 + GS06 = 106 and just a one GS + up to 90 chars for GS06
+		    if (strText == null || strText.Length < 196) // GS* + SenderDuns + ISA15 + ISA16 + ISA15 + ISA16 + ISA15 + ISA16 + ISA16 + GS06 = 106 and just a one GS + up to 90 chars for GS06
 			    return "";
 					char delim = strText[105];
 					int ePos = strText.IndexOf(delim, 106, 90);
