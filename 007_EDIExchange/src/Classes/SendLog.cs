@@ -100,7 +100,10 @@ namespace EDI_Exchange.Classes
       OpenSQLConnection(DbSettings, false);
 
       if (!InitializeTable("Send_Log", out _adapterSendLog, out table))
+      {
+        CloseSQLConnection();
         return false;
+      }
 
       System.Data.DataRow datarow;
 
@@ -120,7 +123,7 @@ namespace EDI_Exchange.Classes
           datarow["INTERCHANGEID"] = this.InterchangeID;
           datarow["GROUP_CTRL_NO"] = this.GroupControlNumber;
           datarow["SENT_DATE"] = System.DateTime.Now.ToShortDateString();
-          datarow["SENT_TIME"] = System.DateTime.Now.ToString("hh:mm:ss");
+          datarow["SENT_TIME"] = System.DateTime.Now.ToString("HH:mm:ss");
           // EDI_STRING is cut to its first 3000 characters.
           datarow["EDI_STRING"] = (this.EDI_String.Length > 3000)
               ? this.EDI_String.Substring(0, 3000)
@@ -160,8 +163,10 @@ namespace EDI_Exchange.Classes
         catch (Exception exce)
         {
           _log.ErrorMessage("Error in 'WriteToSendLog' " + exce.Message);
+          CloseSQLConnection();
           return false;
         }
+        CloseSQLConnection();
         return true;
       }
       try
@@ -177,7 +182,7 @@ namespace EDI_Exchange.Classes
         datarow["INTERCHANGEID"] = this.InterchangeID;
         datarow["GROUP_CTRL_NO"] = this.GroupControlNumber;
         datarow["SENT_DATE"] = System.DateTime.Now.ToShortDateString();
-        datarow["SENT_TIME"] = System.DateTime.Now.ToString("hh:mm:ss");
+        datarow["SENT_TIME"] = System.DateTime.Now.ToString("HH:mm:ss");
         datarow["EDI_STRING"] = (this.EDI_String.Length > 3000)
             ? this.EDI_String.Substring(0, 3000)
             : this.EDI_String;
@@ -191,8 +196,11 @@ namespace EDI_Exchange.Classes
       catch (Exception exce)
       {
         _log.ErrorMessage("Error in 'WriteToSendLog' " + exce.Message);
+        CloseSQLConnection();
+        return false;
       }
 
+      if (this.LogDetails != null)
       foreach (
           System.Data.DataRow rowSendLogItem in this.LogDetails.Rows)
       {
@@ -210,6 +218,7 @@ namespace EDI_Exchange.Classes
           _log.ErrorMessage("Error writing SendLogDetails " + exce.Message);
         }
       }
+      CloseSQLConnection();
       return true;
     }
     private bool InitializeTable(string tablename, out DbDataAdapter adapter, out System.Data.DataTable table)
@@ -392,6 +401,7 @@ namespace EDI_Exchange.Classes
       catch (Exception)
       {
       }
+      CloseSQLConnection();
     }
   }
 }
