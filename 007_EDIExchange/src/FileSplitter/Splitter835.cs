@@ -289,8 +289,8 @@ namespace FileSplitter
                             // count is always 1 because each part carries one transaction set.
                             // GS06 is the saved control number without leading zeros.
                             this.sw.Write("GE" + this.ParserElementSeparator.ToString() + "1" + this.ParserElementSeparator.ToString() + this.GS_Array[5]?.TrimStart('0') + this.ParserSegmentSeparator.ToString());
-                            this.GEWrite = false;
                         }
+                        this.GEWrite = false;
                         // The previous part's IEA uses ISA13 before it is raised, so the trailer
                         // matches the header that part was opened with.
                         this.sw.Write("IEA" + this.ParserElementSeparator.ToString() + "1" + this.ParserElementSeparator.ToString() + this.ISA_Array[12] + this.ParserSegmentSeparator.ToString());
@@ -322,10 +322,10 @@ namespace FileSplitter
                     // and [1] is TRN02. These two values name the part file.
                     string paymentType = FileNamePart(BPR_Array[3]);
                     string traceNumber = FileNamePart(TRN_Array[1]);
-                    // A dot anywhere after the first character, even in a folder name, takes this
-                    // branch. The name is split at the last dot, so C:\in\pay.835 for part 2 with
+                    // A dot in the file name itself, after the first character of the path, takes
+                    // this branch. The name is split at the last dot, so C:\in\pay.835 for part 2 with
                     // check 123 becomes C:\in\pay_Part2_CheckNO_123.835.
-                    if (this.FilePath.IndexOf('.') > 0)
+                    if (this.FilePath.IndexOf('.') > 0 && this.FilePath.LastIndexOf('.') > this.FilePath.LastIndexOfAny(new[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar }))
                     {
                         string LeftPart = this.FilePath.Substring(0, this.FilePath.LastIndexOf('.'));
                         string RightPart = this.FilePath.Substring(this.FilePath.LastIndexOf('.'));
