@@ -233,7 +233,15 @@ namespace EDI_Exchange
                                 {
                                     return;
                                 }
-                                Directory.Delete((string)curNode.Tag, true);
+                                try
+                                {
+                                    Directory.Delete((string)curNode.Tag, true);
+                                }
+                                catch (Exception exc)
+                                {
+                                    HIPAAMessageBox.ShowError(exc.Message, "");
+                                    return;
+                                }
                                 treeViewDir.Nodes.Remove(curNode);
                             }
                             else
@@ -242,7 +250,15 @@ namespace EDI_Exchange
                                 {
                                     return;
                                 }
-                                Directory.Delete((string)curNode.Tag, true);
+                                try
+                                {
+                                    Directory.Delete((string)curNode.Tag, true);
+                                }
+                                catch (Exception exc)
+                                {
+                                    HIPAAMessageBox.ShowError(exc.Message, "");
+                                    return;
+                                }
                                 treeViewDir.Nodes.Remove(curNode);
                             }
                         }
@@ -383,6 +399,7 @@ namespace EDI_Exchange
                     return;
                 }
                 e.Node.Tag = path;
+                FillSubnode(e.Node);
                 e.Node.EndEdit(false);
             }
         }
