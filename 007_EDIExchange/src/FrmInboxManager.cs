@@ -224,7 +224,22 @@ namespace EDI_Exchange
 				PrepareFormForProcessing();
 				Classes.LogExchange.Instance.ShowOnlyOnScreen = true;
 				// Lists only the top level of the folder, with any extension.
-				string[] files = Directory.GetFiles(folderBrowserDialog.SelectedPath);
+				string[] files;
+				try
+				{
+					files = Directory.GetFiles(folderBrowserDialog.SelectedPath);
+				}
+				catch (Exception exception)
+				{
+					Classes.LogExchange.Instance.ErrorMessage(exception);
+					ProcessIsFinished();
+					return;
+				}
+				if (files.Length == 0)
+				{
+					ProcessIsFinished();
+					return;
+				}
 				foreach (var file in files)
 				{
 					// Each file has its own try, so one failing file does not stop the rest. Files
