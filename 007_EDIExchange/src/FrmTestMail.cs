@@ -91,7 +91,7 @@ namespace EDI_Exchange
         /// </summary>
         private void BgWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            _success = (bool)e.Result;
+            _success = e.Error == null && (bool)e.Result;
             if (_success)
             {
                 txtLog.Text += "Success. Everybody got emails";
@@ -183,12 +183,23 @@ namespace EDI_Exchange
         private void AddTextToLog(string text)
         {
             //Add messages to log on form
+            if (txtLog.IsDisposed)
+            {
+                return;
+            }
             if (txtLog.InvokeRequired)
             {
-                txtLog.Invoke(new Action<string>((t) =>
+                try
                 {
-                    txtLog.Text += t;
-                }), text);
+                    txtLog.Invoke(new Action<string>((t) =>
+                    {
+                        txtLog.Text += t;
+                    }), text);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The form was closed while sending; the log is no longer shown.
+                }
             }
             else
             {
