@@ -286,10 +286,10 @@ namespace EDI_Exchange
 
                 // Ports are filled only after the protocol options are set, because
                 // GetCurrentPortStr takes their checked states.
-                var ftpPorts = tradingPartner?.RemoteFTP?.FTP?.Split(Unidata.COLON);
+                var ftpPorts = tradingPartner?.RemoteFTP?.Port?.Split(Unidata.COLON);
 
                 if (ftpPorts != null && ftpPorts.Length > 0) {
-                    txtPort.Text = FtpScanner.GetCurrentPortStr(tradingPartner.RemoteFTP.Port, optFTP.Checked, optSFTP.Checked, chkSSL.Checked);
+                    txtPort.Text = FtpScanner.GetCurrentPortStr(ftpPorts[0], optFTP.Checked, optSFTP.Checked, chkSSL.Checked);
 
                     if (ftpPorts.Length > 1 && !string.IsNullOrEmpty(ftpPorts[1]))
                         txtPort2.Text = FtpScanner.GetCurrentPortStr(ftpPorts[1], optFTP.Checked, optSFTP.Checked, chkSSL.Checked);
@@ -406,8 +406,8 @@ namespace EDI_Exchange
 
                 if (dgUsers.Rows.Count > 0)
                 {
-                    tradingPartner.Contact.UserName = dgUsers.Rows[0].Cells[0].Value.ToString();
-                    tradingPartner.Contact.Password = dgUsers.Rows[0].Cells[1].Value.ToString();
+                    tradingPartner.Contact.UserName = Convert.ToString(dgUsers.Rows[0].Cells[0].Value);
+                    tradingPartner.Contact.Password = Convert.ToString(dgUsers.Rows[0].Cells[1].Value);
                 }
 
                 tradingPartner.Address = txtAddress.Text;
@@ -461,8 +461,12 @@ namespace EDI_Exchange
                     : FtpScanner.GetCurrentPortStr(txtPort.Text, optFTP.Checked, optSFTP.Checked, chkSSL.Checked);
 
 
-                tradingPartner.RemoteFTP.Put = txtPut.Text;
-                tradingPartner.RemoteFTP.Get = txtGet.Text;
+                tradingPartner.RemoteFTP.Put = txtPut.Text == "File Type specific"
+                    && !string.IsNullOrEmpty(tradingPartner.RemoteFTP.InboxFolder)
+                        ? "" : txtPut.Text;
+                tradingPartner.RemoteFTP.Get = txtGet.Text == "File Type specific"
+                    && !string.IsNullOrEmpty(tradingPartner.RemoteFTP.OutboxFolder)
+                        ? "" : txtGet.Text;
                 // The delete option stores an empty archive path, which is how LoadTradingPartner
                 // recognises it.
                 tradingPartner.RemoteFTP.Archive = rbMoveOnFTP.Checked ? txtArchive.Text : "";
