@@ -8,6 +8,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 
@@ -104,24 +105,24 @@ namespace HIPAAUtilities
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                         }
                     }
                     if (endProcessDate.HasValue)
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                         }
                     }
                     cmd.CommandText += " order by PROCESS_DATE desc, Process_Time desc";
@@ -239,23 +240,23 @@ namespace HIPAAUtilities
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " WHERE PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " AND  PROCESS_DATE >= '" + startProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                 }
             }
             if (endProcessDate.HasValue)
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " WHERE PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                 }
                 else
                 {
-                    cmd += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " AND PROCESS_DATE <= '" + endProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                 }
             }
             cmd += " order by PROCESS_DATE desc, Process_Time desc";
@@ -344,24 +345,24 @@ namespace HIPAAUtilities
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND  SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " AND  SENT_DATE >= '" + startProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                         }
                     }
                     if (endProcessDate.HasValue)
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                            cmd.CommandText += " AND SENT_DATE <= '" + endProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                         }
                     }
                     cmd.CommandText += " order by SENT_DATE desc, SENT_TIME desc";
@@ -441,23 +442,23 @@ namespace HIPAAUtilities
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " WHERE SENT_DATE >= '" + startProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND  SENT_DATE >= '" + startProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " AND  SENT_DATE >= '" + startProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                 }
             }
             if (endProcessDate.HasValue)
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " WHERE SENT_DATE <= '" + endProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                 }
                 else
                 {
-                    cmd += " AND SENT_DATE <= '" + endProcessDate.Value.ToShortDateString() + "'";
+                    cmd += " AND SENT_DATE <= '" + endProcessDate.Value.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + "\'";
                 }
             }
             cmd += " order by SENT_DATE desc, SENT_TIME desc";

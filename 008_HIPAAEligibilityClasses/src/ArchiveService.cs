@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Text;
+using System.Globalization;
 using System.Threading.Tasks;
 using HIPAAUtilities;
 using System.Data;
@@ -730,7 +731,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand responseHeaderCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT COUNT(*) FROM {responseHeaderTableName} " +
-                      $"WHERE ProcessDate <= '{archivingDate.ToShortDateString()}'";
+                      $"WHERE ProcessDate <= '{archivingDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}'";
 
                 responseHeaderCmd.CommandText = commandText;
 
@@ -758,7 +759,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand responseHeaderCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT * FROM {responseHeaderTableName} " +
-                      $"WHERE ProcessDate <= '{archivingDate.ToShortDateString()}'";
+                      $"WHERE ProcessDate <= '{archivingDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}'";
 
                 commandText = commandText + $" order by ProcessDate desc";
 
@@ -878,7 +879,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand requestHeaderCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT * FROM {requestHeaderTableName} " +
-                      $"WHERE ProcessDate <= '{archivingDate.ToShortDateString()}'";
+                      $"WHERE ProcessDate <= '{archivingDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}'";
 
                 commandText = commandText + $" order by ProcessDate desc";
 
@@ -919,7 +920,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand requestHeaderCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT COUNT(*) FROM {requestHeaderTableName} " +
-                      $"WHERE ProcessDate <= '{archivingDate.ToShortDateString()}'";
+                      $"WHERE ProcessDate <= '{archivingDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}'";
 
                 requestHeaderCmd.CommandText = commandText;
 
@@ -1094,7 +1095,7 @@ namespace HIPAAEligibility.Classes
                 using DbCommand transLogCmd = eligDb.CurrentConnection.CreateCommand();
 
                 string commandText = $"SELECT * FROM TRANS_LOG " +
-                      $"WHERE PROCESS_DATE <= '{archivingDate.ToShortDateString()}'";
+                      $"WHERE PROCESS_DATE <= '{archivingDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}'";
 
                 commandText = commandText + $" order by PROCESS_DATE desc, Process_Time desc";
 
@@ -1136,7 +1137,7 @@ namespace HIPAAEligibility.Classes
 
                 using DbCommand realtimeLogsCmd = eligDb.CurrentConnection.CreateCommand();
 
-                string commandText = $"SELECT * FROM RealTime_Log WHERE WrittenOn <= '{archivingDate.ToShortDateString()}' AND PayloadId = 'NoPayloadId'";
+                string commandText = $"SELECT * FROM RealTime_Log WHERE WrittenOn <= '{archivingDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}' AND PayloadId = 'NoPayloadId'";
                 commandText = commandText + $" order by WrittenOn desc";
 
                 if (!eligDb.DbSettings.ServerType.Contains("SQL Server") && !eligDb.DbSettings.ServerType.Contains("Oracle"))
@@ -1177,7 +1178,7 @@ namespace HIPAAEligibility.Classes
 
                 using DbCommand transLogCmd = eligDb.CurrentConnection.CreateCommand();
 
-                string commandText = $"SELECT COUNT(*) FROM {transLogTableName} WHERE PROCESS_DATE <= '{archivingDate.ToShortDateString()}'";
+                string commandText = $"SELECT COUNT(*) FROM {transLogTableName} WHERE PROCESS_DATE <= '{archivingDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}'";
 
                 transLogCmd.CommandText = commandText;
 
@@ -1241,9 +1242,9 @@ namespace HIPAAEligibility.Classes
                     else
                     {
                         // Single quotes are doubled so that text values stay inside their literal;
-                        // for example, O'Neil becomes 'O''Neil'. Other values go through ToString
-                        // with the current culture.
-                        string columnValue = row[column].ToString().Replace("'", "''");
+                        // for example, O'Neil becomes 'O''Neil'. Other values are formatted with
+                        // the invariant culture.
+                        string columnValue = FormatColumnValue(row[column]).Replace("'", "''");
                         queryBuilder.AppendFormat("'{0}', ", columnValue);
                     }
                 }
@@ -1308,6 +1309,15 @@ namespace HIPAAEligibility.Classes
         private static string JoinQuotedValues(IEnumerable<string> values)
         {
             return string.Join("', '", values.Select(v => (v ?? string.Empty).Replace("'", "''")));
+        }
+
+        private static string FormatColumnValue(object value)
+        {
+            if (value is DateTime dateTime)
+                return dateTime.ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture);
+            if (value is DateTimeOffset dateTimeOffset)
+                return dateTimeOffset.ToString("yyyy-MM-ddTHH:mm:ss.fffzzz", CultureInfo.InvariantCulture);
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
