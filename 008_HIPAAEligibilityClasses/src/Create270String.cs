@@ -337,7 +337,7 @@ namespace HIPAAEligibility.Classes
                 // and added.
                 if (subscriberNM1 != "")
                 {
-                    string dependentNM1 = NM1_2100D();
+                    string dependentNM1 = _currentItem.Field(60).StringValue == "Y" ? "" : NM1_2100D();
                     // Dependent loops are built only if the record is not about the subscriber and
                     // a dependent NM1 exists.
                     if (_currentItem.Field(60).StringValue == "Y" || dependentNM1 == "")    //subscriber
@@ -378,7 +378,7 @@ namespace HIPAAEligibility.Classes
                         LogEligibility.Instance.LogEvent("\tRecord is not included in outgoing file.");
                         // Rolls the segment counter back to the last accepted record. Rejected
                         // segments then do not inflate SE.
-                        _lngSegmentCounter = _lastGoodSegment;
+                        RollBackSegmentCounter();
                         LogEligibility.Instance.LogEvent("----------");
                         RejectedRecords++;
                     }
@@ -395,9 +395,10 @@ namespace HIPAAEligibility.Classes
             catch (Exception ex)
             {
                 LogEligibility.Instance.ErrorMessage(ex);
+                skipRecord = true;
+                RollBackSegmentCounter();
             }
-            // Exceptions are only logged. The method still returns true unless the compliance
-            // check rejected the record.
+            // Returns false when the compliance check rejected the record or building it failed.
             _currentItem = null;
             return !skipRecord; // all loops have basic EDI requirements and were created properly.
         }
@@ -420,6 +421,16 @@ namespace HIPAAEligibility.Classes
             this._lastGoodSegment = _lngSegmentCounter;
         }
 
+        /// <summary>
+        /// Loop 1000 stays pending for the next record of the same source, so its segments stay
+        /// counted.
+        /// </summary>
+        private void RollBackSegmentCounter()
+        {
+            _lngSegmentCounter = _lastGoodSegment +
+                (loop1000 != null && !loop1000.IsInResult ? loop1000.SegmentCount : 0);
+        }
+
         private void AddLoop(MainLoop loop)
         {
             if (!loop.IsInResult)
@@ -436,6 +447,7 @@ namespace HIPAAEligibility.Classes
         private void ResetVariablesForNewTS()
         {
             _lngSegmentCounter = 0;
+            _lastGoodSegment = 0;
             _lngHLCounter = 1;
             _strSubscriberLevel = "";
             _strLastReceiver = "";
