@@ -399,7 +399,7 @@ namespace HIPAAEligibility.Classes
 				// seen set is rebuilt for each i.
 				string currentString = dtBenefits.Rows[i]["BenefitString"].ToString().Trim();
 
-				var seenServiceTypeCodes = new HashSet<string>();
+				var seenServiceTypeCodes = new HashSet<string> { dtBenefits.Rows[i]["ServiceTypeCode"].ToString().Trim() };
 
 				for (int j = i + 1; j < dtBenefits.Rows.Count; j++)
 				{
