@@ -305,6 +305,13 @@ namespace HIPAAEligibilityResponder.Classes
 					// Copy replaces the matches with only the rows that passed. Those rows keep
 					// the schema cloned from the original result.
 					matchingMembersTable = goodGenderTable.Copy();
+					if (matchingMembersTable.Rows.Count > 0)
+					{
+						for (int i = 99; i <= 102; i++)
+						{
+							request.Field(i).StringValue = "";
+						}
+					}
 					if (matchingMembersTable.Rows.Count == 0)
 					{
 						if (logEvents)
@@ -693,6 +700,8 @@ namespace HIPAAEligibilityResponder.Classes
 				string stf = fileTime.ToShortDateString();
 				if (_db.IsOracle)
 					stf = "TO_DATE('" + stf + "','MM/DD/YYYY')";
+				else
+					stf = "'" + stf + "'";
 				qry += stf + ",";
 			}
 			if (_fields.DictEligResponseMembersFields.ContainsKey("FileTime"))
@@ -708,6 +717,8 @@ namespace HIPAAEligibilityResponder.Classes
 
 			// Removes the comma left after the last column when FileTime is not mapped.
 			qry = qry.TrimEnd(',');
+			qry += " WHERE ";
+			ValuesIDInQuery(ref qry, _affectedMembersIDs, "ID");
 
 			bool result = false;
 			using (DbCommand comm = _db.provider.CreateCommand())
@@ -871,13 +882,13 @@ namespace HIPAAEligibilityResponder.Classes
                     CoveredMemberFieldInArray(SubscriberRow, "MemberOtherIDQual" + i.ToString(), eligibility.Value(49, i));
                     CoveredMemberFieldInArray(SubscriberRow, "MemberOtherID" + i.ToString(), eligibility.Value(50, i));
                 }
-                CoveredMemberFieldInArray(SubscriberRow, "MemberAddress1", eligibility.Value(83, 1));
-                CoveredMemberFieldInArray(SubscriberRow, "MemberAddress2", eligibility.Value(83, 2));
-                CoveredMemberFieldInArray(SubscriberRow, "MemberCity", eligibility.Value(84, 1));
-                CoveredMemberFieldInArray(SubscriberRow, "MemberState", eligibility.Value(84, 2));
-                CoveredMemberFieldInArray(SubscriberRow, "MemberZip", eligibility.Value(84, 3));
-                CoveredMemberFieldInArray(SubscriberRow, "MemberCountry", eligibility.Value(84, 4));
-                CoveredMemberFieldInArray(SubscriberRow, "MemberSubdivision", eligibility.Value(84, 5));
+                CoveredMemberFieldInArray(SubscriberRow, "MemberAddress1", eligibility.Value(51, 1));
+                CoveredMemberFieldInArray(SubscriberRow, "MemberAddress2", eligibility.Value(51, 2));
+                CoveredMemberFieldInArray(SubscriberRow, "MemberCity", eligibility.Value(52, 1));
+                CoveredMemberFieldInArray(SubscriberRow, "MemberState", eligibility.Value(52, 2));
+                CoveredMemberFieldInArray(SubscriberRow, "MemberZip", eligibility.Value(52, 3));
+                CoveredMemberFieldInArray(SubscriberRow, "MemberCountry", eligibility.Value(52, 4));
+                CoveredMemberFieldInArray(SubscriberRow, "MemberSubdivision", eligibility.Value(52, 5));
                 // Field 60 set to N marks that the patient is a dependent, not the subscriber.
                 eligibility.Field(60).StringValue = "N";
                 // In case 3 the request came as a subscriber but the match is a dependent, so each
