@@ -144,9 +144,9 @@ namespace HIPAAEligibility.Classes
         {
             if (gstrLoopID == "2110C" || gstrLoopID == "2110D")
             {   
-                // No one is added here, so a repeated HSD writes into the same position. The
-                // position is 0 when the EB has no values yet.
-                int iField = gitemEB.Value(105, EB_Counter).count;    
+                // One is added to the count, so each HSD writes into its own position under the
+                // current EB.
+                int iField = gitemEB.Value(105, EB_Counter).count + 1;    
                 for (int ielement = 1; ielement <= elements.Count; ielement++)
                     gitemEB.TextValue(105, EB_Counter, iField, ielement).StringValue = elements[ielement - 1].DataAsString;
             }
@@ -229,7 +229,7 @@ namespace HIPAAEligibility.Classes
         {
             if (gstrLoopID == "2120C" || gstrLoopID == "2120D")
             {
-                if (elements.Count < 2)
+                if (elements.Count < 1)
                     return;
                 for(int i=1; i <= elements.Count; i++)
                     gitemEB.TextValue(111, EB_Counter, _counter2120, i).StringValue = elements[i - 1].DataAsString;
