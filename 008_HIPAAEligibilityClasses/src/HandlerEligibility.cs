@@ -53,7 +53,7 @@ namespace HIPAAEligibility.Classes
         protected int _eligCounter = 0;
         /// <summary>
         /// Static, so it is shared across instances. Only the dependent branch of HL_Handler
-        /// increments it, and only after it is already non-zero.
+        /// increments it.
         /// </summary>
         private static int mintChildLevelCounter;
         private DateTime _startTime;
@@ -252,8 +252,8 @@ namespace HIPAAEligibility.Classes
                     {
                         WrapupEligibilityRecord();
                         gitemEB = new DynamicArray(gitemEB_Subscriber.StringValue);
-                        mintChildLevelCounter += 1;
                     }
+                    mintChildLevelCounter += 1;
                     break;
             }
         }
@@ -616,6 +616,9 @@ namespace HIPAAEligibility.Classes
             mAppendedCodes.Field(10).StringValue = Eligibility.Field(113).StringValue;   //113 - Service Start Date
             mAppendedCodes.Field(11).StringValue = Eligibility.Field(114).StringValue;   //114 - Service End Date
 
+            var mCondensedCount = 0;
+            var mKeyPositions = new List<int>();
+
             // The row count comes from field 104 only. Rows present only in other fields are
             // dropped.
             int mNumKeys = Eligibility.Field(104 /*EB_SERVICE_TYPES*/).count;
@@ -638,11 +641,11 @@ namespace HIPAAEligibility.Classes
                 // if EB01 is empty for this segment
                 if (mFirst == "")
                 {
-                    // Rows without a service type code are written at their original index, not at
-                    // the condensed count. They can overwrite a condensed row or be overwritten by
-                    // one.
+                    // Rows without a service type code are written at the next condensed position,
+                    // keeping their original order.
+                    mCondensedCount++;
                     for (var i = 1; i <= 11; i++)
-                        mCondensed.Value(i, mIndex).StringValue = mAppendedCodes.Value(i, mIndex).StringValue;
+                        mCondensed.Value(i, mCondensedCount).StringValue = mAppendedCodes.Value(i, mIndex).StringValue;
                     continue;
                 }
 
@@ -651,12 +654,13 @@ namespace HIPAAEligibility.Classes
                     // HashSet gives no ordering guarantee. This relies on ToList order matching
                     // the order rows were added to mCondensed.
                     var mIndexOfKey = mTempKey.ToList().IndexOf(mKeyStrings[mIndex - 1]);
-                    mCondensed.TextValue(1, mIndexOfKey + 1, 3, -1).StringValue = mFirst;
+                    mCondensed.TextValue(1, mKeyPositions[mIndexOfKey], 3, -1).StringValue = mFirst;
                     continue;
                 }
 
                 // add key
                 mTempKey.Add(mKeyStrings[mIndex - 1]);
+                mKeyPositions.Add(++mCondensedCount);
 
                 // set the first field to the EB01 code
                 mAppendedCodes.SubValue(1, mIndex, 3).StringValue = mFirst;
@@ -664,7 +668,7 @@ namespace HIPAAEligibility.Classes
                 // New unique rows are packed at position Count, so condensed rows come before any
                 // gaps.
                 for (var i = 1; i <= 11; i++)
-                    mCondensed.Value(i, mTempKey.Count).StringValue = mAppendedCodes.Value(i, mIndex).StringValue;
+                    mCondensed.Value(i, mCondensedCount).StringValue = mAppendedCodes.Value(i, mIndex).StringValue;
             }
 
             // Field 104 to 114 are overwritten with the condensed rows and must stay in the same
@@ -704,6 +708,9 @@ namespace HIPAAEligibility.Classes
             mAppendedCodes.Field(10).StringValue = Eligibility.Field(113).StringValue;   //113 - Service Start Date
             mAppendedCodes.Field(11).StringValue = Eligibility.Field(114).StringValue;   //114 - Service End Date
 
+            var mCondensedCount = 0;
+            var mKeyPositions = new List<int>();
+
             int mNumKeys = Eligibility.Field(104 /*EB_SERVICE_TYPES*/).count;
             var mKeyStrings = new string[mNumKeys];
 
@@ -724,26 +731,28 @@ namespace HIPAAEligibility.Classes
                     // if EB01 is empty for this segment
                     if (mFirst == "")
                     {
+                        mCondensedCount++;
                         for (var i = 1; i <= 11; i++)
-                            mCondensed.Value(i, mIndex).StringValue = mAppendedCodes.Value(i, mIndex).StringValue;
+                            mCondensed.Value(i, mCondensedCount).StringValue = mAppendedCodes.Value(i, mIndex).StringValue;
                         continue;
                     }
 
                     if (mTempKey.Contains(mKeyStrings[mIndex - 1]))
                     {
                         var mIndexOfKey = mTempKey.ToList().IndexOf(mKeyStrings[mIndex - 1]);
-                        mCondensed.TextValue(1, mIndexOfKey + 1, 3, -1).StringValue = mFirst;
+                        mCondensed.TextValue(1, mKeyPositions[mIndexOfKey], 3, -1).StringValue = mFirst;
                         continue;
                     }
 
                     // add key
                     mTempKey.Add(mKeyStrings[mIndex - 1]);
+                    mKeyPositions.Add(++mCondensedCount);
 
                     // set the first field to the EB01 code
                     mAppendedCodes.SubValue(1, mIndex, 3).StringValue = mFirst;
 
                     for (var i = 1; i <= 11; i++)
-                        mCondensed.Value(i, mTempKey.Count).StringValue = mAppendedCodes.Value(i, mIndex).StringValue;
+                        mCondensed.Value(i, mCondensedCount).StringValue = mAppendedCodes.Value(i, mIndex).StringValue;
                 }
             }
 
