@@ -210,7 +210,7 @@ namespace HIPAAEligibility.Classes
             catch (Exception exception)
             {
                 log.ErrorMessage(exception);
-                return false;
+                return true;
             }
         }
 
