@@ -42,6 +42,12 @@ namespace HIPAAEligibility.Classes
 
 		private bool _coveredMemberRecord;
 
+		private bool _recordDone = true;
+
+		private bool _sourcePrinted;
+
+		private bool _dependentPrinted;
+
 		private List<PrintSegment> headerSegments;
 		public override DynamicArray CurrentRecord => _record;
 
@@ -113,6 +119,9 @@ namespace HIPAAEligibility.Classes
 			_pos = 0;
 			_currentAddiEntity = 1;
 			partOfLine = 0;
+			_recordDone = true;
+			_sourcePrinted = false;
+			_dependentPrinted = false;
 			headerSegments = new List<PrintSegment>
 			{
 				new PrintSegment(PrintHeaderResponse)
@@ -147,15 +156,18 @@ namespace HIPAAEligibility.Classes
 		{
 			if (_records != null)
 			{
-				// _lineNum is 1 only when no benefit line is pending from the previous page, so
-				// the next record is taken only then. A record that broke mid-line is reprinted
-				// from the same line.
-				if (_lineNum == 1)
+				// The next record is taken only when the previous one finished. A record that
+				// broke in a header section or mid-line resumes from where it stopped.
+				if (_recordDone)
 				{
 					_currentId++;
+					_pos = 0;
+					_sourcePrinted = false;
+					_dependentPrinted = false;
 				}
 				DynamicArray currentItem = new DynamicArray(_records[_currentId]);
 				bool flag = PrintResponse(currentItem);
+				_recordDone = flag;
 				// While records remain, another page is always requested, whatever this record
 				// returned.
 				if (_records.Count > _currentId)
@@ -289,6 +301,10 @@ namespace HIPAAEligibility.Classes
 		/// </summary>
 		private bool PrintSourceResponse(DynamicArray currentItem)
 		{
+			if (_sourcePrinted)
+			{
+				return true;
+			}
 			int num = 11;
 			num += (int)Math.Ceiling((double)currentItem.Field(21).count / 2.0 * 5.0);
 			num += CheckForAAA(currentItem, "2000A");
@@ -297,6 +313,7 @@ namespace HIPAAEligibility.Classes
 			{
 				return false;
 			}
+			_sourcePrinted = true;
 			oPrinter.DrawString("Information Source", _headerFont2, PaintBrush, 10f, _segmentHeight);
 			_segmentHeight += 5f;
 			PrintRequestValidation(currentItem, "2000A");
@@ -493,6 +510,10 @@ namespace HIPAAEligibility.Classes
 
 		private bool PrintDependent(DynamicArray currentItem)
 		{
+			if (_dependentPrinted)
+			{
+				return true;
+			}
 			// The dependent section prints only when field 60 is not "Y". Field 60 is the same
 			// flag that adds the patient block to the subscriber.
 			if (currentItem.Field(60).StringValue != "Y")
@@ -514,6 +535,7 @@ namespace HIPAAEligibility.Classes
 				{
 					return false;
 				}
+				_dependentPrinted = true;
 				string text = "Dependent";
 				PrintHeader(text);
 				float powY = _segmentHeight;
