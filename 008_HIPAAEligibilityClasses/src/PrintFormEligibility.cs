@@ -378,7 +378,7 @@ namespace HIPAAEligibility.Classes
 
             oPrinter.DrawString("Military Personnel Information:", _dataFont, PaintBrush, StartPosX, _segmentHeight);
             oPrinter.DrawString("Period:", _labelFont, PaintBrush, 100, _segmentHeight);
-            string text = StringFunc.DateFormat(HandlerEligibility.CurrentItem.Value(115, 6).StringValue, HandlerEligibility.CurrentItem.Value(115, 7).StringValue);
+            string text = StringFunc.DateFormat(HandlerEligibility.CurrentItem.Value(115, 7).StringValue, HandlerEligibility.CurrentItem.Value(115, 6).StringValue);
             oPrinter.DrawString(text, _dataFont, _blackBrush, 135, _segmentHeight);
             _segmentHeight += 5.0f;
 
@@ -499,11 +499,6 @@ namespace HIPAAEligibility.Classes
             for (int num = 1; num <= currentItem.Value(70, X).count; num++)
             {
                 int posY = (num - 1) % 2;
-                if (posY == 1)
-                {
-                    _segmentHeight += 5.0f;
-                }
-
                 if (posY == 0)
                 {
                     oPrinter.DrawRectangle(DrawPen, StartPosX + 2, _segmentHeight, 196, 5f);
@@ -535,9 +530,9 @@ namespace HIPAAEligibility.Classes
                 oPrinter.DrawString(modText, _labelFont, PaintBrush, 14 + 98 * posY, _segmentHeight);
                 oPrinter.DrawString(text, _dataFont, _blackBrush, 40 + 98 * posY, _segmentHeight);
                 
-                // After the last item, the cursor advances here only if that item was on the left.
-                // Right-hand items have already advanced the cursor before drawing.
-                if (num == currentItem.Value(70, X).count && posY != 1)
+                // The cursor advances after each right-hand item, and after the last item when it
+                // was on the left.
+                if (posY == 1 || num == currentItem.Value(70, X).count)
                 {
                     _segmentHeight += 5.0f;
                 }
