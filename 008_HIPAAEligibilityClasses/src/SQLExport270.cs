@@ -473,8 +473,8 @@ namespace HIPAAEligibility.Classes
             catch (Exception ex)
             {
                 // Rows are cleared on failure too, so a row that failed to save is not inserted
-                // again by a later Update. After OK the method still counts the record and returns
-                // true, even though _eligibilityId may not have changed.
+                // again by a later Update. After OK the method returns false, so no details are
+                // written under a previous header ID.
                 _eligibilityTable.Rows.Clear();
                 string msg = "Error while updating table '" + _eligibilityTableName + "'" +
                     Environment.NewLine;
@@ -483,6 +483,7 @@ namespace HIPAAEligibility.Classes
                 if (LogEligibility.Instance.LogEvent(msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Error) ==
                       DialogResult.Cancel)
                     throw;
+                return false;
             }
 
             RecordCount_270++;
