@@ -456,7 +456,7 @@ namespace HIPAAEligibility.Classes
 			{
 				// The pending row is cleared so the next file does not insert it again. Choosing
 				// Cancel in the dialog rethrows the exception to the caller. Choosing OK continues
-				// and returns true.
+				// and returns false.
 				_responseHeaderTable.Rows.Clear();
 				LogEligibility.Instance.ErrorMessage(ex);
 
@@ -465,6 +465,7 @@ namespace HIPAAEligibility.Classes
 
 				if (LogEligibility.Instance.LogEvent(sMessage, MessageBoxButtons.OKCancel, MessageBoxIcon.Stop) == DialogResult.Cancel)
 					throw;
+				return false;
 			}
 			return true;
 		}
@@ -741,7 +742,7 @@ namespace HIPAAEligibility.Classes
 
 			// The MPI date is split into a from and to part. A missing part clears the column
 			// instead of keeping an old value.
-			string[] date = StringFunc.DateFormat(eligibility.Value(115, 6).StringValue, eligibility.Value(115, 7).StringValue).Split('-');
+			string[] date = StringFunc.DateFormat(eligibility.Value(115, 7).StringValue, eligibility.Value(115, 6).StringValue).Split('-');
 
 			if (date.Length != 0)
 				WriteInRowResponseMembers(currentRow, "MPIDateFrom", date[0]);
@@ -1289,7 +1290,7 @@ namespace HIPAAEligibility.Classes
 		/// <summary>
 		/// Releases the header, member and benefit tables and adapters, then closes the inherited
 		/// connection. Each field is set to null, so calling this twice is harmless. The _db
-		/// connection is not closed here.
+		/// connection is closed as well.
 		/// </summary>
 		public void Finish()
 		{
@@ -1324,6 +1325,7 @@ namespace HIPAAEligibility.Classes
 			}
 
 			CloseConnection();
+			_db.CloseConnection();
 		}
 	}
 }
