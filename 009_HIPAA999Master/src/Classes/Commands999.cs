@@ -221,7 +221,7 @@ namespace HIPAA999Master.Classes
                 return;
             }
             // Output for a file is finished only when the handler found no errors in it.
-            if (!_hndl.ErrorsInFile)
+            if (_hndl != null && !_hndl.ErrorsInFile)
             {
                 if (NeedToShowOnScreen || NeedToPrintForm || NeedToCreateImage)
                 {
@@ -229,7 +229,7 @@ namespace HIPAA999Master.Classes
                 }
             }
 
-            _log.StatsInLog(_hndl.RecordsCount);
+            _log.StatsInLog(_hndl != null ? _hndl.RecordsCount : 0);
             _log.ProcessingTimeResultInLog(0, StartFileTime, false);
 
             // Files are deleted or moved only in batch mode, never when shown on screen.
