@@ -12,7 +12,7 @@ namespace HIPAA999Master.Classes
 
         /// <summary>
         /// Returns null when the connection, the command, ID parsing, the adapter or the lookup
-        /// fails. The fixed table names are used here whatever the registry holds.
+        /// fails. The table names are those that OpenConnection resolved.
         /// </summary>
         public Ack999 ReadAck(string recordId)
         {
@@ -29,7 +29,7 @@ namespace HIPAA999Master.Classes
             if (!long.TryParse(recordId, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out parsedId))
                 return null;
 
-            command.CommandText = "select * from ImplementationAck where ID=" + parsedId;
+            command.CommandText = "select * from " + TableImpAckName + " where ID=" + parsedId;
             System.Data.Common.DbDataAdapter adapter = provider.CreateDataAdapter();
             if (adapter == null)
                 return null;
@@ -50,8 +50,8 @@ namespace HIPAA999Master.Classes
             if (mDictAck.ContainsKey("FileName")) ack999.FileName = StringFromField(row, mDictAck["FileName"]);
             if (mDictAck.ContainsKey("SenderID")) ack999.SenderID = StringFromField(row, mDictAck["SenderID"]);
             // A missing column makes ReadField return null. Convert.ToDateTime(null) then gives
-            // DateTime.MinValue, while a DBNull value throws.
-            if (mDictAck.ContainsKey("SendTime")) ack999.SendTime = Convert.ToDateTime(ReadField(row, mDictAck["SendTime"]));
+            // DateTime.MinValue, and a DBNull value gives DateTime.MinValue as well.
+            if (mDictAck.ContainsKey("SendTime")) ack999.SendTime = DateFromField(row, mDictAck["SendTime"]);
             if (mDictAck.ContainsKey("GroupControlNo")) ack999.GroupControlNo = StringFromField(row, mDictAck["GroupControlNo"]);
             if (mDictAck.ContainsKey("TransactionControlNo")) ack999.TransactionControlNo = StringFromField(row, mDictAck["TransactionControlNo"]);
             if (mDictAck.ContainsKey("FunctionalID")) ack999.FunctionalID = StringFromField(row, mDictAck["FunctionalID"]);
@@ -60,9 +60,9 @@ namespace HIPAA999Master.Classes
             // NullReferenceException.
             if (mDictAck.ContainsKey("Version")) ack999.Version = ReadField(row, mDictAck["Version"]).ToString();
             if (mDictAck.ContainsKey("AckCode")) ack999.AckCode = ReadField(row, mDictAck["AckCode"]).ToString();
-            if (mDictAck.ContainsKey("IncludedTS")) ack999.IncludedTS = Convert.ToInt32(ReadField(row, mDictAck["IncludedTS"]));
-            if (mDictAck.ContainsKey("ReceivedTS")) ack999.ReceivedTS = Convert.ToInt32(ReadField(row, mDictAck["ReceivedTS"]));
-            if (mDictAck.ContainsKey("AcceptedTS")) ack999.AcceptedTS = Convert.ToInt32(ReadField(row, mDictAck["AcceptedTS"]));
+            if (mDictAck.ContainsKey("IncludedTS")) ack999.IncludedTS = IntFromField(row, mDictAck["IncludedTS"]);
+            if (mDictAck.ContainsKey("ReceivedTS")) ack999.ReceivedTS = IntFromField(row, mDictAck["ReceivedTS"]);
+            if (mDictAck.ContainsKey("AcceptedTS")) ack999.AcceptedTS = IntFromField(row, mDictAck["AcceptedTS"]);
             // Empty error-code columns are skipped, so the list is filled from the columns that
             // have values, in order.
             for (int i = 1; i <= 5; i++)
@@ -82,9 +82,9 @@ namespace HIPAA999Master.Classes
             if (mDictAck.ContainsKey("SecurityInfo")) ack999.SecurityInfo = StringFromField(row, mDictAck["SecurityInfo"]);
             if (mDictAck.ContainsKey("InterchangeReceiverIDType")) ack999.InterchangeReceiverIDType = StringFromField(row, mDictAck["InterchangeReceiverIDType"]);
             if (mDictAck.ContainsKey("InterchangeReceiverID")) ack999.InterchangeReceiverID = StringFromField(row, mDictAck["InterchangeReceiverID"]);
-            if (mDictAck.ContainsKey("InterchangeDate")) ack999.InterchangeDate = Convert.ToDateTime(ReadField(row, mDictAck["InterchangeDate"]));
+            if (mDictAck.ContainsKey("InterchangeDate")) ack999.InterchangeDate = DateFromField(row, mDictAck["InterchangeDate"]);
             // Only the time-of-day part of the stored value is kept.
-            if (mDictAck.ContainsKey("InterchangeTime")) ack999.InterchangeTime = Convert.ToDateTime(ReadField(row, mDictAck["InterchangeTime"])).TimeOfDay;
+            if (mDictAck.ContainsKey("InterchangeTime")) ack999.InterchangeTime = DateFromField(row, mDictAck["InterchangeTime"]).TimeOfDay;
             if (mDictAck.ContainsKey("InterchangeControlNo")) ack999.InterchangeControlNo = StringFromField(row, mDictAck["InterchangeControlNo"]);
             if (mDictAck.ContainsKey("AckRequested")) ack999.AckRequested = StringFromField(row, mDictAck["AckRequested"]);
             if (mDictAck.ContainsKey("AppSenderCode")) ack999.AppSenderCode = StringFromField(row, mDictAck["AppSenderCode"]);
@@ -121,6 +121,15 @@ namespace HIPAA999Master.Classes
         }
 
         /// <summary>
+        /// A database null or a missing column gives DateTime.MinValue.
+        /// </summary>
+        private DateTime DateFromField(System.Data.DataRow row, string currentField)
+        {
+            object value = ReadField(row, currentField);
+            return value is DBNull ? DateTime.MinValue : Convert.ToDateTime(value);
+        }
+
+        /// <summary>
         /// Logs a missing column and returns null; it does not throw.
         /// </summary>
         private object ReadField(System.Data.DataRow row, string CurrentField)
@@ -139,7 +148,7 @@ namespace HIPAA999Master.Classes
             if (!CreateCommand(out command))
                 return;
 
-            command.CommandText = "select * from TransactionResponse where Ack_ID=" + recordId;
+            command.CommandText = "select * from " + TableTsName + " where Ack_ID=" + recordId;
             System.Data.Common.DbDataAdapter adapter = provider.CreateDataAdapter();
             if(adapter== null)
                 return;
@@ -184,7 +193,7 @@ namespace HIPAA999Master.Classes
             if (!CreateCommand(out command))
                 return;
 
-            command.CommandText = "select * from SegmentErrors where TS_ID=" + tsID;
+            command.CommandText = "select * from " + TableSegmName + " where TS_ID=" + tsID;
             System.Data.Common.DbDataAdapter adapter = provider.CreateDataAdapter();
             if (adapter == null)
                 return;
@@ -246,7 +255,7 @@ namespace HIPAA999Master.Classes
             if (!CreateCommand(out command))
                 return;
 
-            command.CommandText = "select * from ElementNotes where Segment_ID=" + segmID;
+            command.CommandText = "select * from " + TableElemName + " where Segment_ID=" + segmID;
             System.Data.Common.DbDataAdapter adapter = provider.CreateDataAdapter();
             if (adapter == null)
                 return;

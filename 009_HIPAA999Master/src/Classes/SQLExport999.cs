@@ -120,7 +120,7 @@ namespace HIPAA999Master.Classes
 
         /// <summary>
         /// The stand-alone app takes table names from the registry. Otherwise the fixed names are
-        /// used, which are the same ones the read methods hard-code.
+        /// used.
         /// </summary>
         private void GetTableNames()
         {
