@@ -180,7 +180,7 @@ namespace HIPAA999Master.Classes
                 return null;
 
             // ack
-            currentCommand.CommandText = "select * from ImplementationAck where ID=" + recordId;
+            currentCommand.CommandText = "select * from " + TableImpAckName + " where ID=" + recordId;
             var adapter = provider.CreateDataAdapter();
             if (adapter == null) return null;
             adapter.SelectCommand = currentCommand;
@@ -245,7 +245,7 @@ namespace HIPAA999Master.Classes
             if (!CreateCommand(out currentCommand))
                 return;
             
-            currentCommand.CommandText = "select * from TransactionResponse where Ack_ID=" + recordId;
+            currentCommand.CommandText = "select * from " + TableTsName + " where Ack_ID=" + recordId;
             var adapter = provider.CreateDataAdapter();
             if (adapter == null) return;
             adapter.SelectCommand = currentCommand;
@@ -270,7 +270,7 @@ namespace HIPAA999Master.Classes
                 {
                     var code = StringFromField(row, "ErrorCode" + i);
                     if (!String.IsNullOrEmpty(code))
-                        ack.ErrorCodes.Add(code);
+                        ts.ErrorCodes.Add(code);
                 }
 
                 // The AK2 is attached to the acknowledgment before its segment errors are loaded.
@@ -293,7 +293,7 @@ namespace HIPAA999Master.Classes
             if (!CreateCommand(out currentCommand))
                 return;
 
-            currentCommand.CommandText = "select * from SegmentErrors where TS_ID=" + tsID;
+            currentCommand.CommandText = "select * from " + TableSegmName + " where TS_ID=" + tsID;
             var adapter = provider.CreateDataAdapter();
             if (adapter == null) return;
             adapter.SelectCommand = currentCommand;
@@ -352,7 +352,7 @@ namespace HIPAA999Master.Classes
             if (!CreateCommand(out currentCommand))
                 return;
 
-            currentCommand.CommandText = "select * from ElementNotes where Segment_ID=" + segmID;
+            currentCommand.CommandText = "select * from " + TableElemName + " where Segment_ID=" + segmID;
             var adapter = provider.CreateDataAdapter();
             if (adapter == null) return;
             adapter.SelectCommand = currentCommand;
