@@ -94,10 +94,23 @@ namespace HIPAA999Master
             _pnlCon.Port = _reg.RegistryValue("Port");
             _pnlCon.IsDirect = _reg.BooleanValue("DirectConnection");
             chkConn.Checked = _reg.BooleanValue("Tested");
+            LoadTableName(txtHeaderName, "999Ack");
+            LoadTableName(txtTransactionName, "999Transaction");
+            LoadTableName(txtSegmentName, "999Segment");
+            LoadTableName(txtElementName, "999Element");
 
             // Assigning the combo text and panel fields raises change events that mark the form
             // dirty. This resets it so a freshly loaded form counts as saved.
             Dirty = false;
+        }
+
+        private void LoadTableName(TextBox box, string key)
+        {
+            string name = _reg.RegistryValue(key);
+            if (!string.IsNullOrEmpty(name))
+            {
+                box.Text = name;
+            }
         }
         private void FrmSQLSetup_Load(object sender, EventArgs e)
         {
@@ -394,8 +407,8 @@ namespace HIPAA999Master
             bool ret = TestFields(db, true);
             if (ret)
             {
-                chkConn.Checked = true;
                 Dirty = false;
+                chkConn.Checked = true;
                 CmdSave_Click(null, null);
             }
             // This runs whether or not the test passed, so the field selection is stored even
