@@ -45,6 +45,10 @@ namespace HIPAABase
                 {
                     using (var keyTo = GetRootHive().CreateSubKey(to, true))
                     {
+                        foreach (var val in keyFrom.GetValueNames())
+                        {
+                            keyTo.SetValue(val, keyFrom.GetValue(val));
+                        }
                         foreach (var subKey in keyFrom.GetSubKeyNames())
                         {
                             using (var keyFromSub = keyFrom.OpenSubKey(subKey))
@@ -55,6 +59,7 @@ namespace HIPAABase
                                     {
                                         keyToSub.SetValue(val, keyFromSub.GetValue(val));
                                     }
+                                    CopySubKeys(keyFromSub, keyToSub);
                                 }
                             }
                         }
@@ -76,6 +81,24 @@ namespace HIPAABase
                 Environment.Exit(0);
             }
             catch { }
+        }
+
+        private static void CopySubKeys(RegistryKey source, RegistryKey target)
+        {
+            foreach (var name in source.GetSubKeyNames())
+            {
+                using (var sourceSub = source.OpenSubKey(name))
+                {
+                    using (var targetSub = target.CreateSubKey(name))
+                    {
+                        foreach (var val in sourceSub.GetValueNames())
+                        {
+                            targetSub.SetValue(val, sourceSub.GetValue(val));
+                        }
+                        CopySubKeys(sourceSub, targetSub);
+                    }
+                }
+            }
         }
 
         private readonly Dictionary<string, RegistryItem> _dictRegistryPathes = new Dictionary<string, RegistryItem>();
