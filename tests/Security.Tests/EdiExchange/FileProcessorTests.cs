@@ -38,5 +38,56 @@ namespace Security.Tests.EdiExchange
                 Assert.False(File.Exists(Path.Combine(inbox, "issue12-unknown.270")));
             }
         }
+        [Fact]
+        public void CheckingAnUnrecognizedFileSuspendsItInTheSuspenseFolder()
+        {
+            using (new MariaDbSettings())
+            using (var settings = new ExchangeSettings())
+            {
+                settings.License();
+                settings["EdiExchangeChecked"] = "True";
+                settings["SearchForAnotherProgram"] = "False";
+                string inbox = settings.Folder("Inbox");
+                string suspense = settings.Folder("Suspense");
+                settings.Folder("Outbox");
+                settings.Folder("Processed");
+                File.WriteAllText(Path.Combine(inbox, "notes.txt"), "These notes are not EDI data.");
+
+                // the Inbox manager's Check of one file: a check-only run
+                using (var check = new ComplianceCheck())
+                    Assert.False(check.JustCheckFile(inbox + "\\notes.txt", null));
+
+                Assert.True(File.Exists(Path.Combine(suspense, "SuspendedFiles", "Other", "notes.txt")));
+                Assert.False(File.Exists(Path.Combine(inbox, "notes.txt")));
+            }
+        }
+
+        [Fact]
+        public void Every835PartEndsWithItsGEAndIEAAlsoAfterAGroupEndsMidFile()
+        {
+            const string twoGroups835 = "ISA*00*          *00*          *ZZ*PAYER          *ZZ*CLINIC         *261214*0900*^*00501*000000041*0*T*:~" +
+                "GS*HP*PAYER*CLINIC*20261214*0900*41*X*005010X221A1~ST*835*0001~BPR*I*100*C*CHK************20261214~TRN*1*CHECK1*1512345678~SE*3*0001~GE*1*41~" +
+                "GS*HP*PAYER*CLINIC*20261214*0900*42*X*005010X221A1~ST*835*0002~BPR*I*200*C*CHK************20261214~TRN*1*CHECK2*1512345678~SE*3*0002~" +
+                "ST*835*0003~BPR*I*300*C*CHK************20261214~TRN*1*CHECK3*1512345678~SE*3*0003~GE*2*42~IEA*2*000000041~";
+            string folder = Path.Combine(Path.GetTempPath(), "split835");
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "pay.835"), twoGroups835);
+
+                // ComplianceCheck hands an 835 to the splitter this way
+                var splitter = new FileSplitter.Splitter835(Path.Combine(folder, "pay.835"));
+                Assert.True(splitter.Split());
+
+                Assert.Equal(3, splitter.TransactionCounter);
+                Assert.EndsWith("~SE*3*0001~GE*1*41~IEA*1*000000041~", File.ReadAllText(Path.Combine(folder, "pay_Part1_CheckNO_CHECK1.835")));
+                Assert.EndsWith("~SE*3*0002~GE*1*42~IEA*1*000000042~", File.ReadAllText(Path.Combine(folder, "pay_Part2_CheckNO_CHECK2.835")));
+                Assert.EndsWith("~SE*3*0003~GE*1*43~IEA*1*000000043~", File.ReadAllText(Path.Combine(folder, "pay_Part3_CheckNO_CHECK3.835")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
     }
 }

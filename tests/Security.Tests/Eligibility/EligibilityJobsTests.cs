@@ -38,6 +38,34 @@ namespace Security.Tests.Eligibility
         }
 
         [Fact]
+        public void Handler270MakesOneRecordForEachOfTwoDependents()
+        {
+            using (new EligibilityEnv())
+            {
+                var twoDependents = Path.Combine(Path.GetTempPath(), "two-dependents.270");
+                File.WriteAllText(twoDependents, File.ReadAllText(Request)
+                    .Replace("EQ*AL~", "EQ*AL~HL*6*4*23*0~TRN*1*I14TRACE4*9877281234~NM1*03*1*ROE*BEN~DMG*D8*20120101*M~INS*N*19~EQ*1~")
+                    .Replace("SE*27*1401~", "SE*33*1401~"));
+                try
+                {
+                    var records = EligibilityEnv.Parse(twoDependents);
+
+                    Assert.Equal(3, records.Count);
+                    Assert.Equal("ANNA", records[1].Value(75, 2).StringValue);
+                    Assert.Equal(new[] { "30" + Unidata.SVM + "35", "AL" }, Values(records[1], 65));
+                    // the second dependent starts again from her subscriber's data
+                    Assert.Equal("BEN", records[2].Value(75, 2).StringValue);
+                    Assert.Equal("ROE", records[2].Value(43, 1).StringValue);
+                    Assert.Equal(new[] { "1" }, Values(records[2], 65));
+                }
+                finally
+                {
+                    File.Delete(twoDependents);
+                }
+            }
+        }
+
+        [Fact]
         public void SQLExport270StoresTheRequestsAndSqlToArray270ReadsOneBack()
         {
             using (var env = new EligibilityEnv())
@@ -106,6 +134,27 @@ namespace Security.Tests.Eligibility
                 Assert.Equal(CoveredMembersSearchResults.PatientnotFound, covered.FindMember(records[1], new CoveredMemberSearchParams(records[1])));
                 Assert.Equal("67", records[1].Value(101, 1).StringValue);
                 db.CloseConnection();
+            }
+        }
+
+        [Fact]
+        public void SqlToArrayCoveredKeepsTheDependentsAddressApartFromHerSubscribers()
+        {
+            using (var env = new EligibilityEnv())
+            {
+                env.CreateTables("CoveredMembers", "CoveredBenefits", "CoveredPlans");
+                env.Insert("CoveredMembers", "MemberID", "I14M0002", "MemberIDQual", "MI", "MemberName", "ROE", "MemberFirstName", "MARY",
+                    "MemberBirthDate", "1975-05-20", "MemberSex", "F", "MemberAddress1", "1 MAIN ST", "MemberCity", "SPRINGFIELD");
+                env.Insert("CoveredMembers", "SubscriberID", "I14M0002", "MemberName", "ROE", "MemberFirstName", "ANNA",
+                    "MemberBirthDate", "2010-03-10", "MemberSex", "F", "MemberAddress1", "2 OAK AVE", "MemberCity", "SHELBYVILLE");
+                var db = Open();
+                var dependent = EligibilityEnv.Parse(Request)[1];
+
+                Assert.Equal(CoveredMembersSearchResults.Success, new SqlToArrayCovered(db).FindMember(dependent, new CoveredMemberSearchParams(dependent)));
+                db.CloseConnection();
+
+                Assert.Equal(new[] { "2 OAK AVE", "SHELBYVILLE" }, new[] { dependent.Value(83, 1).StringValue, dependent.Value(84, 1).StringValue });
+                Assert.Equal(new[] { "1 MAIN ST", "SPRINGFIELD" }, new[] { dependent.Value(51, 1).StringValue, dependent.Value(52, 1).StringValue });
             }
         }
 

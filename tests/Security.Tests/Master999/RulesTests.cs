@@ -53,7 +53,7 @@ namespace Security.Tests.Master999
         }
 
         [Fact]
-        public void OnlyTheFieldsOfTheSavedMapsAreStored()
+        public void OnlyTheFieldsOfTheSavedMapsAreStoredAndTheAckIsReadBackWithAllFieldsSelected()
         {
             using (var env = new Master999Env(false))
             {
@@ -73,6 +73,13 @@ namespace Security.Tests.Master999
                 Assert.Equal("P", ack["AckCode"]);
                 Assert.Equal(System.DBNull.Value, ack["SenderID"]);
                 Assert.Equal(3, env.Query("SELECT * FROM TransactionResponse WHERE ErrorCode1 = '5' OR AckCode = 'A'").Rows.Count);
+
+                // Show Ack after every field is selected again: the columns left empty read as no value
+                env.SaveAllFields(true);
+                var shown = new SQLExport999().ReadAck(ack["ID"].ToString());
+                Assert.Equal("P", shown.AckCode);
+                Assert.Equal(System.DateTime.MinValue, shown.SendTime);
+                Assert.Equal(0, shown.IncludedTS);
             }
         }
     }
