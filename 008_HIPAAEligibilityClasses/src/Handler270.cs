@@ -109,8 +109,8 @@ namespace HIPAAEligibility.Classes
 
         /// <summary>
         /// Each TRN becomes a new value in field 40. Sub-value 1 holds the loop the TRN came from,
-        /// and the TRN elements follow from sub-value 2. For example, TRN*1*A*B in loop 2100C gives
-        /// "2100C", "1", "A", "B".
+        /// and TRN02 onward follow from sub-value 2 (TRN01 is not kept). For example, TRN*1*A*B in
+        /// loop 2000C gives "2000C", "A", "B".
         /// </summary>
         void TRN_Handler_270(IList<etElement> elements)
         {
