@@ -775,8 +775,8 @@ namespace HIPAAEligibilityResponder
         private void BindDateType(ComboBox cmbWithDateType)
         {
             // Date types 096, 291, 346 and 771 are offered only for 5010.
-            bool boo = HandlerEligibility.version.Contains("5010");
-            if (boo)
+            bool is5010 = HandlerEligibility.version.Contains("5010");
+            if (is5010)
             {
                 cmbWithDateType.Items.Add("096  Discharge");
             }
@@ -785,7 +785,7 @@ namespace HIPAAEligibilityResponder
             cmbWithDateType.Items.Add("194  Period End");
             cmbWithDateType.Items.Add("198  Completion");
             cmbWithDateType.Items.Add("290  Coordination of Benefits");
-            if (boo)
+            if (is5010)
                 cmbWithDateType.Items.Add("291  Plan");
 
             cmbWithDateType.Items.Add("292  Benefit");
@@ -793,7 +793,7 @@ namespace HIPAAEligibilityResponder
             cmbWithDateType.Items.Add("304  Latest Visit or Consultation");
             cmbWithDateType.Items.Add("307  Eligibility");
             cmbWithDateType.Items.Add("318  Added");
-            if(boo)
+            if(is5010)
                 cmbWithDateType.Items.Add("346  Plan Begin");
             cmbWithDateType.Items.Add("348  Benefit Begin");
             cmbWithDateType.Items.Add("349  Benefit End");
@@ -802,7 +802,7 @@ namespace HIPAAEligibilityResponder
             cmbWithDateType.Items.Add("435  Admission");
             cmbWithDateType.Items.Add("472  Service");
             cmbWithDateType.Items.Add("636  Date of Last Update");
-            if (boo)
+            if (is5010)
                 cmbWithDateType.Items.Add("771  Status");
         }
 

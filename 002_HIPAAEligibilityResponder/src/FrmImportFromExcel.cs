@@ -143,8 +143,7 @@ namespace HIPAAEligibilityResponder
                 return;
             }
 
-            // CheckSettings returns true when a table setting is missing, so true means stop.
-            if (CheckSettings())
+            if (HasUndefinedTable())
             {
                 return;
             }
@@ -446,7 +445,7 @@ namespace HIPAAEligibilityResponder
         /// Loads the three table names from the registry and returns true (stop) at the first empty
         /// one. Fields after that one keep their earlier values.
         /// </summary>
-        private bool CheckSettings()
+        private bool HasUndefinedTable()
         {
             RegistryEligibility reg = RegistryEligibility.GetRegistryWrapper();
             _coveredMembersTable = reg.StringValue("CoveredMembers");
@@ -972,7 +971,7 @@ namespace HIPAAEligibilityResponder
         /// </summary>
         private void BtnWipe_Click(object sender, EventArgs e)
         {
-            if (CheckSettings())
+            if (HasUndefinedTable())
             {
                 return;
             }

@@ -667,14 +667,14 @@ namespace HIPAAUtilities
                 dbU.OpenSQLConnection(DBSettings);
                 using (DbCommand cmd = dbU.CurrentConnection.CreateCommand())
                 {
-                    int globalc = 0;
+                    int batchCount = 0;
                     cmd.CommandText = "INSERT INTO RealTime_Log(PayloadId,LogText,WrittenAt,WrittenOn) VALUES ";
                     while (RealTimeLogItems.TryTake(out RealTimeLogItem item))
                     {
                         cmd.CommandText += "('" + item.PayloadId + "','" + item.LogText + "','" + item.WrittenAt + "','" + item.WrittenOn + "'),";
-                        globalc++;
+                        batchCount++;
 
-                        if ((globalc == 200) || ((RealTimeLogItems.Count == 0) && (globalc > 0)))
+                        if ((batchCount == 200) || ((RealTimeLogItems.Count == 0) && (batchCount > 0)))
                         {
 
                             try
@@ -687,7 +687,7 @@ namespace HIPAAUtilities
                                 _logger.Error(exDB);
                             }
 
-                            globalc = 0;
+                            batchCount = 0;
                             cmd.CommandText = "INSERT INTO RealTime_Log(PayloadId,LogText,WrittenAt,WrittenOn) VALUES ";
                         }
                     }

@@ -149,9 +149,9 @@ namespace HIPAAUtilities
                 }
                 if (_menuItemsNames == null) return;
 
-                var item09 = new ToolStripMenuItem("A to E");
-                var itemAZ = new ToolStripMenuItem("F to P");
-                var itemaz = new ToolStripMenuItem("Q to Z");
+                var itemAtoE = new ToolStripMenuItem("A to E");
+                var itemFtoP = new ToolStripMenuItem("F to P");
+                var itemQtoZ = new ToolStripMenuItem("Q to Z");
 
                 #region сортировка пунктов меню
                 // Ordinal compare puts uppercase before lowercase, so a name starting with a
@@ -162,16 +162,16 @@ namespace HIPAAUtilities
                     // Substring(0, 1) throws on an empty menu text, which the catch logs and which
                     // stops the whole menu from being built.
                     if (string.Compare(item.Text.Substring(0, 1), "F", StringComparison.Ordinal) < 0)
-                        item09.DropDownItems.Add(item);
+                        itemAtoE.DropDownItems.Add(item);
                     else if (string.Compare(item.Text.Substring(0, 1), "Q", StringComparison.Ordinal) < 0)
-                        itemAZ.DropDownItems.Add(item);
+                        itemFtoP.DropDownItems.Add(item);
                     else
-                        itemaz.DropDownItems.Add(item);
+                        itemQtoZ.DropDownItems.Add(item);
                 }
                 #endregion
 
                 _menuItemsNames = null;
-                parentItem.DropDownItems.AddRange(new ToolStripItem[] { item09, itemAZ, itemaz });
+                parentItem.DropDownItems.AddRange(new ToolStripItem[] { itemAtoE, itemFtoP, itemQtoZ });
             }
             catch (Exception ex)
             {

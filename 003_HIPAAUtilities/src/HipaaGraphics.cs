@@ -427,10 +427,9 @@ namespace HIPAAUtilities
             XGraphics zGFX, RectangleF rectF, string zText,
             XFont zFont, XBrush zBrush, XStringFormat zFormat, StringFormat stndFormat)
         {
-            // This holds the available width in points, not a character width. A width of 0 or
-            // less draws nothing.
-            var CharWidth = rectF.Width;
-            if((CharWidth <= 0) || string.IsNullOrWhiteSpace(zText))
+            // A width of 0 or less draws nothing.
+            var availableWidth = rectF.Width;
+            if((availableWidth <= 0) || string.IsNullOrWhiteSpace(zText))
             {
                 return;
             }
@@ -451,9 +450,9 @@ namespace HIPAAUtilities
                 //trim single word
                 if (stndFormat.Trimming == StringTrimming.Character)
                 {
-                    if (zGFX.MeasureString(words[i], zFont, zFormat).Width > CharWidth)
+                    if (zGFX.MeasureString(words[i], zFont, zFormat).Width > availableWidth)
                     {
-                        while (zGFX.MeasureString(words[i], zFont, zFormat).Width > CharWidth)
+                        while (zGFX.MeasureString(words[i], zFont, zFormat).Width > availableWidth)
                         {
                             words[i] = words[i].Substring(0, words[i].Length - 1);
                         }
@@ -476,7 +475,7 @@ namespace HIPAAUtilities
                 // Breaks to a new line when the next word would overflow. Once less than one line
                 // of height remains, the loop stops and the remaining words are dropped.
                 if ((lineText != "") &&
-                    (WordsWidthTable[i] + lineWidth > CharWidth))
+                    (WordsWidthTable[i] + lineWidth > availableWidth))
                 {
                     lines.Add(lineText.Trim());
                     rectHeight -= singleLineMesure;

@@ -333,8 +333,7 @@ namespace EDI_Exchange
 
         private void BtnSave_Click(object sender, EventArgs e)
         {
-            // CheckSettings returning true stops the save.
-            if (CheckSettings()) return;
+            if (HasInvalidSettings()) return;
 
             try
             {

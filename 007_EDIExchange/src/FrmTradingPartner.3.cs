@@ -26,7 +26,7 @@ namespace EDI_Exchange
         /// Returns true when a problem is found, so callers stop saving on true. Checks run in
         /// order and stop at the first failure, so only one warning is shown per attempt.
         /// </summary>
-        private bool CheckSettings()
+        private bool HasInvalidSettings()
         {
             if ((cmbSendMethod.SelectedIndex == _indexSoap) || (cmbSendMethod.SelectedIndex == _indexMime))
             {
@@ -429,7 +429,7 @@ namespace EDI_Exchange
         }
 
         /// <summary>
-        /// The send method indexes are taken from the values Add returns, so CheckSettings stays
+        /// The send method indexes are taken from the values Add returns, so HasInvalidSettings stays
         /// correct if items are reordered. The cmbType order still matters, because index 0 is
         /// treated as Provider.
         /// </summary>

@@ -165,13 +165,13 @@ namespace HIPAAEligibility.Classes
                 // one 5-unit row.
                 if (shortFileName!="")
                 {
-                    oPrinter.DrawString("Filename:", _labelFont, PaintBrush, 10f, _segmentHeight);
+                    oPrinter.DrawString("Filename:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                     oPrinter.DrawString(shortFileName, _dataFont, _blackBrush, 40f, _segmentHeight);
                     _segmentHeight += 5;
                 }
 
                 //Tradding Partner ID
-                oPrinter.DrawString("Trading Partner ID:", _labelFont, PaintBrush, 10f, _segmentHeight);
+                oPrinter.DrawString("Trading Partner ID:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                 oPrinter.DrawString(currentItem.Field(2).StringValue, _dataFont, _blackBrush, 40f, _segmentHeight);
                 //Document Date
                 oPrinter.DrawString("Document Date:", _labelFont, PaintBrush, 110f, _segmentHeight);
@@ -179,7 +179,7 @@ namespace HIPAAEligibility.Classes
                     _blackBrush, 142f, _segmentHeight);
                 _segmentHeight += 5;
                 //Transaction ID
-                oPrinter.DrawString("Transaction ID:", _labelFont, PaintBrush, 10f, _segmentHeight);
+                oPrinter.DrawString("Transaction ID:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                 oPrinter.DrawString(currentItem.Field(12).StringValue, _dataFont, _blackBrush, 40f, _segmentHeight);
 
                 //---------------------------------------------------------------------------
@@ -236,7 +236,7 @@ namespace HIPAAEligibility.Classes
             // rows plus spacing.
             if (CheckForNewPage(13)) return false;
 
-            oPrinter.DrawString("Information Source:", _labelFont, PaintBrush, 10f, _segmentHeight);
+            oPrinter.DrawString("Information Source:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
             oPrinter.DrawString(DictionariesEligibility.RefLookUpInDict(DictionariesEligibility.EntityCode, currentItem.Field(19).StringValue), _dataFont, _blackBrush,
                 40f, _segmentHeight);
             var identCode = DictionariesEligibility.RefLookUpInDict(DictionariesEligibility.IDCode, currentItem.Value(20, 5).StringValue) + ":";
@@ -253,7 +253,7 @@ namespace HIPAAEligibility.Classes
 
             var name = GetName(currentItem.Value(20, 1).StringValue, currentItem.Value(20, 2).StringValue,
                 currentItem.Value(20, 3).StringValue, currentItem.Value(20, 4).StringValue);
-            oPrinter.DrawString("Information Source Name:", _labelFont, PaintBrush, 10f, _segmentHeight);
+            oPrinter.DrawString("Information Source Name:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
             oPrinter.DrawString(name, _dataFont, _blackBrush, 50f, _segmentHeight);
 
             _segmentHeight = _segmentHeight + 5;
@@ -274,7 +274,7 @@ namespace HIPAAEligibility.Classes
             // later page.
             if (_lineNum == 1)
             {
-                oPrinter.DrawString("Eligibility Verification requested for the following Services", _headerFont2, PaintBrush, 10f, _segmentHeight);
+                oPrinter.DrawString("Eligibility Verification requested for the following Services", _headerFont2, PaintBrush, StartPosX, _segmentHeight);
                 _segmentHeight += 5;
             }
 
@@ -287,11 +287,11 @@ namespace HIPAAEligibility.Classes
             for (int i = _lineNum; i <= numLoops; i++)
             {
                 var hStart = _segmentHeight;
-                string[] df63 = currentItem.Value(65, i).StringValue.Split(HandlerEligibility.RepetitionSeparator);
+                string[] serviceTypes = currentItem.Value(65, i).StringValue.Split(HandlerEligibility.RepetitionSeparator);
                 // Space needed is 5 per service-type repetition plus 16 for the fixed rows plus
                 // half the count in field 70; for example two types and 4 entries need 2*5+16+2 =
                 // 28.
-                if (CheckForNewPage(df63.Length *5 + 16 + currentItem.Value(70,i).count/2)) 
+                if (CheckForNewPage(serviceTypes.Length *5 + 16 + currentItem.Value(70,i).count/2)) 
                 {
                     _lineNum = i;
                     return false;
@@ -299,7 +299,7 @@ namespace HIPAAEligibility.Classes
 
                 oPrinter.DrawString(i.ToString(), _dataFont, PaintBrush, 8f, _segmentHeight);
                 oPrinter.DrawString("Service Type:", _labelFont, PaintBrush, 14f, _segmentHeight);
-                foreach (string Item in df63)
+                foreach (string Item in serviceTypes)
                 {
                     oPrinter.DrawString(Item + " - " + DictionariesEligibility.RefLookUpInDict(DictionariesEligibility.ServiceType, Item), _dataFont, _blackBrush,
                         40f, _segmentHeight);
@@ -370,7 +370,7 @@ namespace HIPAAEligibility.Classes
             if (CheckForNewPage(24)) 
                 return false;
 
-            oPrinter.DrawString("Subscriber", _headerFont2, PaintBrush, 10f, _segmentHeight);
+            oPrinter.DrawString("Subscriber", _headerFont2, PaintBrush, StartPosX, _segmentHeight);
             _segmentHeight = _segmentHeight + 5;
             // The box starts below the section title, so the title sits outside it.
             var hStart = _segmentHeight;
@@ -378,7 +378,7 @@ namespace HIPAAEligibility.Classes
 
             var name = GetName(currentItem.Value(43, 1).StringValue, currentItem.Value(43, 2).StringValue,
                 currentItem.Value(43, 3).StringValue, currentItem.Value(43, 4).StringValue);
-            oPrinter.DrawString("Name:", _labelFont, PaintBrush, 10f, _segmentHeight);
+            oPrinter.DrawString("Name:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
             oPrinter.DrawString(name, _dataFont, _blackBrush, 32f, _segmentHeight);
             if (currentItem.Value(43,5).StringValue != "")
             {
@@ -397,7 +397,7 @@ namespace HIPAAEligibility.Classes
             PrintN3andN4(currentItem, 51, 52);
             if(currentItem.Field(55).StringValue != "")
             {
-                oPrinter.DrawString("Subscriber Provider Type:", _labelFont, PaintBrush, 10f, _segmentHeight);
+                oPrinter.DrawString("Subscriber Provider Type:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                 oPrinter.DrawString(DictionariesEligibility.RefLookUpInDict(DictionariesEligibility.ProviderType, currentItem.Field(55).StringValue), _dataFont, _blackBrush, 55f, _segmentHeight);
 
                 var identCode = DictionariesEligibility.RefLookUpInDict(DictionariesEligibility.IDCode, currentItem.Field(56).StringValue) + ":";
@@ -409,7 +409,7 @@ namespace HIPAAEligibility.Classes
 
             if (currentItem.Field(58).StringValue != "" || currentItem.Field(59).StringValue != "" || currentItem.Field(62).StringValue != "")
             {
-                oPrinter.DrawString("Subscriber DOB:", _labelFont, PaintBrush, 10f, _segmentHeight);
+                oPrinter.DrawString("Subscriber DOB:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                 oPrinter.DrawString(currentItem.Oconv("D4/",58), _dataFont, _blackBrush, 35f, _segmentHeight);
 
                 oPrinter.DrawString("Subscriber Sex:", _labelFont, PaintBrush, 60f, _segmentHeight);
@@ -461,14 +461,14 @@ namespace HIPAAEligibility.Classes
             if (CheckForNewPage(size)) 
                 return false;
 
-            oPrinter.DrawString("Dependent", _headerFont2, PaintBrush, 10f, _segmentHeight);
+            oPrinter.DrawString("Dependent", _headerFont2, PaintBrush, StartPosX, _segmentHeight);
             _segmentHeight = _segmentHeight + 5;
             var hStart = _segmentHeight;
             _segmentHeight += 1;
 
             var name = GetName(currentItem.Value(75, 1).StringValue, currentItem.Value(75, 2).StringValue,
                 currentItem.Value(75, 3).StringValue, currentItem.Value(75, 4).StringValue);
-            oPrinter.DrawString("Name:", _labelFont, PaintBrush, 10f, _segmentHeight);
+            oPrinter.DrawString("Name:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
             oPrinter.DrawString(name, _dataFont, _blackBrush, 32f, _segmentHeight);
             if (currentItem.Value(75, 5).StringValue != "")
             {
@@ -485,7 +485,7 @@ namespace HIPAAEligibility.Classes
             PrintN3andN4(currentItem, 83, 84);
             if(currentItem.Field(87).StringValue != "")
             {
-                oPrinter.DrawString("Dependent Provider Type:", _labelFont, PaintBrush, 10f, _segmentHeight);
+                oPrinter.DrawString("Dependent Provider Type:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                 oPrinter.DrawString(DictionariesEligibility.RefLookUpInDict(DictionariesEligibility.ProviderType, currentItem.Field(87).StringValue), _dataFont, _blackBrush, 55f, _segmentHeight);
                 var identCode = DictionariesEligibility.RefLookUpInDict(DictionariesEligibility.IDCode, currentItem.Field(88).StringValue) + ":";
 
@@ -495,7 +495,7 @@ namespace HIPAAEligibility.Classes
             }
             if(currentItem.Field(90).StringValue != "" || currentItem.Field(91).StringValue != "" || currentItem.Field(92).StringValue !="" || currentItem.Field(93).StringValue !="")
             {
-                oPrinter.DrawString("Dependent DOB:", _labelFont, PaintBrush, 10f, _segmentHeight);
+                oPrinter.DrawString("Dependent DOB:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
 
                 oPrinter.DrawString(currentItem.Oconv("D4/",90), _dataFont, _blackBrush, 35f, _segmentHeight);
 

@@ -43,7 +43,7 @@ namespace HIPAAUtilities.CreateFiles
       envelope.GSSegment = savedEnvelope?.SavedGS;
       envelope.FileVersion = GetFileVersion(savedEnvelope?.SavedGS, tp, company, gsSettings);
 
-      if (CheckGSSettings(log, company, envelope, gsSettings))
+      if (HasGSSettingsProblem(log, company, envelope, gsSettings))
       {
         return false;
       }
@@ -142,8 +142,7 @@ namespace HIPAAUtilities.CreateFiles
     public static string GS(ILogUtil log, CompanySetup company, TradingPartnerUtility tradingPartner,
       EDIEnvelope envelope, GSSettings gsSettings)
     {
-      // CheckGSSettings returns true when it found a problem.
-      if (CheckGSSettings(log, company, envelope, gsSettings))
+      if (HasGSSettingsProblem(log, company, envelope, gsSettings))
       {
         return null;
       }
@@ -165,7 +164,7 @@ namespace HIPAAUtilities.CreateFiles
     /// <summary>
     /// Returns true after logging the first problem found. False means the settings can be used.
     /// </summary>
-    private static bool CheckGSSettings(ILogUtil log, CompanySetup company, EDIEnvelope envelope, GSSettings gsSettings)
+    private static bool HasGSSettingsProblem(ILogUtil log, CompanySetup company, EDIEnvelope envelope, GSSettings gsSettings)
     {
       if (company == null || string.IsNullOrEmpty(company.Name))
       {

@@ -363,10 +363,9 @@ namespace HIPAAUtilities.Database
                         subEnd = "%'";
                     }
 
-                    // Despite its name, this becomes true only when the first value was written.
-                    // It decides whether the second value is appended with OR or starts its own
-                    // condition.
-                    var bNullOrEmpty = false;
+                    // This becomes true when the first value was written. It decides whether the
+                    // second value is appended with OR or starts its own condition.
+                    var firstValueWritten = false;
 
                     if (row.Cells[3].Value != null && !string.IsNullOrEmpty(row.Cells[3].Value.ToString()))
                     {
@@ -396,12 +395,12 @@ namespace HIPAAUtilities.Database
                                     + subEnd;
                         }
 
-                        bNullOrEmpty = true;
+                        firstValueWritten = true;
                     }
 
                     if (row.Cells[4].Value != null && !string.IsNullOrEmpty(row.Cells[4].Value.ToString()))
                     {
-                        if (bNullOrEmpty)
+                        if (firstValueWritten)
                         {
                             // The OR is added to the same line, bracketed with the first value. For
                             // example, (Name = 'a' OR Name = 'b').

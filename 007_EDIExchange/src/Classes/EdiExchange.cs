@@ -513,7 +513,7 @@ namespace EDI_Exchange.Classes
         {
             messageToShow = null;
             // IntPtr.Size == 4 means a 32-bit process, which picks the x86 package key.
-            if (!CheckTheKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + ((IntPtr.Size == 4)
+            if (!IsKeyMissing("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + ((IntPtr.Size == 4)
                     ? "{7299052B-02A4-4627-81F2-1818DA5D550D}\\" : "{071C9B48-7C32-4621-A0AC-3F809523288F}\\")))
             {
                 return true;
@@ -532,7 +532,7 @@ namespace EDI_Exchange.Classes
         private static bool CheckCPP2005MFCRedistributable(out LinkMessage messageToShow)
         {
             messageToShow = null;
-            if (!CheckTheKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + ((IntPtr.Size == 4)
+            if (!IsKeyMissing("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\" + ((IntPtr.Size == 4)
                     ? "{710f4c1c-cc18-4c49-8cbf-51240c89a1a2}\\" : "{ad8a2fa1-06e7-4b0d-927d-6e54b3d31028}\\")))
             {
                 return true;
@@ -552,7 +552,7 @@ namespace EDI_Exchange.Classes
         private static bool CheckCPP2010Redistributable(out LinkMessage messageToShow)
         {
             messageToShow = null;
-            if (!CheckTheKey("SOFTWARE\\Classes\\Installer\\Products\\" + ((IntPtr.Size == 4)
+            if (!IsKeyMissing("SOFTWARE\\Classes\\Installer\\Products\\" + ((IntPtr.Size == 4)
                     ? "1D5E3C0FEDA1E123187686FED06E995A\\" : "1926E8D15D0BCE53481466615F760A7F\\")))
             {
                 return true;
@@ -571,13 +571,13 @@ namespace EDI_Exchange.Classes
         private static bool CheckCPP2015Redistributable(out LinkMessage messageToShow)
         {
             messageToShow = null;
-            if (!CheckTheKey("SOFTWARE\\Microsoft\\VisualStudio\\14.0\\VC\\Runtimes\\" + ((IntPtr.Size == 4)
+            if (!IsKeyMissing("SOFTWARE\\Microsoft\\VisualStudio\\14.0\\VC\\Runtimes\\" + ((IntPtr.Size == 4)
                     ? "x86\\" : "x64\\")))
             {
                 return true;
             }
             // The second path is only checked when the first key is missing.
-            if (!CheckTheKey("SOFTWARE\\Wow6432Node\\Microsoft\\VisualStudio\\14.0\\VC\\Runtimes\\" + ((IntPtr.Size == 4)
+            if (!IsKeyMissing("SOFTWARE\\Wow6432Node\\Microsoft\\VisualStudio\\14.0\\VC\\Runtimes\\" + ((IntPtr.Size == 4)
                     ? "x86\\" : "x64\\")))
             {
                 return true;
@@ -597,7 +597,7 @@ namespace EDI_Exchange.Classes
         /// Returns true when the key is missing from both the 32-bit and 64-bit registry views, and
         /// false when either view has it.
         /// </summary>
-        private static bool CheckTheKey(string subkey)
+        private static bool IsKeyMissing(string subkey)
         {
             using (var localKey = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.LocalMachine, Microsoft.Win32.RegistryView.Registry32).OpenSubKey(subkey))
             {

@@ -995,20 +995,20 @@ namespace EDI_Exchange.Classes
                                 var multipartResult = new HttpMultipartParser.HttpMultipartParser(responseStream, "payload");
                                 if (multipartResult.Success)
                                 {
-                                    var CreptyPayloadType = multipartResult.Parameters["payloadtype"];
-                                    responsePayloadType = CreptyPayloadType;
+                                    var receivedPayloadType = multipartResult.Parameters["payloadtype"];
+                                    responsePayloadType = receivedPayloadType;
 
-                                    var CreptyErrorMessage = multipartResult.Parameters["errormessage"];
-                                    var CreptyErrorCode = multipartResult.Parameters["errorcode"];
+                                    var receivedErrorMessage = multipartResult.Parameters["errormessage"];
+                                    var receivedErrorCode = multipartResult.Parameters["errorcode"];
 
                                     // An envelope error is only shown to the user; it then falls
                                     // through to the errorcode check.
-                                    if (CreptyPayloadType != null && CreptyPayloadType.ToLower() == "COREEnvelopeError".ToLower())
+                                    if (receivedPayloadType != null && receivedPayloadType.ToLower() == "COREEnvelopeError".ToLower())
                                     {
-                                        HIPAAMessageBox.ShowError("ErrorCode: " + CreptyErrorCode + "\nErrorMessage: " + CreptyErrorMessage, "COREEnvelopeError");
+                                        HIPAAMessageBox.ShowError("ErrorCode: " + receivedErrorCode + "\nErrorMessage: " + receivedErrorMessage, "COREEnvelopeError");
                                     }
 
-                                    if (CreptyErrorCode == "Success")
+                                    if (receivedErrorCode == "Success")
                                     {
                                         try
                                         {
@@ -1017,7 +1017,7 @@ namespace EDI_Exchange.Classes
                                             // never taken.
                                             if (decryptedResponse == null)
                                             {
-                                                HIPAAMessageBox.ShowError("No Payload. ErrorCode: " + CreptyErrorCode + "\nErrorMessage: " + CreptyErrorMessage, "");
+                                                HIPAAMessageBox.ShowError("No Payload. ErrorCode: " + receivedErrorCode + "\nErrorMessage: " + receivedErrorMessage, "");
                                             }
                                             return decryptedResponse;
                                         }
@@ -1362,13 +1362,12 @@ namespace EDI_Exchange.Classes
                     var multipartResult = new HttpMultipartParser.HttpMultipartParser(responseStream, "payload");
                     if (multipartResult.Success)
                     {
-                        var CreptyPayloadType = multipartResult.Parameters["payloadtype"];
-                        responsePayloadType = CreptyPayloadType;
-                        // Despite its name, this variable holds the errorcode part.
-                        var CreptyErrorMessage = multipartResult.Parameters["errorcode"];
-                        if (CreptyErrorMessage == "Success")
+                        var receivedPayloadType = multipartResult.Parameters["payloadtype"];
+                        responsePayloadType = receivedPayloadType;
+                        var receivedErrorCode = multipartResult.Parameters["errorcode"];
+                        if (receivedErrorCode == "Success")
                         {
-                            return CreptyErrorMessage;
+                            return receivedErrorCode;
                         }
                         else
                         {
@@ -1406,8 +1405,8 @@ namespace EDI_Exchange.Classes
                     var multipartResult = new HttpMultipartParser.HttpMultipartParser(responseStream, "payload");
                     if (multipartResult.Success)
                     {
-                        var CreptyPayloadType = multipartResult.Parameters["payloadtype"];
-                        responsePayloadType = CreptyPayloadType;
+                        var receivedPayloadType = multipartResult.Parameters["payloadtype"];
+                        responsePayloadType = receivedPayloadType;
                         try
                         {
                             return Encoding.UTF8.GetString(multipartResult.FileContents);
@@ -1452,10 +1451,10 @@ namespace EDI_Exchange.Classes
                         var multipartResult = new HttpMultipartParser.HttpMultipartParser(responseStream, "payload");
                         if (multipartResult.Success)
                         {
-                            var CreptyPayloadType = multipartResult.Parameters["payloadtype"];
-                            responsePayloadType = CreptyPayloadType;
-                            var CreptyErrorMessage = multipartResult.Parameters["errorcode"];
-                            if (CreptyErrorMessage == "Success")
+                            var receivedPayloadType = multipartResult.Parameters["payloadtype"];
+                            responsePayloadType = receivedPayloadType;
+                            var receivedErrorCode = multipartResult.Parameters["errorcode"];
+                            if (receivedErrorCode == "Success")
                             {
                                 try
                                 {
@@ -1510,8 +1509,8 @@ namespace EDI_Exchange.Classes
                     var multipartResult = new HttpMultipartParser.HttpMultipartParser(responseStream, "payload");
                     if (multipartResult.Success)
                     {
-                        var CreptyPayloadType = multipartResult.Parameters["payloadtype"];
-                        responsePayloadType = CreptyPayloadType;
+                        var receivedPayloadType = multipartResult.Parameters["payloadtype"];
+                        responsePayloadType = receivedPayloadType;
                         var error = "";
                         try
                         {

@@ -113,7 +113,7 @@ namespace HIPAA999Master.Classes
             ServerType = DbSettings.ServerType;
             OpenSQLConnection(DbSettings, CloseConnection);
 
-            // Table names are resolved after the connection, so CheckTable and FillTable must run
+            // Table names are resolved after the connection, so IsTableMissing and FillTable must run
             // only after this call.
             GetTableNames();
         }
@@ -206,12 +206,12 @@ namespace HIPAA999Master.Classes
                     if (!CreateCommand(out command))
                         return false;
 
-                    // Each CheckTable returns true when the table is MISSING. All four run before
+                    // Each IsTableMissing returns true when the table is MISSING. All four run before
                     // the test, so every missing table is reported rather than just the first.
-                    bool impAckMissing = CheckTable(TableImpAckName, showMessagesAboutTables);
-                    bool tsMissing = CheckTable(TableTsName, showMessagesAboutTables);
-                    bool segmMissing = CheckTable(TableSegmName, showMessagesAboutTables);
-                    bool elemMissing = CheckTable(TableElemName, showMessagesAboutTables);
+                    bool impAckMissing = IsTableMissing(TableImpAckName, showMessagesAboutTables);
+                    bool tsMissing = IsTableMissing(TableTsName, showMessagesAboutTables);
+                    bool segmMissing = IsTableMissing(TableSegmName, showMessagesAboutTables);
+                    bool elemMissing = IsTableMissing(TableElemName, showMessagesAboutTables);
 
                     if (impAckMissing || tsMissing || segmMissing || elemMissing)
                     {
@@ -678,7 +678,7 @@ namespace HIPAA999Master.Classes
         /// The return value is inverted: true means the probe query failed, i.e. the table is
         /// treated as missing. Any error at all, including a dropped connection, counts as missing.
         /// </summary>
-        private bool CheckTable(string tableName, bool showMessage)
+        private bool IsTableMissing(string tableName, bool showMessage)
         {
             try
             { 

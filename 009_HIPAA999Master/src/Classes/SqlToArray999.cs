@@ -98,11 +98,11 @@ namespace HIPAA999Master.Classes
 
                     // All four checks run before the result is combined, so every missing table is
                     // reported, not just the first one.
-                    bool failed1 = CheckTable(TableImpAckName, showMessagesAboutTables);
-                    bool failed2 = CheckTable(TableTsName, showMessagesAboutTables);
-                    bool failed3 = CheckTable(TableSegmName, showMessagesAboutTables);
-                    bool failed4 = CheckTable(TableElemName, showMessagesAboutTables);
-                    if (failed1 || failed2 || failed3 || failed4)
+                    bool impAckMissing = IsTableMissing(TableImpAckName, showMessagesAboutTables);
+                    bool tsMissing = IsTableMissing(TableTsName, showMessagesAboutTables);
+                    bool segmMissing = IsTableMissing(TableSegmName, showMessagesAboutTables);
+                    bool elemMissing = IsTableMissing(TableElemName, showMessagesAboutTables);
+                    if (impAckMissing || tsMissing || segmMissing || elemMissing)
                     {
                         _openConnectionFailed = true;
                         CloseSQLConnection();
@@ -142,7 +142,7 @@ namespace HIPAA999Master.Classes
         }
         
         // checks if table exists in DB
-        private bool CheckTable(string tableName, bool showMessage)
+        private bool IsTableMissing(string tableName, bool showMessage)
         {
             try
             {
