@@ -30,7 +30,7 @@ namespace EDI_Exchange.Classes
                 // one, means PGP is not set up.
                 if (reg.RegistryValue("UseGnuPG") == "Yes")
                 {
-                    encrypt = EncryptionGnuPGP.EncryptAndSign(pubKey, passphrase, recipient, fileToEncryptName, encryptedFileName);
+                    encrypt = EncryptionGnuPG.EncryptAndSign(pubKey, passphrase, recipient, fileToEncryptName, encryptedFileName);
                 }
                 else if (reg.RegistryValue("UseGnuPG") == "No")
                 {
@@ -167,7 +167,7 @@ namespace EDI_Exchange.Classes
                 // decryption fails.
                 if (reg.RegistryValue("UseGnuPG") == "Yes")
                 {
-                    if (!EncryptionGnuPGP.Decrypt(passphrase, fileToDecrypt, decryptedFileName))
+                    if (!EncryptionGnuPG.Decrypt(passphrase, fileToDecrypt, decryptedFileName))
                     {
                         if (File.Exists(decryptedFileName))
                         {

@@ -7,7 +7,7 @@ namespace EDI_Exchange.Classes {
     /// Wraps GnuPG through Starksoft; every method reports failure by logging and returning false
     /// rather than throwing.
     /// </summary>
-    internal static class EncryptionGnuPGP {
+    internal static class EncryptionGnuPG {
         public static bool EncryptAndSign(string sender, string passphrase, string recipient, string fileToEncryptName, string encryptedFileName) {
             // A null or empty passphrase falls back to the value stored under "PassPhrase" in the
             // registry.
