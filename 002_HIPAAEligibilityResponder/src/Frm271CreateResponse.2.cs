@@ -390,12 +390,12 @@ namespace HIPAAEligibilityResponder
         {
             try
             {
-                cmbRef.SelectedIndex = StringFunc.GetComboBoxIndex((string)_tempItem.TextValue(106, _tempBenefit, _currentRef, 1), cmbRef);
+                cmbRef.SelectedIndex = StringFunc.GetComboBoxIndex(_tempItem.TextValue(106, _tempBenefit, _currentRef, 1), cmbRef);
                 // If the stored code isn't in the list, SelectedItem is null and this throws. The
                 // catch logs it, and the ID and description are not loaded.
                 cmbRef.Text = cmbRef.SelectedItem.ToString();
-                txtID.Text = (string)_tempItem.TextValue(106, _tempBenefit, _currentRef, 2);
-                txtDescription.Text = (string)_tempItem.TextValue(106, _tempBenefit, _currentRef, 3);
+                txtID.Text = _tempItem.TextValue(106, _tempBenefit, _currentRef, 2);
+                txtDescription.Text = _tempItem.TextValue(106, _tempBenefit, _currentRef, 3);
             }
             catch (Exception ex)
             {

@@ -182,7 +182,7 @@ namespace HIPAAUtilities
             string[] strValues = new string[ar.Count()];
             for (int i = 1; i <= ar.Count(); i++)
             {
-                strValues[i - 1] = (string)ar.Field(i);
+                strValues[i - 1] = ar.Field(i);
                 if(string.IsNullOrEmpty(strValues[i- 1]))
                     strValues[i - 1] = " ";
             }

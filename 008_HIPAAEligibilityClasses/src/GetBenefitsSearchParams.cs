@@ -51,9 +51,9 @@ namespace HIPAAEligibility.Classes
                 }
             }
 
-            string dtpQualifier = (string)request.Value(201, 1);
-            string dtpFormatQualifier = (string)request.Value(202, 1);
-            string dtpDates = (string)request.Value(203, 1);
+            string dtpQualifier = request.Value(201, 1);
+            string dtpFormatQualifier = request.Value(202, 1);
+            string dtpDates = request.Value(203, 1);
 
             // Only qualifier "291" is parsed; any other qualifier uses the fallback at the end.
             if (dtpQualifier == "291")

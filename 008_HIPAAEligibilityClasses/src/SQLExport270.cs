@@ -790,52 +790,52 @@ namespace HIPAAEligibility.Classes
             // These columns are optional. Each is written only if the table actually has it, so
             // older table layouts keep working.
             if (_eligibilityTable.Columns.Contains("AuthInfoType"))
-                WriteInRow(newRow, "AuthInfoType", (string)Eligibility.Value(151, 1));
+                WriteInRow(newRow, "AuthInfoType", Eligibility.Value(151, 1));
 
             if (_eligibilityTable.Columns.Contains("AuthInfo"))
-                WriteInRow(newRow, "AuthInfo", (string)Eligibility.Value(151, 2));
+                WriteInRow(newRow, "AuthInfo", Eligibility.Value(151, 2));
 
             if (_eligibilityTable.Columns.Contains("SecurityInfoType"))
-                WriteInRow(newRow, "SecurityInfoType", (string)Eligibility.Value(151, 3));
+                WriteInRow(newRow, "SecurityInfoType", Eligibility.Value(151, 3));
 
             if (_eligibilityTable.Columns.Contains("SecurityInfo"))
-                WriteInRow(newRow, "SecurityInfo", (string)Eligibility.Value(151, 4));
+                WriteInRow(newRow, "SecurityInfo", Eligibility.Value(151, 4));
 
             if (_eligibilityTable.Columns.Contains("InterchangeReceiverIDType"))
-                WriteInRow(newRow, "InterchangeReceiverIDType", (string)Eligibility.Field(3));
+                WriteInRow(newRow, "InterchangeReceiverIDType", Eligibility.Field(3));
 
             if (_eligibilityTable.Columns.Contains("InterchangeReceiverID"))
-                WriteInRow(newRow, "InterchangeReceiverID", (string)Eligibility.Field(4));
+                WriteInRow(newRow, "InterchangeReceiverID", Eligibility.Field(4));
 
             if (_eligibilityTable.Columns.Contains("InterchangeDate"))
-                WriteInRow(newRow, "InterchangeDate", (string)Eligibility.Value(151, 5));
+                WriteInRow(newRow, "InterchangeDate", Eligibility.Value(151, 5));
 
             if (_eligibilityTable.Columns.Contains("InterchangeTime"))
-                WriteInRow(newRow, "InterchangeTime", (string)Eligibility.Value(151, 6));
+                WriteInRow(newRow, "InterchangeTime", Eligibility.Value(151, 6));
 
             if (_eligibilityTable.Columns.Contains("InterchangeControlNo"))
-                WriteInRow(newRow, "InterchangeControlNo", (string)Eligibility.Value(151, 9));
+                WriteInRow(newRow, "InterchangeControlNo", Eligibility.Value(151, 9));
 
             if (_eligibilityTable.Columns.Contains("AckRequested"))
-                WriteInRow(newRow, "AckRequested", (string)Eligibility.Value(151, 10));
+                WriteInRow(newRow, "AckRequested", Eligibility.Value(151, 10));
 
             if (_eligibilityTable.Columns.Contains("AppSenderCode"))
-                WriteInRow(newRow, "AppSenderCode", (string)Eligibility.Field(5));
+                WriteInRow(newRow, "AppSenderCode", Eligibility.Field(5));
 
             if (_eligibilityTable.Columns.Contains("AppRecieverCode"))
-                WriteInRow(newRow, "AppRecieverCode", (string)Eligibility.Field(6));
+                WriteInRow(newRow, "AppRecieverCode", Eligibility.Field(6));
 
             if (_eligibilityTable.Columns.Contains("GroupControlNo"))
-                WriteInRow(newRow, "GroupControlNo", (string)Eligibility.Field(152));
+                WriteInRow(newRow, "GroupControlNo", Eligibility.Field(152));
 
             if (_eligibilityTable.Columns.Contains("GroupCreationDate"))
-                WriteInRow(newRow, "GroupCreationDate", (string)Eligibility.Field(7));
+                WriteInRow(newRow, "GroupCreationDate", Eligibility.Field(7));
 
             if (_eligibilityTable.Columns.Contains("GroupCreationTime"))
-                WriteInRow(newRow, "GroupCreationTime", (string)Eligibility.Field(8));
+                WriteInRow(newRow, "GroupCreationTime", Eligibility.Field(8));
 
             if (_eligibilityTable.Columns.Contains("TransactionSetControlNo"))
-                WriteInRow(newRow, "TransactionSetControlNo", (string)Eligibility.Field(153));
+                WriteInRow(newRow, "TransactionSetControlNo", Eligibility.Field(153));
         }
 
         /// <summary>

@@ -276,7 +276,7 @@ namespace HIPAAEligibilityResponder.Classes
 				}
 
 				////	gender check	////
-				if (((object)_reg["MatchGender"] != null) && Convert.ToBoolean(_reg["MatchGender"]) && !String.IsNullOrWhiteSpace(searchParameters.Gender))
+				if ((_reg["MatchGender"] != null) && Convert.ToBoolean(_reg["MatchGender"]) && !String.IsNullOrWhiteSpace(searchParameters.Gender))
 				{
 					DataTable goodGenderTable = matchingMembersTable.Clone();
 					foreach (DataRow row in matchingMembersTable.Rows)
