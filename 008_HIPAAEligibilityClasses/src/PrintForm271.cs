@@ -271,7 +271,7 @@ namespace HIPAAEligibility.Classes
 				// The filename row is shown only when a short file name was supplied.
 				if (_shortFileName != "")
 				{
-					oPrinter.DrawString("Filename:", _labelFont, PaintBrush, 10f, _segmentHeight);
+					oPrinter.DrawString("Filename:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
 					oPrinter.DrawString(_shortFileName, _dataFont, _blackBrush, 40f, _segmentHeight);
 					_segmentHeight += 5f;
 				}
@@ -314,7 +314,7 @@ namespace HIPAAEligibility.Classes
 				return false;
 			}
 			_sourcePrinted = true;
-			oPrinter.DrawString("Information Source", _headerFont2, PaintBrush, 10f, _segmentHeight);
+			oPrinter.DrawString("Information Source", _headerFont2, PaintBrush, StartPosX, _segmentHeight);
 			_segmentHeight += 5f;
 			PrintRequestValidation(currentItem, "2000A");
 			// Remembers the section top so the border can be drawn around everything printed below
@@ -381,7 +381,7 @@ namespace HIPAAEligibility.Classes
 
 		private void PrintHeader(string text)
 		{
-			oPrinter.DrawString(text, _headerFont2, PaintBrush, 10f, _segmentHeight);
+			oPrinter.DrawString(text, _headerFont2, PaintBrush, StartPosX, _segmentHeight);
 			_segmentHeight += 5f;
 		}
 
@@ -546,7 +546,7 @@ namespace HIPAAEligibility.Classes
 				PrintPRV(text, currentItem.Field(87).StringValue, currentItem.Field(88).StringValue, currentItem.Field(89).StringValue);
 				if (currentItem.Field(90).StringValue != "" || currentItem.Field(91).StringValue != "" || currentItem.Field(92).StringValue != "" || currentItem.Field(93).StringValue != "")
 				{
-					oPrinter.DrawString("Dependent DOB:", _labelFont, PaintBrush, 10f, _segmentHeight);
+					oPrinter.DrawString("Dependent DOB:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
 					oPrinter.DrawString(currentItem.Oconv("D4/", 90), _dataFont, _blackBrush, 35f, _segmentHeight);
 					oPrinter.DrawString("Dependent Sex:", _labelFont, PaintBrush, 60f, _segmentHeight);
 					oPrinter.DrawString(DictionariesMethods.RefLookUpInDict(DictionariesEligibility.GenderCode, currentItem.Field(91).StringValue), _dataFont, _blackBrush, 83f, _segmentHeight);
@@ -634,7 +634,7 @@ namespace HIPAAEligibility.Classes
 					// repeating when line 1 is resumed on a later page.
 					if (i == 1 && _pos < 7)
 					{
-						oPrinter.DrawString("Eligibility or Benefit Information", _headerFont2, PaintBrush, 10f, _segmentHeight);
+						oPrinter.DrawString("Eligibility or Benefit Information", _headerFont2, PaintBrush, StartPosX, _segmentHeight);
 						_segmentHeight += 5f;
 						powY = _segmentHeight;
 						_pos = 7;

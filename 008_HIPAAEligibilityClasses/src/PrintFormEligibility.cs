@@ -99,7 +99,7 @@ namespace HIPAAEligibility.Classes
                         _segmentHeight += 5.0f;
                     }
 
-                    oPrinter.DrawString("Request Valid:", _labelFont, PaintBrush, 10, _segmentHeight);
+                    oPrinter.DrawString("Request Valid:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                     oPrinter.DrawString(currentItem.Value(100, i).StringValue == "Y" ? "Yes" : "No", _dataFont, _blackBrush, 35, _segmentHeight);
 
                     oPrinter.DrawString("Reject Reason:", _labelFont, PaintBrush, 50, _segmentHeight);
@@ -114,7 +114,7 @@ namespace HIPAAEligibility.Classes
 
                     _segmentHeight += 5.0f;
 
-                    oPrinter.DrawString("Follow-Up Action:", _labelFont, PaintBrush, 10, _segmentHeight);
+                    oPrinter.DrawString("Follow-Up Action:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                     oPrinter.DrawString(HIPAAUtilities.DictionariesMethods.RefLookUpInDict(DictionariesEligibility.FollowUpCode, currentItem.Value(102, i).StringValue), _dataFont, _blackBrush, 40, _segmentHeight);
 
                     _segmentHeight += 5.0f;
@@ -300,7 +300,7 @@ namespace HIPAAEligibility.Classes
                 {
                     for (int j = 1; j <= currentItem.Field(35).count; j++)
                     {
-                        oPrinter.DrawString("Contact:", _labelFont, PaintBrush, 10, _segmentHeight);
+                        oPrinter.DrawString("Contact:", _labelFont, PaintBrush, StartPosX, _segmentHeight);
                         oPrinter.DrawString(currentItem.Value(35, j).StringValue, _dataFont, _blackBrush, 32, _segmentHeight);
                         _segmentHeight += 5.0f;
                         string phoneValue = "";
