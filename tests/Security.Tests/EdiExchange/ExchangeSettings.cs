@@ -23,7 +23,7 @@ namespace Security.Tests.EdiExchange
         {
             // The exchange jobs run without a window (command line, automatic processing), where the code asks nothing.
             LogUtil.FormIsVisible = false;
-            Root = Path.Combine(Path.GetTempPath(), "issue12-exchange-" + Guid.NewGuid().ToString("N"));
+            Root = Path.Combine(Path.GetTempPath(), "partner-exchange-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Root);
         }
 

@@ -26,15 +26,15 @@ namespace Security.Tests.EdiExchange
             {
                 settings.License();
                 settings["EdiExchangeChecked"] = "True";
-                var createStr = new OutgoingString { TradingPartnerID = "ISSUE12TP", DateToUse = new DateTime(2024, 12, 9), FileVersion = EDIVersion.Version5010, InterchangeID = "000000001" };
+                var createStr = new OutgoingString { TradingPartnerID = "PARTNERTP", DateToUse = new DateTime(2024, 12, 9), FileVersion = EDIVersion.Version5010, InterchangeID = "000000001" };
                 var creator = new FileNameCreator("270", "", "", settings.Root);
 
                 Assert.True(creator.GetDefaultFileName("F1", "", createStr, null, null));
-                Assert.Matches(new Regex(@"^F1_20241209_\d{6}_270_5010_ISSUE12TP\.270$"), creator.ShortFileName);
+                Assert.Matches(new Regex(@"^F1_20241209_\d{6}_270_5010_PARTNERTP\.270$"), creator.ShortFileName);
                 Assert.Equal(Path.Combine(settings.Root, creator.ShortFileName), creator.FileName);
 
                 createStr.FileVersion = EDIVersion.OriginalVersion;
-                Assert.Matches(new Regex(@"^20241209_\d{6}_270_4010_ISSUE12TP$"), creator.CreateFileName("", null, null, createStr, "270"));
+                Assert.Matches(new Regex(@"^20241209_\d{6}_270_4010_PARTNERTP$"), creator.CreateFileName("", null, null, createStr, "270"));
             }
         }
 
@@ -42,12 +42,12 @@ namespace Security.Tests.EdiExchange
         public void PartnersCustomSchemeReadsItsTypesSlotAndDateFoldersFollowTheSetting()
         {
             var partner = new TradingPartnerUtility();
-            partner.EdiIdentification.ReceiverID = "ISSUE12TP";
+            partner.EdiIdentification.ReceiverID = "PARTNERTP";
             // one slot per type in the order 837;835;834;820;278;277;276;271;270: 271 is the eighth
             partner.Folders.CustomFileNames = "D;;;;;;;D:TPID:FT:TID:OFN;Y";
             var date = new DateTime(2010, 8, 20);
 
-            Assert.Equal("20100820_ISSUE12TP_271_000000007_in_270", CustomFileNaming.GetDefaultNameFor(partner, null, "271", date, "5010", "", "000000007", "in.270.x12"));
+            Assert.Equal("20100820_PARTNERTP_271_000000007_in_270", CustomFileNaming.GetDefaultNameFor(partner, null, "271", date, "5010", "", "000000007", "in.270.x12"));
             Assert.Equal("", CustomFileNaming.GetDefaultNameFor(partner, null, "835", date, "5010", "", "1"));
             Assert.Equal("", CustomFileNaming.GetDefaultNameFor(partner, null, "999", date, "5010", "", "1"));
 

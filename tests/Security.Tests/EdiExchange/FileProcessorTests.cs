@@ -7,8 +7,8 @@ namespace Security.Tests.EdiExchange
 {
     public class FileProcessorTests
     {
-        private const string Eligibility270 = "ISA*00*          *00*          *ZZ*ISSUE12UNK     *ZZ*RECEIVER       *241209*1200*^*00501*000000001*0*T*:~" +
-            "GS*HS*ISSUE12UNK*RECEIVER*20241209*1200*1*X*005010X279A1~ST*270*0001*005010X279A1~BHT*0022*13*REF1*20241209*1200~" +
+        private const string Eligibility270 = "ISA*00*          *00*          *ZZ*PARTNERUNK     *ZZ*RECEIVER       *241209*1200*^*00501*000000001*0*T*:~" +
+            "GS*HS*PARTNERUNK*RECEIVER*20241209*1200*1*X*005010X279A1~ST*270*0001*005010X279A1~BHT*0022*13*REF1*20241209*1200~" +
             "HL*1**20*1~NM1*PR*2*PAYER*****PI*12345~HL*2*1*21*1~NM1*1P*2*CLINIC*****XX*1234567893~HL*3*2*22*0~" +
             "TRN*1*TRACE1*9877281234~NM1*IL*1*DOE*JOHN****MI*W123~DMG*D8*19800101~EQ*30~SE*12*0001~GE*1*1~IEA*1*000000001~";
 
@@ -25,17 +25,17 @@ namespace Security.Tests.EdiExchange
                 string suspense = settings.Folder("Suspense");
                 settings.Folder("Outbox");
                 settings.Folder("Processed");
-                File.WriteAllText(Path.Combine(inbox, "issue12-unknown.270"), Eligibility270);
+                File.WriteAllText(Path.Combine(inbox, "partner-unknown.270"), Eligibility270);
 
                 // FileProcessor.ScanFile first lists the SEF files embedded in the entry program, which a test host
                 // lacks; this is the check it then runs on the file, named as the inbox scan names it
                 string newFilePath;
                 using (var check = new ComplianceCheck())
-                    Assert.False(check.ProcessFileFromInboxManager(inbox + "\\issue12-unknown.270", null, out newFilePath));
+                    Assert.False(check.ProcessFileFromInboxManager(inbox + "\\partner-unknown.270", null, out newFilePath));
 
-                Assert.Equal(suspense + "\\270\\issue12-unknown.270", newFilePath);
-                Assert.True(File.Exists(Path.Combine(suspense, "270", "issue12-unknown.270")));
-                Assert.False(File.Exists(Path.Combine(inbox, "issue12-unknown.270")));
+                Assert.Equal(suspense + "\\270\\partner-unknown.270", newFilePath);
+                Assert.True(File.Exists(Path.Combine(suspense, "270", "partner-unknown.270")));
+                Assert.False(File.Exists(Path.Combine(inbox, "partner-unknown.270")));
             }
         }
         [Fact]

@@ -24,8 +24,8 @@ namespace Security.Tests.EdiExchange
         public const string SftpHome = "/home/edisftp";
         public const string MailDir = "/srv/edi/mail/new";
         public const string GnuPGHome = "/srv/edi/gnupg";
-        public const string FtpPartnerId = "ISSUE13FTP";
-        public const string SftpPartnerId = "ISSUE13SFTP";
+        public const string FtpPartnerId = "HOSTINGFTP";
+        public const string SftpPartnerId = "HOSTINGSFTP";
         private static readonly string[][] Tables = { new[] { "TradingPartner", "TradingPartner" }, new[] { "TRANS_LOG", "TransLog" },
             new[] { "TRANS_LOG_ERRORS", "TransLogErrors" }, new[] { "SEND_LOG", "SendLog" } };
         private readonly ExchangeSettings _settings = new ExchangeSettings();
@@ -41,7 +41,7 @@ namespace Security.Tests.EdiExchange
             _db = new MariaDbSettings(missing.Select(table => table[0]).ToArray());
             _db.CreateTables(missing.Select(table => table[1]).ToArray()).CloseConnection();
             _settings.License();
-            Tag = "issue13-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Tag = "hosting-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             foreach (string folder in new[] { "Inbox", "Outbox", "Processed", "Crypt", "Suspense" })
                 _settings.Folder(folder);
             Set("EdiExchangeChecked", "True");

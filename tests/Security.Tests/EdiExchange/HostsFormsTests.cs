@@ -48,7 +48,7 @@ namespace Security.Tests.EdiExchange
         [Fact]
         public void Check_edi_on_a_file_and_on_a_folder_reports_each_file_and_the_report_saves_as_txt_rtf_and_pdf()
         {
-            string folder = _env.Folder("ISSUE13B-check");
+            string folder = _env.Folder("HOSTINGB-check");
             Directory.CreateDirectory(folder);
             File.Copy(HostsEnv.Data("req.270"), Path.Combine(folder, "req.270"));
             File.Copy(HostsEnv.Data("sent.270"), Path.Combine(folder, "sent.270"));
@@ -89,7 +89,7 @@ namespace Security.Tests.EdiExchange
                 Assert.Contains("Filename: req.270", report.Text);
                 Assert.Contains("Filename: sent.270", report.Text);
                 Assert.Contains("No trading partner was found with ID SECURITYUS", report.Text);
-                Assert.Contains("No trading partner was found with ID ISSUE13FTP", report.Text);
+                Assert.Contains("No trading partner was found with ID HOSTINGFTP", report.Text);
                 Assert.True(File.Exists(Path.Combine(folder, "req.270")));
                 // Save Report, once for each of its file types, typed into the save dialog
                 string[] saved = { Path.Combine(folder, "Report.txt"), Path.Combine(folder, "Report.rtf"), Path.Combine(folder, "Report.pdf") };
@@ -128,7 +128,7 @@ namespace Security.Tests.EdiExchange
             ack.EnableImplementationAcknowledgment = true;
             string message = "";
 
-            Assert.False(new AckCreator().CreateImplementationAcknowledgement(tp, null, new List<string> { "ISSUE13FTP" }, new List<string> { "SECURITYUS" },
+            Assert.False(new AckCreator().CreateImplementationAcknowledgement(tp, null, new List<string> { "HOSTINGFTP" }, new List<string> { "SECURITYUS" },
                 "req.270", "005010X279A1", "req.270", m => message += m, ack, ack, "999"));
 
             Assert.Equal("", message);
@@ -141,7 +141,7 @@ namespace Security.Tests.EdiExchange
         {
             var tp = HostsEnv.ReadPartner(HostsEnv.FtpPartnerId);
             tp.SendMethod = "MIME";
-            tp.Core.Username = "issue13b";
+            tp.Core.Username = "hostingb";
             tp.Core.Password = "secret";
             // the batch submission address alone, the one the partner form requires for MIME
             using (var form = new TestingInterface(TestingInterface.Test.Batch, tp, Endpoint, "", Endpoint, "", "", ""))
@@ -229,12 +229,12 @@ namespace Security.Tests.EdiExchange
                 }
                 var log = new SendLog(new Database.RecordingLog()) { TradingPartnerID = HostsEnv.FtpPartnerId, TransactionType = "270", EDI_String = "ISA" };
                 log.Initialize();
-                log.AddItemToLog("ISSUE13B-1", 1, true, "Accepted");
-                log.AddItemToLog("ISSUE13B-2", 2, false, "Rejected");
-                Assert.True(log.WritetoSendLog("issue13b.270", _env.Root));
+                log.AddItemToLog("HOSTINGB-1", 1, true, "Accepted");
+                log.AddItemToLog("HOSTINGB-2", 2, false, "Rejected");
+                Assert.True(log.WritetoSendLog("hostingb.270", _env.Root));
 
                 var read = new SendLog(new Database.RecordingLog());
-                read.ReadRecord(HostsEnv.FtpPartnerId + "*issue13b.270");
+                read.ReadRecord(HostsEnv.FtpPartnerId + "*hostingb.270");
                 using (var form = new FrmSendLogDetails(read.LogDetails))
                 {
                     form.Show();
@@ -244,7 +244,7 @@ namespace Security.Tests.EdiExchange
             }
             finally
             {
-                db.ExecuteCommand(made ? "DROP TABLE IF EXISTS SendLogItems" : "DELETE FROM SendLogItems WHERE SendLogID = '" + HostsEnv.FtpPartnerId + "*issue13b.270'");
+                db.ExecuteCommand(made ? "DROP TABLE IF EXISTS SendLogItems" : "DELETE FROM SendLogItems WHERE SendLogID = '" + HostsEnv.FtpPartnerId + "*hostingb.270'");
                 db.CloseConnection();
                 if (install)
                     File.Delete(installed);
@@ -259,7 +259,7 @@ namespace Security.Tests.EdiExchange
             using (var form = new frmSelectTradingPartner())
             using (var watcher = new DialogWatcher { Act = window => { listed.AddRange(Find<ListBox>(window, "lstTP").Items.Cast<DataRowView>().Select(r => r["TradingPartnerID"].ToString())); return true; } })
             {
-                Assert.NotEqual(DialogResult.OK, form.ShowDialog("WHERE TradingPartnerID LIKE 'ISSUE13%'"));
+                Assert.NotEqual(DialogResult.OK, form.ShowDialog("WHERE TradingPartnerID LIKE 'HOSTING%'"));
             }
 
             Assert.Equal(new[] { HostsEnv.FtpPartnerId, HostsEnv.SftpPartnerId }, listed.OrderBy(id => id));

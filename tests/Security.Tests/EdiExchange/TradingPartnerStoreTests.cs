@@ -16,13 +16,13 @@ namespace Security.Tests.EdiExchange
             using (var settings = new MariaDbSettings(missing.Select(table => table[0]).ToArray()))
             {
                 settings.CreateTables(missing.Select(table => table[1]).ToArray()).CloseConnection();
-                var partner = new TradingPartnerUtility { Name = "Issue12 Payer", SendMethod = "FTP", Status = "Test only" };
-                partner.EdiIdentification.ReceiverID = "ISSUE12TP";
+                var partner = new TradingPartnerUtility { Name = "Partner Payer", SendMethod = "FTP", Status = "Test only" };
+                partner.EdiIdentification.ReceiverID = "PARTNERTP";
                 partner.EdiIdentification.ReceiverIDQualifier = "ZZ";
                 partner.RemoteFTP.FTP = "127.0.0.1";
                 partner.RemoteFTP.Port = "2121";
                 partner.RemoteFTP.InboxFolder = "270|in270";
-                partner.Folders.ProcessedFolder = "ISSUE12TP";
+                partner.Folders.ProcessedFolder = "PARTNERTP";
 
                 using (var store = new TradingPartner(DatabaseSettings.GetCommonDatabaseSettings("")))
                 {
@@ -31,26 +31,26 @@ namespace Security.Tests.EdiExchange
                     partner.RemoteFTP.Put = "out";
                     Assert.True(store.WriteTradingPartner(partner));
                     // the lookup the jobs use answers only while the EDI Exchange licence is valid
-                    Assert.Null(store.GetTradingPartner("ISSUE12TP"));
+                    Assert.Null(store.GetTradingPartner("PARTNERTP"));
                 }
 
                 var sql = new SqlToArrayExchange();
                 var ftpPartners = sql.ReadTradingPartnerFromQuery("SELECT * FROM TradingPartner WHERE SendMethod = 'FTP'");
                 sql.CloseConnection();
-                TradingPartnerUtility read = ftpPartners["ISSUE12TP"];
-                Assert.Equal("ISSUE12 PAYER", read.Name);
+                TradingPartnerUtility read = ftpPartners["PARTNERTP"];
+                Assert.Equal("PARTNER PAYER", read.Name);
                 Assert.Equal("ZZ", read.EdiIdentification.ReceiverIDQualifier);
                 Assert.Equal("127.0.0.1", read.RemoteFTP.FTP);
                 Assert.Equal("2121", read.RemoteFTP.Port);
                 Assert.Equal("270|in270", read.RemoteFTP.InboxFolder);
                 Assert.Equal("out", read.RemoteFTP.Put);
-                Assert.Equal("ISSUE12TP", read.Folders.ProcessedFolder);
+                Assert.Equal("PARTNERTP", read.Folders.ProcessedFolder);
                 Assert.Equal("Test only", read.Status);
 
                 using (var store = new TradingPartner(DatabaseSettings.GetCommonDatabaseSettings("")))
-                    Assert.True(store.Delete("ISSUE12TP"));
+                    Assert.True(store.Delete("PARTNERTP"));
                 sql = new SqlToArrayExchange();
-                Assert.False(sql.ReadTradingPartnerFromQuery("SELECT * FROM TradingPartner WHERE SendMethod = 'FTP'").ContainsKey("ISSUE12TP"));
+                Assert.False(sql.ReadTradingPartnerFromQuery("SELECT * FROM TradingPartner WHERE SendMethod = 'FTP'").ContainsKey("PARTNERTP"));
                 sql.CloseConnection();
             }
         }

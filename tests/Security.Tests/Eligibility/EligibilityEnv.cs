@@ -20,7 +20,7 @@ namespace Security.Tests.Eligibility
     /// </summary>
     public sealed class EligibilityEnv : RegistryEligibility, IDisposable
     {
-        public const string Prefix = "issue14_";
+        public const string Prefix = "eligib_";
 
         /// <summary>Registry key of the table name, the script's file name and the table it creates.</summary>
         private static readonly string[][] Tables =

@@ -26,14 +26,14 @@ namespace Security.Tests.Eligibility
                 Assert.Equal(2, records.Count);
                 // the subscriber who is the patient
                 Assert.Equal("Y", records[0].Field(60).StringValue);
-                Assert.Equal("I14M0001", records[0].Value(43, 6).StringValue);
+                Assert.Equal("ELGM0001", records[0].Value(43, 6).StringValue);
                 Assert.Equal(new[] { "30", "1", "88" }, Values(records[0], 65));
                 // the dependent, with her subscriber's data carried over
                 Assert.Equal("N", records[1].Field(60).StringValue);
                 Assert.Equal("ROE", records[1].Value(43, 1).StringValue);
                 Assert.Equal("ANNA", records[1].Value(75, 2).StringValue);
                 Assert.Equal(new[] { "30" + Unidata.SVM + "35", "AL" }, Values(records[1], 65));
-                Assert.Equal("I14PAYER", records[1].Value(20, 6).StringValue);
+                Assert.Equal("ELGPAYER", records[1].Value(20, 6).StringValue);
             }
         }
 
@@ -44,7 +44,7 @@ namespace Security.Tests.Eligibility
             {
                 var twoDependents = Path.Combine(Path.GetTempPath(), "two-dependents.270");
                 File.WriteAllText(twoDependents, File.ReadAllText(Request)
-                    .Replace("EQ*AL~", "EQ*AL~HL*6*4*23*0~TRN*1*I14TRACE4*9877281234~NM1*03*1*ROE*BEN~DMG*D8*20120101*M~INS*N*19~EQ*1~")
+                    .Replace("EQ*AL~", "EQ*AL~HL*6*4*23*0~TRN*1*ELGTRACE4*9877281234~NM1*03*1*ROE*BEN~DMG*D8*20120101*M~INS*N*19~EQ*1~")
                     .Replace("SE*27*1401~", "SE*33*1401~"));
                 try
                 {
@@ -79,7 +79,7 @@ namespace Security.Tests.Eligibility
                 export.Finish();
 
                 var headers = env.Query("SELECT EligRequestID, SubscriberID, DependentFirstName FROM " + env.Table("EligRequestHeader") + " ORDER BY EligRequestID");
-                Assert.Equal(new[] { "I14M0001:", "I14M0002:ANNA" }, headers.Rows.Cast<DataRow>().Select(r => r[1] + ":" + r[2]));
+                Assert.Equal(new[] { "ELGM0001:", "ELGM0002:ANNA" }, headers.Rows.Cast<DataRow>().Select(r => r[1] + ":" + r[2]));
                 Assert.Equal(5, env.Query("SELECT * FROM " + env.Table("EligRequestDetail")).Rows.Count);
                 var db = Open();
                 var stored = SqlToArray270.GetRequestWithEligibilityInfo(db, headers.Rows[1][0].ToString());
@@ -116,7 +116,7 @@ namespace Security.Tests.Eligibility
                 export.Finish();
 
                 var header = env.Query("SELECT AppSenderCode, AppRecieverCode FROM " + env.Table("EligRequestHeader")).Rows.Cast<DataRow>().Single();
-                Assert.Equal(new object[] { "I14SUBMITTER", "I14PAYER" }, header.ItemArray);
+                Assert.Equal(new object[] { "ELGSUBMITTER", "ELGPAYER" }, header.ItemArray);
             }
         }
 
@@ -143,9 +143,9 @@ namespace Security.Tests.Eligibility
             using (var env = new EligibilityEnv())
             {
                 env.CreateTables("CoveredMembers", "CoveredBenefits", "CoveredPlans");
-                env.Insert("CoveredMembers", "MemberID", "I14M0002", "MemberIDQual", "MI", "MemberName", "ROE", "MemberFirstName", "MARY",
+                env.Insert("CoveredMembers", "MemberID", "ELGM0002", "MemberIDQual", "MI", "MemberName", "ROE", "MemberFirstName", "MARY",
                     "MemberBirthDate", "1975-05-20", "MemberSex", "F", "MemberAddress1", "1 MAIN ST", "MemberCity", "SPRINGFIELD");
-                env.Insert("CoveredMembers", "SubscriberID", "I14M0002", "MemberName", "ROE", "MemberFirstName", "ANNA",
+                env.Insert("CoveredMembers", "SubscriberID", "ELGM0002", "MemberName", "ROE", "MemberFirstName", "ANNA",
                     "MemberBirthDate", "2010-03-10", "MemberSex", "F", "MemberAddress1", "2 OAK AVE", "MemberCity", "SHELBYVILLE");
                 var db = Open();
                 var dependent = EligibilityEnv.Parse(Request)[1];
@@ -176,10 +176,10 @@ namespace Security.Tests.Eligibility
                 db.CloseConnection();
 
                 var segments = answer.ResultString.Split('~').Select(s => s.Trim()).ToList();
-                Assert.Equal("ISA*00*          *00*          *ZZ*I14PAYER       *ZZ*I14SUBMITTER   *", segments[0].Substring(0, 70));
+                Assert.Equal("ISA*00*          *00*          *ZZ*ELGPAYER       *ZZ*ELGSUBMITTER   *", segments[0].Substring(0, 70));
                 Assert.Equal("ST*271*0001*005010X279A1", segments[2]);
                 // the subscriber found, with his inquiry answered in his 2110C loop; the envelope counts its segments
-                var john = segments.IndexOf("NM1*IL*1*DOE*JOHN****MI*I14M0001");
+                var john = segments.IndexOf("NM1*IL*1*DOE*JOHN****MI*ELGM0001");
                 Assert.Equal(new[] { "DMG*D8*19800115*M", "EB" }, new[] { segments[john + 1], segments[john + 2].Substring(0, 2) });
                 // the dependent not found: rejected in her 2100D loop
                 var anna = segments.IndexOf("NM1*03*1*ROE*ANNA");
@@ -201,16 +201,16 @@ namespace Security.Tests.Eligibility
                 var db = CoverTheFirstSubscriber(env);
                 env["VerifySourceAgainstCompanySetuptable"] = true;
                 var company = Company(env, db);
-                company.EDINO = "I14PAYER";
-                company.SourceName = "Issue Fourteen Health Plan";
+                company.EDINO = "ELGPAYER";
+                company.SourceName = "Eligibility Health Plan";
                 company.SourceIDQual = "PI";
-                company.SourceID = "I14PAYER";
+                company.SourceID = "ELGPAYER";
                 var partner = new TradingPartnerUtility { Status = "Test only" };
                 partner.EdiIdentification.ReceiverIDQualifier = "ZZ";
-                partner.EdiIdentification.ReceiverID = "I14SUBMITTER";
-                partner.EdiIdentification.ReceiverAppCode = "I14SUBMITTER";
-                var otherPayer = Path.Combine(Path.GetTempPath(), "issue29-other-payer.270");
-                File.WriteAllText(otherPayer, File.ReadAllText(Request).Replace("*PI*I14PAYER~", "*PI*I14OTHER~"));
+                partner.EdiIdentification.ReceiverID = "ELGSUBMITTER";
+                partner.EdiIdentification.ReceiverAppCode = "ELGSUBMITTER";
+                var otherPayer = Path.Combine(Path.GetTempPath(), "other-payer.270");
+                File.WriteAllText(otherPayer, File.ReadAllText(Request).Replace("*PI*ELGPAYER~", "*PI*ELGOTHER~"));
 
                 var answer = new Create271String();
                 var answers = new[] { otherPayer, Request }.Select(file =>
@@ -227,8 +227,8 @@ namespace Security.Tests.Eligibility
                 Assert.Contains("~AAA*N**79*C~", answers[0]);
                 Assert.DoesNotContain("NM1*IL*", answers[0]);
                 // no rejection in its 2000A loop, and the company's source in 2100A
-                Assert.Contains("~HL*1**20*1~NM1*PR*2*Issue Fourteen Health Plan*****PI*I14PAYER~", answers[1]);
-                Assert.Contains("~NM1*IL*1*DOE*JOHN****MI*I14M0001~", answers[1]);
+                Assert.Contains("~HL*1**20*1~NM1*PR*2*Eligibility Health Plan*****PI*ELGPAYER~", answers[1]);
+                Assert.Contains("~NM1*IL*1*DOE*JOHN****MI*ELGM0001~", answers[1]);
             }
         }
 
@@ -253,8 +253,8 @@ namespace Security.Tests.Eligibility
                 using (Responder.ArchivingTests.IsoDates())
                     new ArchiveService().ArchiveRequestsForCmd(DateTime.Today.AddDays(-30));
 
-                Assert.Equal(new object[] { "I14M0002" }, Column(env, "SELECT SubscriberID FROM " + env.Table("EligRequestHeader")));
-                Assert.Equal(new object[] { "I14M0001" }, Column(env, "SELECT SubscriberID FROM " + EligibilityEnv.Prefix + "EligRequestHeaderArchive"));
+                Assert.Equal(new object[] { "ELGM0002" }, Column(env, "SELECT SubscriberID FROM " + env.Table("EligRequestHeader")));
+                Assert.Equal(new object[] { "ELGM0001" }, Column(env, "SELECT SubscriberID FROM " + EligibilityEnv.Prefix + "EligRequestHeaderArchive"));
                 Assert.Equal(new object[] { "30", "1", "88" },
                     Column(env, "SELECT ServiceTypeCode FROM " + EligibilityEnv.Prefix + "EligRequestDetailArchive ORDER BY EligibilityDetailId"));
                 Assert.Equal(2, env.Query("SELECT * FROM " + env.Table("EligRequestDetail")).Rows.Count);
@@ -287,7 +287,7 @@ namespace Security.Tests.Eligibility
         private static DatabaseEligibility CoverTheFirstSubscriber(EligibilityEnv env)
         {
             env.CreateTables("CoveredMembers", "CoveredBenefits", "CoveredPlans");
-            env.Insert("CoveredMembers", "MemberID", "I14M0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
+            env.Insert("CoveredMembers", "MemberID", "ELGM0001", "MemberIDQual", "MI", "MemberName", "DOE", "MemberFirstName", "JOHN",
                 "MemberBirthDate", "1980-01-15", "MemberSex", "M");
             return Open();
         }
@@ -298,9 +298,9 @@ namespace Security.Tests.Eligibility
             var company = new CompanySetup(env, LogEligibility.Instance, db);
             foreach (var property in typeof(CompanySetup).GetProperties().Where(p => p.PropertyType == typeof(string) && p.GetSetMethod() != null))
                 property.SetValue(company, "");
-            company.Name = "Issue Fourteen Health Plan";
+            company.Name = "Eligibility Health Plan";
             company.SenderIDQualifier = "ZZ";
-            company.SenderID = "I14PAYER";
+            company.SenderID = "ELGPAYER";
             return company;
         }
 

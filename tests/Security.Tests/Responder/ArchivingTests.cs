@@ -24,7 +24,7 @@ namespace Security.Tests.Responder
             { "TransLogArchive", "TransLog" }, { "TransLogErrorsArchive", "TransLogErrors" }, { "RealtimeLogsArchive", "RealTime_Log" }
         };
 
-        private static string ArchiveTable(string key) => "issue16_" + key;
+        private static string ArchiveTable(string key) => "members_" + key;
 
         private static void Press(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
 
@@ -210,8 +210,8 @@ namespace Security.Tests.Responder
                 // a TRANS_LOG row as the program writes one, dated back to a day no other row has
                 foreach (var script in new[] { "TransLog", "TransLogErrors" })
                     env.Query(File.ReadAllText(ResponderEnv.DataFile("Scripts", script + "_MySQL.sql")).Replace("CREATE TABLE ", "CREATE TABLE IF NOT EXISTS "));
-                new HIPAAEligibilityResponder.Classes.Commands270().WriteProcessingInTransLogWithErrors("issue16-archive", "Receiver", "issue16", "ISSUE16", "issue16.270");
-                env.Query("UPDATE TRANS_LOG SET PROCESS_DATE = '2001-01-01' WHERE PayloadID = 'issue16-archive'");
+                new HIPAAEligibilityResponder.Classes.Commands270().WriteProcessingInTransLogWithErrors("members-archive", "Receiver", "members", "MEMBERS", "members.270");
+                env.Query("UPDATE TRANS_LOG SET PROCESS_DATE = '2001-01-01' WHERE PayloadID = 'members-archive'");
                 try
                 {
                     using (ArchiveTablesMade(env))
@@ -222,12 +222,12 @@ namespace Security.Tests.Responder
                         var days = (DateTime.Today - new DateTime(2001, 1, 1)).Days.ToString();
                         Assert.Equal(new[] { "1" }, Run(form, "Log", days, "countLogsForArchiveTxt"));
                         Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(), 20));
-                        Assert.Equal(1, env.Query("SELECT * FROM TRANS_LOG WHERE PayloadID = 'issue16-archive'").Rows.Count);
+                        Assert.Equal(1, env.Query("SELECT * FROM TRANS_LOG WHERE PayloadID = 'members-archive'").Rows.Count);
                     }
                 }
                 finally
                 {
-                    env.Query("DELETE FROM TRANS_LOG WHERE PayloadID = 'issue16-archive'");
+                    env.Query("DELETE FROM TRANS_LOG WHERE PayloadID = 'members-archive'");
                 }
             }
         }

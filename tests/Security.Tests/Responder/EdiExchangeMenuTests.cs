@@ -56,7 +56,7 @@ namespace Security.Tests.Responder
                 // a file sent to the partner, its send log written through the code with no items
                 var file = Path.Combine(env.Outbox, "sent.271");
                 File.WriteAllText(file, "ISA");
-                var sendLog = new SendLog(LogExchange.Instance) { TradingPartnerID = "I23PARTNER", TransactionType = "271", EDI_String = "ISA" };
+                var sendLog = new SendLog(LogExchange.Instance) { TradingPartnerID = "MNUPARTNER", TransactionType = "271", EDI_String = "ISA" };
                 sendLog.Initialize();
                 Assert.True(sendLog.WritetoSendLog("sent.271", file));
                 string message = null;
@@ -67,7 +67,7 @@ namespace Security.Tests.Responder
                     // the partner chosen, as the dialog gives it behind the exchange licence that its read checks
                     if (window is frmSelectTradingPartner select)
                     {
-                        select.ItemTP.TradingPartnerId = "I23PARTNER";
+                        select.ItemTP.TradingPartnerId = "MNUPARTNER";
                         select.DialogResult = DialogResult.OK;
                         return false;
                     }
@@ -87,7 +87,7 @@ namespace Security.Tests.Responder
                 }
                 finally
                 {
-                    env.Query("DELETE FROM SEND_LOG WHERE TRADING_PARTNER = 'I23PARTNER'");
+                    env.Query("DELETE FROM SEND_LOG WHERE TRADING_PARTNER = 'MNUPARTNER'");
                 }
 
                 // the partner, the file, then the message: no error before it, no details window after it
@@ -104,7 +104,7 @@ namespace Security.Tests.Responder
             {
                 env.CreateTables();
                 env.AddCompany();
-                env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                env.AddCoveredMember("RSPM0001", "SMITH", "ANNA", "1980-02-10", "F");
                 env.Autoprocess(true, true);
                 env.Set("StoreResponseToDB", true);
                 var inbox = Path.Combine(env.Folder, "inbox");

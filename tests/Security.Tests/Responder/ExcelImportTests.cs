@@ -48,14 +48,14 @@ namespace Security.Tests.Responder
                 Assert.Equal(2, Count(env, "CoveredMembers"));
                 var benefits = Rows(env, "CoveredBenefits", " ORDER BY ID");
                 // the member sheet's rows from the last member on, then the plan sheet's
-                Assert.Equal(new[] { "30:ISSUE16 PLAN", "35:ISSUE16 DENTAL", "98:ISSUE16 PLAN", "30:ISSUE16 PLAN", "98:ISSUE16 PLAN" },
+                Assert.Equal(new[] { "30:MEMBERS PLAN", "35:MEMBERS DENTAL", "98:MEMBERS PLAN", "30:MEMBERS PLAN", "98:MEMBERS PLAN" },
                     benefits.Rows.Cast<DataRow>().Select(r => r["ServiceTypeCode"] + ":" + r["PlanName"]));
                 Assert.Equal(new object[] { "500", "0.00", "0.2", "0.4", "193", new DateTime(2024, 7, 1) },
                     new[] { "AnnualDedInNetworkIND", "AnnualDedOutNetworkIND", "CoInsuranceInNetwork", "CoInsuranceOutNetwork", "BenefitDateQual1", "BenefitDateFrom1" }
                         .Select(c => benefits.Rows[3][c]));
                 Assert.Equal("N", benefits.Rows[4]["BenefitsInPlanNetwork"]);
                 var plan = Rows(env, "CoveredPlans").Rows.Cast<DataRow>().Single();
-                Assert.Equal("ISSUE16 PLAN|I16P1|I16G1|" + new DateTime(2024, 1, 1), string.Join("|", plan.ItemArray.Skip(1)));
+                Assert.Equal("MEMBERS PLAN|MBRP1|MBRG1|" + new DateTime(2024, 1, 1), string.Join("|", plan.ItemArray.Skip(1)));
 
                 Press(form, "btnWipe");
                 Assert.Equal(0, Count(env, "CoveredMembers") + Count(env, "CoveredBenefits") + Count(env, "CoveredPlans"));
@@ -75,9 +75,9 @@ namespace Security.Tests.Responder
                 var members = Rows(env, "CoveredMembers", " ORDER BY ID").Rows.Cast<DataRow>().ToList();
                 var columns = new[] { "MemberID", "MemberIDQual", "MemberName", "MemberFirstName", "MemberMiddleName", "MemberAddress1", "MemberCity",
                     "MemberState", "MemberZip", "MemberSex", "MemberBirthDate", "MemberOtherID1", "MemberOtherIDQual1", "SubscriberID" };
-                Assert.Equal("I16SUB01|MI|ISSUE16SMITH|JOHN|Q|1 MAIN ST|SPRINGFIELD|IL|62701|M|" + new DateTime(1980, 5, 17) + "|I16OTH01|3H|",
+                Assert.Equal("MBRSUB01|MI|MEMBERSSMITH|JOHN|Q|1 MAIN ST|SPRINGFIELD|IL|62701|M|" + new DateTime(1980, 5, 17) + "|MBROTH01|3H|",
                     string.Join("|", columns.Select(c => members[0][c])));
-                Assert.Equal("I16DEP01|MI|ISSUE16SMITH|JANE||1 MAIN ST|SPRINGFIELD|IL|62701|F|" + new DateTime(2010, 2, 3) + "|||I16SUB01",
+                Assert.Equal("MBRDEP01|MI|MEMBERSSMITH|JANE||1 MAIN ST|SPRINGFIELD|IL|62701|F|" + new DateTime(2010, 2, 3) + "|||MBRSUB01",
                     string.Join("|", columns.Select(c => members[1][c])));
                 // the benefits belong to the last member of the sheet; an undated row takes the sheet's first date
                 var benefits = Rows(env, "CoveredBenefits", " ORDER BY ID").Rows.Cast<DataRow>().ToList();

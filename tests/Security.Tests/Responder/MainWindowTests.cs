@@ -57,7 +57,7 @@ namespace Security.Tests.Responder
                 if (covered)
                 {
                     env.AddCompany();
-                    env.AddCoveredMember("I15M0001", "SMITH", "ANNA", "1980-02-10", "F");
+                    env.AddCoveredMember("RSPM0001", "SMITH", "ANNA", "1980-02-10", "F");
                 }
                 form.Show();
                 test(env, form, watcher);
@@ -108,7 +108,7 @@ namespace Security.Tests.Responder
                 Assert.True(grid.Visible);
                 // Three patients: two subscribers and the dependent of the third subscriber.
                 Assert.Equal(3, grid.Rows.Count);
-                Assert.Equal(new[] { "I15M0001", "I15M0002", "I15M0999" }, MemberIds());
+                Assert.Equal(new[] { "RSPM0001", "RSPM0002", "RSPM0999" }, MemberIds());
                 Assert.Equal("EMMA", new DynamicArray(HandlerEligibility.colEBI[2]).Value(75, 2).StringValue);
                 Assert.Empty(Directory.GetFiles(env.Outbox));
             });
@@ -134,9 +134,9 @@ namespace Security.Tests.Responder
 
                 var answer = File.ReadAllText(Directory.GetFiles(env.Outbox).Single());
                 Assert.Contains("ST*271*", answer);
-                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*RSPM0001~", answer);
                 // The members not covered are answered with a rejection: subscriber (75) and patient (67) not found.
-                Assert.Contains("NM1*IL*1*GREEN*TOM****MI*I15M0999~", answer);
+                Assert.Contains("NM1*IL*1*GREEN*TOM****MI*RSPM0999~", answer);
                 Assert.Contains("AAA*Y**75*C", answer);
                 Assert.Contains("NM1*03*1*BROWN*EMMA~", answer);
                 Assert.Contains("AAA*Y**67*C", answer);
@@ -187,8 +187,8 @@ namespace Security.Tests.Responder
                 }
 
                 // Newest first: the last two requests of the file, then the first.
-                Assert.Equal(new[] { "I15M0999", "I15M0002" }, Page("btnApplyQuerySettings"));
-                Assert.Equal(new[] { "I15M0001" }, Page("btnLoadMore"));
+                Assert.Equal(new[] { "RSPM0999", "RSPM0002" }, Page("btnApplyQuerySettings"));
+                Assert.Equal(new[] { "RSPM0001" }, Page("btnLoadMore"));
                 Assert.Equal(1, Workplace(form).Rows.Count);
             }, tables: true, requestHeaderAsNamed: true);
         }
@@ -203,9 +203,9 @@ namespace Security.Tests.Responder
                 ((Button)form.Controls.Find("btnCrtRepFile", true)[0]).PerformClick();
 
                 var answer = Answer(env, watcher);
-                Assert.StartsWith("ISA*00*          *00*          *ZZ*I15PAYER", answer);
-                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
-                Assert.DoesNotContain("I15M0999", answer);
+                Assert.StartsWith("ISA*00*          *00*          *ZZ*RSPPAYER", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*RSPM0001~", answer);
+                Assert.DoesNotContain("RSPM0999", answer);
             }, covered: true);
         }
 
@@ -283,7 +283,7 @@ namespace Security.Tests.Responder
                 MenuItem(form, "Database", "Stored Eligibility Requests").PerformClick();
 
                 var answer = Answer(env, watcher);
-                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*I15M0001~", answer);
+                Assert.Contains("NM1*IL*1*SMITH*ANNA****MI*RSPM0001~", answer);
                 Assert.DoesNotContain("GREEN", answer);
                 // The response is stored as a header with the member's record under it.
                 var member = env.Query("SELECT * FROM " + env.Table("EligResponseMembers")).Rows.Cast<System.Data.DataRow>().Single();

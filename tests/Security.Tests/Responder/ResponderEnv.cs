@@ -43,7 +43,7 @@ namespace Security.Tests.Responder
         private readonly Dictionary<string, object> _saved = new Dictionary<string, object>();
         private readonly Dictionary<string, object> _savedExchange = new Dictionary<string, object>();
         private const string CompanyId = "1501";
-        private const string Prefix = "issue15_";
+        private const string Prefix = "respond_";
         private readonly Dictionary<string, string> _tables = new Dictionary<string, string>();
         private bool _companyAdded;
 
@@ -61,7 +61,7 @@ namespace Security.Tests.Responder
             DictionariesUtil.ds = null;
             HandlerEligibility.colEBI.Clear();
 
-            Folder = Path.Combine(Path.GetTempPath(), "issue15-" + Guid.NewGuid().ToString("N"));
+            Folder = Path.Combine(Path.GetTempPath(), "respond-" + Guid.NewGuid().ToString("N"));
             Outbox = Path.Combine(Folder, "outbox");
             Directory.CreateDirectory(Outbox);
             Set("Outbox", Outbox);
@@ -187,8 +187,8 @@ namespace Security.Tests.Responder
                     db.ExecuteCommand(File.ReadAllText(DataFile("Scripts", "CompanySetup_MySQL.sql")), false);
                 db.ExecuteCommand("DELETE FROM COMPANY_SETUP WHERE ID = " + CompanyId, false);
             });
-            InsertInto("COMPANY_SETUP", "ID", CompanyId, "Name", "ISSUE FIFTEEN HEALTH PLAN", "City", "SPRINGFIELD", "State", "IL", "EdiNo", "I15PAYER",
-                "EIN", "123456789", "Contact", "JANE ROE", "Tel", "5555550100", "Email", "eligibility@plan.example", "SenderID", "I15PAYER",
+            InsertInto("COMPANY_SETUP", "ID", CompanyId, "Name", "RESPONDER HEALTH PLAN", "City", "SPRINGFIELD", "State", "IL", "EdiNo", "RSPPAYER",
+                "EIN", "123456789", "Contact", "JANE ROE", "Tel", "5555550100", "Email", "eligibility@plan.example", "SenderID", "RSPPAYER",
                 "SenderIDQualifier", "ZZ");
             Set("DefaultCompanyID", CompanyId);
             _companyAdded = true;

@@ -46,12 +46,12 @@ namespace Security.Tests.Responder
                 env.Set("EligRequestHeaderFields", null);
                 InDialog(env, new[] { "Database", "Connection and Data Fields" }, window =>
                 {
-                    Find<TextBox>(window, "txtEligRequestDetail").Text = "issue15_detail";
+                    Find<TextBox>(window, "txtEligRequestDetail").Text = "respond_detail";
                     HIPAAUtilities.Database.SQLSetupUtil.SelectAll(Find<TreeView>(window, "tvwEligRequestHeader"));
                     Find<Button>(window, "cmdSave").PerformClick();
                 });
 
-                Assert.Equal("issue15_detail", env.Reg.RegistryValue("EligRequestDetail"));
+                Assert.Equal("respond_detail", env.Reg.RegistryValue("EligRequestDetail"));
                 var fields = new DatabaseFieldsEligibility();
                 fields.LoadRequestCollections();
                 Assert.Equal("SubscriberID", fields.DictEligHeaderFields["SubscriberID"]);
