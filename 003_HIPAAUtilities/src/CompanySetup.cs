@@ -787,10 +787,10 @@ namespace HIPAAUtilities
                 }
                 catch (Exception)
                 {
-                    // A value that cannot be converted stores null and logs the problem without
-                    // aborting the whole write. A non-nullable column makes this assignment throw,
-                    // and WriteToSQL catches it.
-                    newRow[currentField] = null;
+                    // A value that cannot be converted stores DBNull and logs the problem without
+                    // aborting the whole write. A column that allows no nulls makes this assignment
+                    // throw, and WriteToSQL catches it.
+                    newRow[currentField] = DBNull.Value;
 
                     string message = "Error while updating table '" + _tableCompanySetup.TableName + "'" +
                                      Environment.NewLine;
@@ -855,12 +855,9 @@ namespace HIPAAUtilities
                     {
                         row = _tableCompanySetup.NewRow();
                         isNewRow = true;
-                        // The new ID is one more than the largest ID loaded into this table.
-                        // Loaded IDs 1, 2 and 5 give 6. After ReadCompanyFromSQL only one row is
-                        // loaded, so the result depends on which read ran last. Any ID that is not
-                        // an integer makes Int32.Parse throw.
-                        id = (_tableCompanySetup.Rows.Cast<DataRow>().Select(r => Int32.Parse(r["ID"].ToString()))
-                                  .Max() + 1).ToString();
+                        // The new ID is one more than the largest ID in COMPANY_SETUP, not only in
+                        // the rows loaded into this table. IDs 1, 2 and 5 give 6.
+                        id = (Int32.Parse(_db.GetLastID(false, "COMPANY_SETUP")) + 1).ToString();
                         row["ID"] = id;
                     }
                 }

@@ -43,10 +43,7 @@ namespace HIPAAUtilities
             string checkTime;
             string res = "<table><tr><th>Action</th><th>ID</th><th>Payload ID</th><th>Trading Partner</th><th>Transaction Type</th><th>Orig. Transaction Type</th><th>Process Date</th><th>Process Time</th><th>Operator</th><th>Record Ids</th><th>Record Count</th><th>Check Date</th><th>Check Time</th><th>Check Messages</th><th>Response Files</th><th>Acknowledgement File</th><th>Exit Code</th><th>Error Code</th><th>Error Message</th></tr>";
 
-            payloadId = EscapeSqlValue(payloadId);
-            tradingPartner = EscapeSqlValue(tradingPartner);
-            transactionType = EscapeSqlValue(transactionType);
-            errorCode = EscapeSqlValue(errorCode);
+            var values = new List<object>();
 
             //DatabaseUtil login and read
             DatabaseUtil dbU = null;
@@ -62,43 +59,43 @@ namespace HIPAAUtilities
                     cmd.CommandText = "SELECT * FROM TRANS_LOG";
                     if (!string.IsNullOrEmpty(payloadId))
                     {
-                        cmd.CommandText += " WHERE PayloadID LIKE '%" + payloadId + "%'";
+                        cmd.CommandText += " WHERE PayloadID LIKE " + QueryParameter(values, "%" + payloadId + "%");
                         isFirstCondition = false;
                     }
                     if (!string.IsNullOrEmpty(tradingPartner))
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE TRADING_PARTNER LIKE '%" + tradingPartner + "%'";
+                            cmd.CommandText += " WHERE TRADING_PARTNER LIKE " + QueryParameter(values, "%" + tradingPartner + "%");
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND TRADING_PARTNER LIKE '%" + tradingPartner + "%'";
+                            cmd.CommandText += " AND TRADING_PARTNER LIKE " + QueryParameter(values, "%" + tradingPartner + "%");
                         }
                     }
                     if (!string.IsNullOrEmpty(transactionType))
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE TRANSACTION_TYPE LIKE '%" + transactionType + "%'";
+                            cmd.CommandText += " WHERE TRANSACTION_TYPE LIKE " + QueryParameter(values, "%" + transactionType + "%");
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND TRANSACTION_TYPE LIKE '%" + transactionType + "%'";
+                            cmd.CommandText += " AND TRANSACTION_TYPE LIKE " + QueryParameter(values, "%" + transactionType + "%");
                         }
                     }
                     if (!string.IsNullOrEmpty(errorCode))
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE ErrorCode LIKE '%" + errorCode + "%'";
+                            cmd.CommandText += " WHERE ErrorCode LIKE " + QueryParameter(values, "%" + errorCode + "%");
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND ErrorCode LIKE '%" + errorCode + "%'";
+                            cmd.CommandText += " AND ErrorCode LIKE " + QueryParameter(values, "%" + errorCode + "%");
                         }
                     }
                     if (startProcessDate.HasValue)
@@ -130,6 +127,7 @@ namespace HIPAAUtilities
                     {
                         res += "<tr><td><button onclick='viewLog(\"ALL\")' style='color:white;background-color:blue;'>View log</button></td><td></td><td>All payloads</td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td><td></td></tr>";
                     }
+                    DatabaseUtil.AddParameters(cmd, values);
                     reader = cmd.ExecuteReader();
                     while (reader.Read())
                     {
@@ -172,41 +170,38 @@ namespace HIPAAUtilities
        
         public DataTable GetTransLogDataTable(string payloadId, string tradingPartner, string transactionType, string errorCode, DateTime? startProcessDate, DateTime? endProcessDate, int? skip, int? take)
         {
-            payloadId = EscapeSqlValue(payloadId);
-            tradingPartner = EscapeSqlValue(tradingPartner);
-            transactionType = EscapeSqlValue(transactionType);
-            errorCode = EscapeSqlValue(errorCode);
+            var values = new List<object>();
 
             //Create the command string
             bool isFirstCondition = true;
             string cmd = "SELECT * FROM TRANS_LOG";
             if (!string.IsNullOrEmpty(payloadId))
             {
-                cmd += " WHERE PayloadID LIKE '%" + payloadId + "%'";
+                cmd += " WHERE PayloadID LIKE " + QueryParameter(values, "%" + payloadId + "%");
                 isFirstCondition = false;
             }
             if (!string.IsNullOrEmpty(tradingPartner))
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE TRADING_PARTNER LIKE '%" + tradingPartner + "%'";
+                    cmd += " WHERE TRADING_PARTNER LIKE " + QueryParameter(values, "%" + tradingPartner + "%");
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND TRADING_PARTNER LIKE '%" + tradingPartner + "%'";
+                    cmd += " AND TRADING_PARTNER LIKE " + QueryParameter(values, "%" + tradingPartner + "%");
                 }
             }
             if (!string.IsNullOrEmpty(transactionType))
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE TRANSACTION_TYPE LIKE '%" + transactionType + "%'";
+                    cmd += " WHERE TRANSACTION_TYPE LIKE " + QueryParameter(values, "%" + transactionType + "%");
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND TRANSACTION_TYPE LIKE '%" + transactionType + "%'";
+                    cmd += " AND TRANSACTION_TYPE LIKE " + QueryParameter(values, "%" + transactionType + "%");
                 }
             }
             if (!string.IsNullOrEmpty(errorCode))
@@ -219,7 +214,7 @@ namespace HIPAAUtilities
                     }
                     else
                     {
-                        cmd += " WHERE ErrorCode LIKE '%" + errorCode + "%'";
+                        cmd += " WHERE ErrorCode LIKE " + QueryParameter(values, "%" + errorCode + "%");
                     }
                 
                     isFirstCondition = false;
@@ -232,7 +227,7 @@ namespace HIPAAUtilities
                     }
                     else
                     {
-                        cmd += " AND ErrorCode LIKE '%" + errorCode + "%'";
+                        cmd += " AND ErrorCode LIKE " + QueryParameter(values, "%" + errorCode + "%");
                     }
                 }
             }
@@ -274,7 +269,7 @@ namespace HIPAAUtilities
             {
                 dbU = new DatabaseUtil(true, false, false);
                 dbU.OpenSQLConnection(DBSettings, false);
-                return dbU.GetData(cmd);
+                return dbU.GetData(cmd, values);
             }
             finally
             {
@@ -294,9 +289,7 @@ namespace HIPAAUtilities
             string sentTime;
             string res = "<table><tr><th>Action</th><th>Payload Id</th><th>Trading Partner</th><th>Type</th><th>Date</th><th>Time</th><th>File Name</th><th>Interchange ID</th><th>Group Ctrl NO</th></tr>";
 
-            payloadId = EscapeSqlValue(payloadId);
-            tradingPartner = EscapeSqlValue(tradingPartner);
-            transactionType = EscapeSqlValue(transactionType);
+            var values = new List<object>();
 
             //DatabaseUtil login and read
             DatabaseUtil dbU = null;
@@ -312,31 +305,31 @@ namespace HIPAAUtilities
                     cmd.CommandText = "SELECT * FROM SEND_LOG";
                     if (!string.IsNullOrEmpty(payloadId))
                     {
-                        cmd.CommandText += " WHERE PayloadID LIKE '%" + payloadId + "%'";
+                        cmd.CommandText += " WHERE PayloadID LIKE " + QueryParameter(values, "%" + payloadId + "%");
                         isFirstCondition = false;
                     }
                     if (!string.IsNullOrEmpty(tradingPartner))
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE TRADING_PARTNER LIKE '%" + tradingPartner + "%'";
+                            cmd.CommandText += " WHERE TRADING_PARTNER LIKE " + QueryParameter(values, "%" + tradingPartner + "%");
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND TRADING_PARTNER LIKE '%" + tradingPartner + "%'";
+                            cmd.CommandText += " AND TRADING_PARTNER LIKE " + QueryParameter(values, "%" + tradingPartner + "%");
                         }
                     }
                     if (!string.IsNullOrEmpty(transactionType))
                     {
                         if (isFirstCondition)
                         {
-                            cmd.CommandText += " WHERE TRANSACTION_TYPE LIKE '%" + transactionType + "%'";
+                            cmd.CommandText += " WHERE TRANSACTION_TYPE LIKE " + QueryParameter(values, "%" + transactionType + "%");
                             isFirstCondition = false;
                         }
                         else
                         {
-                            cmd.CommandText += " AND TRANSACTION_TYPE LIKE '%" + transactionType + "%'";
+                            cmd.CommandText += " AND TRANSACTION_TYPE LIKE " + QueryParameter(values, "%" + transactionType + "%");
                         }
                     }
                    
@@ -370,6 +363,7 @@ namespace HIPAAUtilities
                     {
                         res += "<tr><td><button onclick='viewLog(\"ALL\")' style='color:white;background-color:blue;'>View log</button></td><td></td><td>All payloads</td><td></td><td></td><td></td><td></td><td></td><td></td>";
                     }
+                    DatabaseUtil.AddParameters(cmd, values);
                     reader = cmd.ExecuteReader();
                     while (reader.Read())
                     {
@@ -401,40 +395,38 @@ namespace HIPAAUtilities
 
         public DataTable GetSendLogDataTable(string payloadId, string tradingPartner, string transactionType, DateTime? startProcessDate, DateTime? endProcessDate, int? skip, int? take)
         {
-            payloadId = EscapeSqlValue(payloadId);
-            tradingPartner = EscapeSqlValue(tradingPartner);
-            transactionType = EscapeSqlValue(transactionType);
+            var values = new List<object>();
 
             //Create the command string
             bool isFirstCondition = true;
             string cmd = "SELECT * FROM SEND_LOG";
             if (!string.IsNullOrEmpty(payloadId))
             {
-                cmd += " WHERE PayloadID LIKE '%" + payloadId + "%'";
+                cmd += " WHERE PayloadID LIKE " + QueryParameter(values, "%" + payloadId + "%");
                 isFirstCondition = false;
             }
             if (!string.IsNullOrEmpty(tradingPartner))
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE TRADING_PARTNER LIKE '%" + tradingPartner + "%'";
+                    cmd += " WHERE TRADING_PARTNER LIKE " + QueryParameter(values, "%" + tradingPartner + "%");
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND TRADING_PARTNER LIKE '%" + tradingPartner + "%'";
+                    cmd += " AND TRADING_PARTNER LIKE " + QueryParameter(values, "%" + tradingPartner + "%");
                 }
             }
             if (!string.IsNullOrEmpty(transactionType))
             {
                 if (isFirstCondition)
                 {
-                    cmd += " WHERE TRANSACTION_TYPE LIKE '%" + transactionType + "%'";
+                    cmd += " WHERE TRANSACTION_TYPE LIKE " + QueryParameter(values, "%" + transactionType + "%");
                     isFirstCondition = false;
                 }
                 else
                 {
-                    cmd += " AND TRANSACTION_TYPE LIKE '%" + transactionType + "%'";
+                    cmd += " AND TRANSACTION_TYPE LIKE " + QueryParameter(values, "%" + transactionType + "%");
                 }
             }
 
@@ -476,7 +468,7 @@ namespace HIPAAUtilities
             {
                 dbU = new DatabaseUtil(true, false, false);
                 dbU.OpenSQLConnection(DBSettings, false);
-                return dbU.GetData(cmd);
+                return dbU.GetData(cmd, values);
             }
             finally
             {
@@ -493,7 +485,7 @@ namespace HIPAAUtilities
             string res = "<div><label style='font-family: Arial, Helvetica, sans-serif'>  PayloadID: " + HtmlText(payloadId) + "</label></div>" +
                     "<table><tr><th>ID</th><th>Content</th><th>Written At</th><th>Written On</th></tr>";
 
-            payloadId = EscapeSqlValue(payloadId);
+            var values = new List<object>();
 
             //DatabaseUtil login and read
             DatabaseUtil dbU = null;
@@ -508,11 +500,12 @@ namespace HIPAAUtilities
                     cmd.CommandText = (payloadId.ToLower() == "all" ? "SELECT TOP(200) * FROM RealTime_Log " : "SELECT * FROM RealTime_Log ");
                     if (!string.IsNullOrEmpty(payloadId) && payloadId.ToLower() != "all")
                     {
-                        cmd.CommandText += " WHERE PayloadID = '" + payloadId + "' ";
+                        cmd.CommandText += " WHERE PayloadID = " + QueryParameter(values, payloadId) + " ";
                     }
 
                     cmd.CommandText += "order by WrittenOn asc, Id desc";
 
+                    DatabaseUtil.AddParameters(cmd, values);
                     reader = cmd.ExecuteReader();
                     while (reader.Read())
                     {
@@ -541,13 +534,13 @@ namespace HIPAAUtilities
             string res = "<div><label style='font-family: Arial, Helvetica, sans-serif'> PayloadID: " + HtmlText(payloadId) + "</label></div>" +
             "<table><tr><th>ID</th><th>ErrorMessage</th></tr>";
 
-            payloadId = EscapeSqlValue(payloadId);
+            var values = new List<object>();
 
             //Create the command string
             string cmd = (payloadId.ToLower() == "all" ? "SELECT TOP(200) * FROM TRANS_LOG_ERRORS " : "SELECT * FROM TRANS_LOG_ERRORS ");
             if (!string.IsNullOrEmpty(payloadId) && payloadId.ToLower() != "all")
             {
-                cmd += " WHERE TRANS_LOG_ID like '%_" + payloadId + "_%' ";
+                cmd += " WHERE TRANS_LOG_ID like " + QueryParameter(values, "%_" + payloadId + "_%") + " ";
             }
             cmd += "order by ID desc";
 
@@ -562,6 +555,7 @@ namespace HIPAAUtilities
                 using (DbCommand cmdReader = dbU.CurrentConnection.CreateCommand())
                 {
                     cmdReader.CommandText = cmd;
+                    DatabaseUtil.AddParameters(cmdReader, values);
                     reader = cmdReader.ExecuteReader();
                     while (reader.Read())
                     {
@@ -601,7 +595,9 @@ namespace HIPAAUtilities
 
                 if (logText.Length > 3000)
                 {
-                    logText = logText.Substring(logText.Length - 3000, 3000);
+                    // The quotes are doubled already; a cut through a pair would leave a bare one,
+                    // so the kept end starts after any leading quotes.
+                    logText = logText.Substring(logText.Length - 3000, 3000).TrimStart('\'');
                 }
                 if (logText.IsJson() == false)
                 {
@@ -629,7 +625,9 @@ namespace HIPAAUtilities
 
                 if (logText.Length > 3000)
                 {
-                    logText = logText.Substring(logText.Length - 3000, 3000);
+                    // The quotes are doubled already; a cut through a pair would leave a bare one,
+                    // so the kept end starts after any leading quotes.
+                    logText = logText.Substring(logText.Length - 3000, 3000).TrimStart('\'');
                 }
                 if (logText.IsJson() == false)
                 {
@@ -710,9 +708,14 @@ namespace HIPAAUtilities
 
         #region Helpers
 
-        private static string EscapeSqlValue(string value)
+        /// <summary>
+        /// Keeps the value for a parameter and gives its place in the SQL text: "?" over ODBC,
+        /// where parameters go by position, else its name, "@p1" for SQL Server or ":p1" for Oracle.
+        /// </summary>
+        private string QueryParameter(List<object> values, object value)
         {
-            return value?.Replace("'", "''");
+            values.Add(value);
+            return DBSettings.ServerType.Contains("ODBC") ? "?" : (DBSettings.ServerType.Contains("Oracle") ? ":p" : "@p") + values.Count;
         }
 
         private static string HtmlText(object value)

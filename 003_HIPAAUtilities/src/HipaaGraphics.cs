@@ -481,10 +481,9 @@ namespace HIPAAUtilities
                     rectHeight -= singleLineMesure;
                     if (rectHeight < singleLineMesure) break;//print only what's visible
                     lineText = "";
+                    lineWidth = 0;
                 }
                 lineText = lineText + words[i] + " ";
-                // The width is not reset when a new line starts, so after the first break it keeps
-                // growing across lines.
                 lineWidth += WordsWidthTable[i];
             }
             if(!string.IsNullOrEmpty(lineText.Trim()))
@@ -492,10 +491,12 @@ namespace HIPAAUtilities
                 lines.Add(lineText.Trim());
             }
 
-            // Every line is drawn into the same rectangle with the same format.
+            // Each line is drawn one line height below the one before, with the same format.
+            double lineY = rectF.Y;
             foreach (var line in lines)
             {
-                zGFX.DrawString(line, zFont, zBrush, new XRect(rectF.X, rectF.Y, rectF.Width, rectF.Height), zFormat);
+                zGFX.DrawString(line, zFont, zBrush, new XRect(rectF.X, lineY, rectF.Width, rectF.Height), zFormat);
+                lineY += singleLineMesure;
             }
         }
         #endregion

@@ -41,12 +41,11 @@ namespace EDI_Exchange
         {
             // The wait cursor covers the synchronous directory scan that follows.
             Cursor.Current = Cursors.WaitCursor;
-            var rootNode = PrepareTreeView();
-
             if (string.IsNullOrEmpty(RootFolder))
             {
                 RootFolder = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
             }
+            var rootNode = PrepareTreeView();
 
             if (rootNode != null && PopulateTreeView(rootNode))
             {

@@ -168,32 +168,6 @@ namespace EDI_Exchange
                 HIPAAMessageBox.ShowWarning("Please enter PGP key value.");
                 return true;
             }
-            // Changing the receiver ID of a saved partner deletes the record under the old ID
-            // right here, before the remaining checks run. After a successful delete the form is
-            // put in new mode, so the save that follows inserts a record under the new ID.
-            // Answering No fails validation and keeps the old record.
-            if (txtReceiverID.Text != _lastReceiverID && !isNew)
-            {
-                if(HIPAAMessageBox.ShowConfirmation($"Are you sure you want to change the Trading Partner's Receiver ID from {_lastReceiverID} to {txtReceiverID.Text}?", "Receiver ID Change", MessageBoxButtons.YesNo)==
-                    DialogResult.Yes)
-                {
-                    using (TradingPartner tradingPartner = Settings == null ? new TradingPartner() : new TradingPartner(Settings))
-                    {
-                        // A failed delete does not fail validation; the checks below still run.
-                        if (tradingPartner.Delete(_lastReceiverID))
-                        {
-                            lstTP.SelectedIndex = -1;
-                            ListTradingPartner();
-                            // The list is reloaded before the flag is set, so the deleted partner
-                            // no longer appears in it.
-                            isNew = true;
-                        }
-                        else MessageBox.Show(this, "");
-                    }
-                }
-                else return true;
-            }
-
             // Putting the ReceiveDate into BHT04 needs one transaction set per claim, so
             // chkSeparateClaims must also be checked.
             if(chkReceiveDateInBHT04.Checked && !chkSeparateClaims.Checked)
@@ -239,6 +213,31 @@ namespace EDI_Exchange
                     txtSourceID.Focus();
                     return true;
                 }
+            }
+            // Changing the receiver ID of a saved partner deletes the record under the old ID
+            // right here, once every other check has passed. After a successful delete the form is
+            // put in new mode, so the save that follows inserts a record under the new ID.
+            // Answering No fails validation and keeps the old record.
+            if (txtReceiverID.Text != _lastReceiverID && !isNew)
+            {
+                if(HIPAAMessageBox.ShowConfirmation($"Are you sure you want to change the Trading Partner's Receiver ID from {_lastReceiverID} to {txtReceiverID.Text}?", "Receiver ID Change", MessageBoxButtons.YesNo)==
+                    DialogResult.Yes)
+                {
+                    using (TradingPartner tradingPartner = Settings == null ? new TradingPartner() : new TradingPartner(Settings))
+                    {
+                        // A failed delete does not fail validation.
+                        if (tradingPartner.Delete(_lastReceiverID))
+                        {
+                            lstTP.SelectedIndex = -1;
+                            ListTradingPartner();
+                            // The list is reloaded before the flag is set, so the deleted partner
+                            // no longer appears in it.
+                            isNew = true;
+                        }
+                        else MessageBox.Show(this, "");
+                    }
+                }
+                else return true;
             }
             return false;
         }

@@ -96,6 +96,11 @@ namespace EDI_Exchange
 
 		private void BtnCustomFileName_Click(object sender, EventArgs e)
 		{
+			if (tradingPartner == null)
+			{
+				MessageBox.Show("Before taking this action, you must save the trading partner.");
+				return;
+			}
 			Dictionary<string, int> dictFileNamePositouArr = CustomFileNaming.FillFileNamePosInArr();
 			Dictionary<string, string> dictFileNames = new Dictionary<string, string>();
 			string docTypeNaming = ProgramLicense.CurrentLicense.Details.ProductCode;
@@ -120,7 +125,8 @@ namespace EDI_Exchange
 					break;
 			}
 			DynamicArray tpFolders = new DynamicArray();
-			tpFolders.Field(1).StringValue = tradingPartner.Folders.CustomFileNames.Replace(Unidata.SEMICOLON.ToString(), Unidata.VM);
+			// A partner not saved yet has no custom names.
+			tpFolders.Field(1).StringValue = (tradingPartner.Folders.CustomFileNames ?? "").Replace(Unidata.SEMICOLON.ToString(), Unidata.VM);
 			// The position map must hold every key used here, or the dictionary lookup throws
 			// KeyNotFoundException.
 			dictFileNames.Add(docTypeNaming, tpFolders.Value(1, dictFileNamePositouArr[docTypeNaming]).StringValue);

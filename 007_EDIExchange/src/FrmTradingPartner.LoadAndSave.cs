@@ -333,19 +333,19 @@ namespace EDI_Exchange
 
         private void BtnSave_Click(object sender, EventArgs e)
         {
+            // Items 0 and 1 of the file naming list save without an Assigned ID, and any later
+            // item requires one. This is checked first, as a changed receiver ID deletes the old
+            // record once HasInvalidSettings passes.
+            if (cmbFileNaming.SelectedIndex > 1 && string.IsNullOrEmpty(txtAssignedID.Text))
+            {
+                HIPAAMessageBox.ShowInformation("When you select a File Naming Schema, you will need an Assigned ID. See under EDI Identifiers tab.", "");
+                
+                return;
+            }
             if (HasInvalidSettings()) return;
 
             try
             {
-                // Items 0 and 1 of the file naming list save without an Assigned ID, and any later
-                // item requires one.
-                if (cmbFileNaming.SelectedIndex > 1 && string.IsNullOrEmpty(txtAssignedID.Text))
-                {
-                    HIPAAMessageBox.ShowInformation("When you select a File Naming Schema, you will need an Assigned ID. See under EDI Identifiers tab.", "");
-                    
-                    return;
-                }
-                
                 if (tradingPartner == null)
                     tradingPartner = new TradingPartnerUtility();
 

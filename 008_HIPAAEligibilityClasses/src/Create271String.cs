@@ -276,16 +276,18 @@ namespace HIPAAEligibility.Classes
                     _lngSegmentCounter = 0;
                     _lngHLCounter = 1;
                     _strSubscriberLevel = "";
+                    _strLastReceiver = "";
                     _strInfoSourceLevel = "";
                     _strInfoReceiverLevel = "";
                     Loop_1000();
                 }
 
                 // Sender checks run only when a new 2000A loop is opened, i.e. once per payer ID
-                // within a transaction set.
+                // within a transaction set; each payer starts without the last one's rejection.
                 if (_strLastSource == "" || _strLastSource != _currentItem.Value(20, 6).StringValue)
                 {
                     string errorMessage = "";
+                    _rejectionOn2000ALevel = false;
                     Loop_2000A();
                     var isaReceiverID = _itemCompany.SenderID;
                     var isaReceiverIDFromFile = currentRecord.Field(4).StringValue.Trim();
@@ -423,9 +425,9 @@ namespace HIPAAEligibility.Classes
                     }
                 }
 
-                // Once a 2000A rejection was placed, this and every later record of the same 271
-                // with verification on stops here with no receiver or member loops. ResetVariables
-                // clears _rejectionOn2000ALevel when the next 271 is started.
+                // Once a 2000A rejection was placed, this and every later record of the same payer
+                // with verification on stops here with no receiver or member loops. The next payer's
+                // 2000A, or ResetVariables when the next 271 is started, clears _rejectionOn2000ALevel.
                 if (_rejectionOn2000ALevel && _verifySender)
                 {
                     return;

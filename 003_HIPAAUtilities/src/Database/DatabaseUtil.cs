@@ -205,16 +205,32 @@ namespace HIPAAUtilities.Database
             }
         }
 
-        public DataTable GetData(string sql)
+        public DataTable GetData(string sql, IList<object> values = null)
         {
             using (DbCommand command = CurrentConnection.CreateCommand())
             using (DbDataAdapter adapter = provider.CreateDataAdapter())
             {
                 command.CommandText = sql;
+                if (values != null)
+                    AddParameters(command, values);
                 adapter.SelectCommand = command;
                 var table = new DataTable();
                 adapter.Fill(table);
                 return table;
+            }
+        }
+
+        /// <summary>
+        /// Adds the values to the command as parameters p1, p2 and so on, in order, as DBHelper places them.
+        /// </summary>
+        public static void AddParameters(DbCommand command, IList<object> values)
+        {
+            for (int i = 0; i < values.Count; i++)
+            {
+                DbParameter parameter = command.CreateParameter();
+                parameter.ParameterName = (command is OracleCommand ? ":p" : "@p") + (i + 1);
+                parameter.Value = values[i];
+                command.Parameters.Add(parameter);
             }
         }
 

@@ -568,6 +568,7 @@ namespace HIPAAUtilities.Database
             // 
             // recordsCountComboBox
             // 
+            recordsCountComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             recordsCountComboBox.FormattingEnabled = true;
             recordsCountComboBox.Items.AddRange(new object[] { "50", "100", "500", "1000" });
             recordsCountComboBox.Location = new Point(783, 17);

@@ -133,7 +133,8 @@ namespace HIPAAUtilities.dbCompare
 
                 line = line.TrimStart('\t').Trim();
 
-                if (line.Length == 0)
+                // A "(" on a line of its own, after the CREATE TABLE line, holds no column.
+                if (line.Length == 0 || line == "(")
                     continue;
 
                 // This check is case-sensitive and runs before the table name is looked for.
@@ -143,9 +144,9 @@ namespace HIPAAUtilities.dbCompare
                 if (string.IsNullOrEmpty(nameOfTable))
                 {
                     // The name is the text between "CREATE TABLE" (12 characters) and the next
-                    // "(", which must be on the same line. Example: "CREATE TABLE [dbo].[Claims]
-                    // (" gives "Claims". Any column written on this line is not parsed because of
-                    // the continue.
+                    // "(", or the end of the line when the "(" follows on the next one. Example:
+                    // "CREATE TABLE [dbo].[Claims] (" gives "Claims". Any column written on this
+                    // line is not parsed because of the continue.
                     int position = line.ToUpper().IndexOf("CREATE TABLE");
 
                     if (position >= 0)
@@ -153,6 +154,8 @@ namespace HIPAAUtilities.dbCompare
                         position = position + 12;
 
                         int position2 = line.ToUpper().IndexOf("(", position, StringComparison.Ordinal);
+                        if (position2 < 0)
+                            position2 = line.Length;
 
                         nameOfTable = line.Substring(position, position2 - position).Replace("[dbo].", "")
                             .Replace("[", "").Replace("]", "").Replace("`", "").Replace("'", "").Trim();

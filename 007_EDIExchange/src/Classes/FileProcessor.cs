@@ -220,9 +220,8 @@ namespace EDI_Exchange.Classes {
                     LogExchange.Instance.LogEvent("\t<--- Compliance check");
                     LogExchange.Instance.LogEvent("\tFile Did" + (processFilePassed ? string.Empty : "'nt") + " Pass compliance check");
 
-                    // The negated result is passed, so a plan is built only for files that did not
-                    // pass.
-                    string autoProcessMessage = AutoProcessMessage(mClsComplianceCheck, !processFilePassed);
+                    // As in the inbox scan, a plan is built only for files that passed.
+                    string autoProcessMessage = AutoProcessMessage(mClsComplianceCheck, processFilePassed);
                     if (!string.IsNullOrWhiteSpace(autoProcessMessage))
                         LogExchange.Instance.LogEvent(autoProcessMessage);
                     SendMessageToStaff(mClsComplianceCheck, null, autoProcessMessage);
@@ -328,8 +327,7 @@ namespace EDI_Exchange.Classes {
         private static string AutoProcessMessage(ComplianceCheck mClsComplianceCheck, bool fileWillBeProcessed) {
             try {
                 string autoProcessMessage = "";
-                // The parameter only decides whether a plan is built; callers give opposite
-                // meanings to it.
+                // The parameter only decides whether a plan is built.
                 if (fileWillBeProcessed) {
                     autoProcessMessage = AutoProcessFilePlan(mClsComplianceCheck.TransactionID, mClsComplianceCheck.VersionID);
                     LogExchange.Instance.LogEvent(autoProcessMessage);

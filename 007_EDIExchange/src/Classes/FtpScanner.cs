@@ -165,7 +165,7 @@ namespace EDI_Exchange.Classes
       ftp.OnAbortCheck += Chilkat_OnAbortCheck;
       bool ftpSelected = tradingPartner.RemoteFTP.FTPorSFTP == "Explicit";
       bool sslSelected = tradingPartner.RemoteFTP.FTPorSFTP == "Implicit";
-      var ftpRunner = GetFtpRunner(tradingPartner, true, ftpSelected || @sslSelected);
+      var ftpRunner = GetFtpRunner(tradingPartner, true, sslSelected);
       if (!ftpRunner.ConnectToFTP(ftp, ftpSelected, sslSelected))
         return 0;
 
@@ -388,7 +388,7 @@ namespace EDI_Exchange.Classes
               continue;
 
             string path = file.Filename.Substring(0, 1) == "/" ? currentDir + file.Filename : currentDir + "/" + file.Filename;
-            string writeTo = localDir + @"\" + file.Filename;
+            string writeTo = localDir + @"\" + Path.GetFileName(file.Filename);
 
             if (sftp.DownloadFileByName(path, writeTo))
             {

@@ -64,6 +64,7 @@ namespace EDI_Exchange.Classes
     {
       DbSettings = DatabaseSettings.GetCommonDatabaseSettings("");
       TransactionType = transactionType;
+      _log = LogExchange.Instance;
     }
     public void Initialize()
     {

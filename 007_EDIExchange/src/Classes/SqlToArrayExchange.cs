@@ -737,9 +737,10 @@ namespace EDI_Exchange.Classes {
                     OpenConnection();
                     if (_adapter == null)
                         CreateCommand();
-                    // The cached table from the last lookup is reused when present. It must hold
-                    // the row being saved, because Rows.Find looks only in memory.
-                    if (_tableTradingPartners == null) {
+                    // The cached table from the last lookup is reused only when it holds the row
+                    // being saved, because Rows.Find looks only in memory; else it is read again.
+                    if (_tableTradingPartners == null || _tableTradingPartners.PrimaryKey.Length == 0 ||
+                        _tableTradingPartners.Rows.Find(tradingPartner.EdiIdentification.ReceiverID) == null) {
                         _command.Parameters.Clear();
                         string strQuery = "select * from TradingPartner where TradingPartnerID=" +
                                           AddQueryParameter(_command, "id", tradingPartner.EdiIdentification.ReceiverID);

@@ -811,9 +811,9 @@ namespace HIPAA999Master.Classes
                 }
                 catch (Exception)
                 {
-                    // A value that cannot be converted is stored as null instead of failing the
+                    // A value that cannot be converted is stored as DBNull instead of failing the
                     // row.
-                    newRow[currentField] = null;
+                    newRow[currentField] = DBNull.Value;
                 }
             }
         }

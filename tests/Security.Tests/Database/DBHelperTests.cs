@@ -21,6 +21,8 @@ namespace Security.Tests.Database
 
                 Assert.True(helper.SaveToRealTimeLog("PAY-1", "Parser", text));
                 Assert.True(helper.SaveToRealTimeLog("PAY-2", "Parser", "other payload"));
+                // a long text is cut to its last 3000 characters, here next to a quote
+                Assert.True(helper.SaveToRealTimeLog("PAY-3", "Parser", "'Payload' " + new string('x', 2989)));
                 Assert.False(helper.SaveToRealTimeLog("PAY-1'; DROP TABLE RealTime_Log; --", "Parser", "refused"));
                 Assert.False(helper.SaveToRealTimeLog("", "Parser", "no payload"));
                 Assert.True(helper.BulkWrite());
@@ -30,6 +32,7 @@ namespace Security.Tests.Database
                 Assert.Contains(WebUtility.HtmlEncode(text), html);
                 Assert.DoesNotContain("other payload", html);
                 Assert.Contains("other payload", helper.SearchRealTimeLogHtml("PAY-2"));
+                Assert.Contains("Payload", helper.SearchRealTimeLogHtml("PAY-3"));
             }
         }
 

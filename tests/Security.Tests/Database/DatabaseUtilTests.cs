@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Data.Odbc;
+using System.IO;
 using HIPAAUtilities;
 using HIPAAUtilities.Database;
+using HIPAAUtilities.dbCompare;
 using Xunit;
 
 namespace Security.Tests.Database
@@ -47,6 +49,32 @@ namespace Security.Tests.Database
                 }
                 finally
                 {
+                    db.CloseConnection();
+                }
+            }
+        }
+
+        /// <summary>The compare of a table with its script, written with the "(" on the line after CREATE TABLE.</summary>
+        [Fact]
+        public void ComparingATableWithItsScriptOffersTheMissingColumn()
+        {
+            using (var settings = new MariaDbSettings("COMPARED_TABLE"))
+            using (var watcher = new Master999.DialogWatcher())
+            {
+                DatabaseUtil db = settings.CreateTables();
+                string script = Path.Combine(Path.GetTempPath(), "COMPARED_TABLE_MySQL.sql");
+                try
+                {
+                    db.ExecuteCommand("CREATE TABLE COMPARED_TABLE (`ID` int NOT NULL)");
+                    File.WriteAllText(script, "CREATE TABLE COMPARED_TABLE\r\n(\r\n    `ID` int NOT NULL,\r\n    `Note` varchar(20) NULL\r\n)\r\n");
+
+                    new DbCompare { dbConnection = db.CurrentConnection }.CompareTableWithScript(script, false, true, false, false);
+
+                    Assert.Contains(watcher.Seen, s => s.StartsWith("FrmAlterTable") && s.Contains("Alter Table COMPARED_TABLE\r\n\tADD COLUMN `Note` varchar(20) DEFAULT NULL"));
+                }
+                finally
+                {
+                    File.Delete(script);
                     db.CloseConnection();
                 }
             }

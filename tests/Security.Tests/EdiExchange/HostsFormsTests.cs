@@ -265,6 +265,62 @@ namespace Security.Tests.EdiExchange
             Assert.Equal(new[] { HostsEnv.FtpPartnerId, HostsEnv.SftpPartnerId }, listed.OrderBy(id => id));
         }
 
+        /// <summary>
+        /// A saved partner whose receiver ID is changed and confirmed stays stored while a later check fails (its
+        /// load answers behind the licence only, so the form is set as loading it sets it).
+        /// </summary>
+        [Fact]
+        public void A_changed_receiver_id_with_a_failing_check_keeps_the_saved_partner()
+        {
+            using (var form = new FrmTradingPartner())
+            using (var watcher = new DialogWatcher(form) { Act = window => window.Text != "Receiver ID Change" || Yes(window) })
+            {
+                form.Show();
+                typeof(FrmTradingPartner).GetField("_lastReceiverID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, HostsEnv.FtpPartnerId);
+                FrmTradingPartner.isNew = false;
+                Find<TextBox>(form, "txtReceiverID").Text = "HOSTINGNEWID";
+                Find<TextBox>(form, "txtReceiverAppCode").Text = "HOSTINGNEWID";
+                Find<ComboBox>(form, "cmbReceiverIDQual").Text = "ZZ";
+                Find<ComboBox>(form, "cmbSendMethod").SelectedItem = "Outbox";
+                foreach (string box in new[] { "txtOutBoxRoot", "txtProcessedRoot", "txtOutFolder", "txtProcessedFolder", "txtName" })
+                    Find<TextBox>(form, box).Text = _env.Root;
+                Find<CheckBox>(form, "chkSeparateClaims").Checked = false;
+                Find<CheckBox>(form, "chkReceiveDateInBHT04").Checked = true;
+
+                Master999Env.Invoke(form, "BtnSave_Click", form, EventArgs.Empty);
+
+                Assert.Contains(watcher.Seen, s => s.Contains("ReceiveDate into BHT_04"));
+            }
+            var sql = new SqlToArrayExchange();
+            Assert.True(sql.ReadTradingPartnerFromQuery("SELECT * FROM TradingPartner WHERE TradingPartnerID = '" + HostsEnv.FtpPartnerId + "'").ContainsKey(HostsEnv.FtpPartnerId));
+            sql.CloseConnection();
+        }
+
+        /// <summary>Answers Yes; false keeps the watcher from closing the window again.</summary>
+        private static bool Yes(Form window)
+        {
+            ((Button)window.AcceptButton).PerformClick();
+            return false;
+        }
+
+        /// <summary>Custom file names of a partner the form holds none of (its lookup answers behind the licence only).</summary>
+        [Fact]
+        public void Custom_file_names_without_a_saved_partner_ask_to_save_it_first()
+        {
+            using (var form = new FrmTradingPartner())
+            using (var watcher = new DialogWatcher(form))
+            {
+                form.Show();
+                FrmTradingPartner.isNew = false;
+                form.LoadTradingPartner(HostsEnv.FtpPartnerId);
+                Find<ComboBox>(form, "cmbFileNaming").SelectedIndex = 1;
+
+                Master999Env.Invoke(form, "BtnCustomFileName_Click", form, EventArgs.Empty);
+
+                Assert.Contains(watcher.Seen, s => s.StartsWith("MessageBoxForm"));
+            }
+        }
+
         [Fact]
         public void An_empty_partner_id_on_save_gives_the_codes_message()
         {

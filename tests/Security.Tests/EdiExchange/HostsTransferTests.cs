@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using EDI_Exchange.Classes;
 using Xunit;
 
@@ -95,6 +98,33 @@ namespace Security.Tests.EdiExchange
 
             Assert.True(File.Exists(Path.Combine(HostsEnv.FtpRoot, tp.RemoteFTP.Archive, "ftp2.270")));
             Assert.False(File.Exists(Path.Combine(_env.Folder("Inbox"), "ftp2.270")));
+        }
+
+        /// <summary>A partner on explicit FTPS with no port set is reached on port 21, where explicit TLS begins.</summary>
+        [Fact]
+        public void Get_files_from_an_explicit_ftps_partner_without_a_port_connects_to_port_21()
+        {
+            var tp = HostsEnv.ReadPartner(HostsEnv.FtpPartnerId);
+            tp.RemoteFTP.FTPorSFTP = "Explicit";
+            tp.RemoteFTP.Port = "";
+            using (var partners = new TradingPartner())
+                Assert.True(partners.WriteTradingPartner(tp));
+            _env.Set("CheckFTP", "1");
+            var listener = new TcpListener(IPAddress.Loopback, 21);
+            listener.Start();
+            try
+            {
+                var accepted = listener.AcceptTcpClientAsync();
+                accepted.ContinueWith(client => client.Result.Close(), TaskContinuationOptions.OnlyOnRanToCompletion);
+
+                new FtpScanner().ScanFtpServers();
+
+                Assert.True(accepted.IsCompleted);
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
 
         [Fact]

@@ -28,10 +28,22 @@ namespace Security.Tests.EdiExchange
                 {
                     FrmTradingPartner.isNew = true;
                     Assert.True(store.WriteTradingPartner(partner));
-                    partner.RemoteFTP.Put = "out";
+                    partner.RemoteFTP.Put = "put";
                     Assert.True(store.WriteTradingPartner(partner));
                     // the lookup the jobs use answers only while the EDI Exchange licence is valid
                     Assert.Null(store.GetTradingPartner("PARTNERTP"));
+                }
+                // one store that adds a partner and then changes another one saved before
+                var added = new TradingPartnerUtility { Name = "Added Payer", SendMethod = "Email", Status = "Test only" };
+                added.EdiIdentification.ReceiverID = "PARTNERTP2";
+                using (new Master999.DialogWatcher())
+                using (var store = new TradingPartner(DatabaseSettings.GetCommonDatabaseSettings("")))
+                {
+                    FrmTradingPartner.isNew = true;
+                    Assert.True(store.WriteTradingPartner(added));
+                    partner.RemoteFTP.Put = "out";
+                    Assert.True(store.WriteTradingPartner(partner));
+                    Assert.True(store.Delete("PARTNERTP2"));
                 }
 
                 var sql = new SqlToArrayExchange();

@@ -221,6 +221,13 @@ namespace Security.Tests.Eligibility
                     answer.WrapUp();
                     return answer.ResultString;
                 }).ToList();
+                // both requests in one 271: the company's payer after the rejected one is answered too
+                var both = new[] { otherPayer, Request }.Select(file => EligibilityEnv.Parse(file)[0]).ToList();
+                Assert.True(answer.Start271(company, partner, both[0], HandlerEligibility.version));
+                foreach (var request in both)
+                    answer.AutoresponseTransaction(request, new SqlToArrayCovered(db).FindMember);
+                answer.WrapUp();
+                answers.Add(answer.ResultString);
                 db.CloseConnection();
                 File.Delete(otherPayer);
 
@@ -229,6 +236,35 @@ namespace Security.Tests.Eligibility
                 // no rejection in its 2000A loop, and the company's source in 2100A
                 Assert.Contains("~HL*1**20*1~NM1*PR*2*Eligibility Health Plan*****PI*ELGPAYER~", answers[1]);
                 Assert.Contains("~NM1*IL*1*DOE*JOHN****MI*ELGM0001~", answers[1]);
+                Assert.Contains("~AAA*N**79*C~", answers[2]);
+                Assert.Contains("~NM1*IL*1*DOE*JOHN****MI*ELGM0001~", answers[2]);
+            }
+        }
+
+        /// <summary>
+        /// An auto response of more than 1000 inquiries closes its transaction set after the thousandth; the next set
+        /// opens its own receiver loop under its own payer, also for the same receiver.
+        /// </summary>
+        [Fact]
+        public void Create271StringOpensANewReceiverLoopInTheSetAfterTheThousandthTransaction()
+        {
+            using (var env = new EligibilityEnv())
+            {
+                var db = CoverTheFirstSubscriber(env);
+                var record = EligibilityEnv.Parse(Request)[0];
+                var covered = new SqlToArrayCovered(db);
+
+                var answer = new Create271String();
+                Assert.True(answer.Start271(Company(env, db), null, record, HandlerEligibility.version));
+                for (int i = 0; i <= 1000; i++)
+                    answer.AutoresponseTransaction(record, covered.FindMember);
+                answer.WrapUp();
+                db.CloseConnection();
+
+                string secondSet = answer.ResultString.Substring(answer.ResultString.LastIndexOf("ST*271*", StringComparison.Ordinal));
+                Assert.Contains("~HL*1**20*1~", secondSet);
+                Assert.Contains("~HL*2*1*21*1~", secondSet);
+                Assert.Contains("~HL*3*2*22*0~", secondSet);
             }
         }
 
