@@ -302,9 +302,9 @@ namespace HIPAAEligibilityResponder
 
                 if (rdbDependantInformation.Checked || rdbSubInformationLevel.Checked)
                 {
-                    // For the 2110 loops, a warning appears only when both the service type and
-                    // the follow-up code are empty.
-                    if (cmbServiceTypeReject.Text == "" && cmbFollowupCode.Text == "")
+                    // For the 2110 loops, a warning appears when the service type or the
+                    // follow-up code is empty.
+                    if (cmbServiceTypeReject.Text == "" || cmbFollowupCode.Text == "")
                     {
                         HIPAAMessageBox.ShowWarning("You have to give an Eligibility Status Code", Application.ProductName);
                         return;

@@ -1205,6 +1205,8 @@ namespace HIPAAEligibility.Classes
             List<string> insertQueries = new List<string>();
 
             StringBuilder queryBuilder = new StringBuilder();
+            // The archive database's kind picks how column names are quoted.
+            DatabaseEligibility archiveDb = new DatabaseEligibility { ServerType = GetArchiveDatabaseSettings().ServerType ?? "" };
 
             int counter = 0;
             foreach (DataRow row in dataTable.Rows)
@@ -1222,9 +1224,9 @@ namespace HIPAAEligibility.Classes
 
                 foreach (DataColumn column in dataTable.Columns)
                 {
-                    // Column names are bracket-quoted, so names that are reserved words or contain
-                    // spaces still work where brackets are accepted.
-                    queryBuilder.AppendFormat("[{0}], ", column.ColumnName);
+                    // Column names are quoted in the archive server's own way, so names that are
+                    // reserved words or contain spaces still work.
+                    queryBuilder.AppendFormat("{0}, ", archiveDb.QuatName(column.ColumnName));
                 }
 
                 // Drops the trailing ", " left after the last column.

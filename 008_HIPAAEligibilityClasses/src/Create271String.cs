@@ -41,6 +41,7 @@ namespace HIPAAEligibility.Classes
         private string _strVersion;
         private string _st02;
         private int _stCounter;
+        private bool _setIsOpen;
         private string _tpStatus;
 
         #endregion Class Variables
@@ -83,6 +84,8 @@ namespace HIPAAEligibility.Classes
             _lngHLCounter = 0;
             _intGroupCounter = 0;
             _stCounter = 0;
+            _setIsOpen = false;
+            TransactionsCount = 0;
         }
 
         /// <summary>
@@ -513,11 +516,10 @@ namespace HIPAAEligibility.Classes
                 }
 
                 TransactionsCount += 1;
-                // After exactly 1000 transactions the current set is closed with SE and
+                // After every 1000 transactions the current set is closed with SE and
                 // _strLastSource is cleared, so the next record opens a new ST/BHT and fresh
-                // 2000A/2000B loops. Only the thousandth transaction triggers this; the 2000th
-                // does not, because TransactionsCount is never reset here.
-                if (TransactionsCount == 1000)
+                // 2000A/2000B loops. Start271 resets TransactionsCount for each interchange.
+                if (TransactionsCount % 1000 == 0)
                 {
                     _str271.Append(SE_271());
                     // Clearing the last source is what makes the next call enter the Loop_1000
@@ -1122,8 +1124,8 @@ namespace HIPAAEligibility.Classes
         /// </summary>
         private string GS_271()
         {
-            // GS05 uses the 12-hour "hh" format, so afternoon times appear as 01 to 12.
-            var GS = "GS" + ES + "HB" + ES + _itemCompany.EDINO + ES + _currentItem.Field(2).StringValue + ES + $"{DateTime.Today:yyyyMMdd}" + ES + $"{DateTime.Now:hhmmss}" + ES;
+            // GS05 is the 24-hour time, HHMMSS.
+            var GS = "GS" + ES + "HB" + ES + _itemCompany.EDINO + ES + _currentItem.Field(2).StringValue + ES + $"{DateTime.Today:yyyyMMdd}" + ES + $"{DateTime.Now:HHmmss}" + ES;
             if (_strVersion.Contains("5010"))
             {
                 // The GS control number is the interchange ID without leading zeros; GE02 uses the
@@ -1146,6 +1148,7 @@ namespace HIPAAEligibility.Classes
             // ST02 is zero-padded to four digits, e.g. the third set in an interchange gets
             // "0003".
             _st02 = _stCounter.ToString("0000");
+            _setIsOpen = true;
             // The implementation reference in ST03 is added only for 5010.
             return _strVersion.Contains("5010") ? "ST" + ES + "271" + ES + _st02 + ES + "005010X279A1" + ST : "ST" + ES + "271" + ES + _st02 + ST;
         }
@@ -1157,7 +1160,7 @@ namespace HIPAAEligibility.Classes
         private string BHT_271()
         {
             var bht = "BHT" + ES + "0022" + ES + "11" + ES + _currentItem.Field(12).StringValue;
-            bht += ES + DateTime.Today.ToString("yyyyMMdd") + ES + DateTime.Now.ToString("hhmmss");
+            bht += ES + DateTime.Today.ToString("yyyyMMdd") + ES + DateTime.Now.ToString("HHmmss");
             return TrimSegment(bht, 3);
         }
 
@@ -1280,6 +1283,7 @@ namespace HIPAAEligibility.Classes
         {
             // SE counts itself, so SE01 covers every segment from ST through SE inclusive.
             _lngSegmentCounter += 1;
+            _setIsOpen = false;
             // SE02 must match the ST02 of the same transaction set, which is why ST_271 stores it
             // in _st02.
             return "SE" + ES + _lngSegmentCounter.ToString() + ES + _st02 + ST;
@@ -1287,9 +1291,9 @@ namespace HIPAAEligibility.Classes
         private string GE_271()
         {
             _intGroupCounter += 1;
-            // The group count starts at zero in ResetVariables, so one GE written per interchange
-            // reports 1.
-            return "GE" + ES + _intGroupCounter.ToString() + ES + _strLogID?.TrimStart('0') + ST;
+            // GE01 is the number of transaction sets in the group, one per ST written since
+            // ResetVariables.
+            return "GE" + ES + _stCounter.ToString() + ES + _strLogID?.TrimStart('0') + ST;
         }
         /// <summary>
         /// Builds the IEA segment with the interchange control number.
@@ -1302,9 +1306,11 @@ namespace HIPAAEligibility.Classes
         /// </summary>
         public void WrapUp()
         {
-            // WrapUp must be called once after the last transaction; it closes the open set, the
-            // group and the interchange in this order.
-            _str271.Append(SE_271());
+            // WrapUp must be called once after the last transaction; it closes the open set (none
+            // is open when the last one was closed after its thousandth transaction), the group
+            // and the interchange in this order.
+            if (_setIsOpen)
+                _str271.Append(SE_271());
             _str271.Append(GE_271());
             _str271.Append(IEA_271());
         }

@@ -357,12 +357,12 @@ namespace HIPAAEligibilityResponder.Classes
                 LogEligibility.Instance.LogEvent("There are errors in file");
             }
 
-            // Export succeeded here, so any earlier error text is cleared before EndWorkWithFile
-            // logs the outcome.
+            // A file without parse errors is loaded, so any earlier error text is cleared before
+            // EndWorkWithFile logs the outcome; a file with errors is logged as not loaded.
             if (NeedToExportToDb)
             {
-                _isLoadFile = true;
-                _errorMsg = String.Empty;
+                _isLoadFile = !_hndl.ErrorsInFile;
+                _errorMsg = _isLoadFile ? String.Empty : "There are errors in file";
             }
             LogEligibility.Instance.StatsInLog(_hndl.RecordCounter);
             // Runs when the file is parsed, so colEBI holds every response item of this file

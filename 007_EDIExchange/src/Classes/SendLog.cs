@@ -122,7 +122,8 @@ namespace EDI_Exchange.Classes
           datarow["TRADING_PARTNER"] = this.TradingPartnerID;
           datarow["TRANSACTION_TYPE"] = this.TransactionType;
           datarow["INTERCHANGEID"] = this.InterchangeID;
-          datarow["GROUP_CTRL_NO"] = this.GroupControlNumber;
+          if (table.Columns.Contains("GROUP_CTRL_NO"))
+            datarow["GROUP_CTRL_NO"] = this.GroupControlNumber;
           datarow["SENT_DATE"] = System.DateTime.Now.ToShortDateString();
           datarow["SENT_TIME"] = System.DateTime.Now.ToString("HH:mm:ss");
           // EDI_STRING is cut to its first 3000 characters.
@@ -181,7 +182,8 @@ namespace EDI_Exchange.Classes
         datarow["TRANSACTION_TYPE"] = this.TransactionType;
         datarow["TRANSACTIONVERSION"] = this.TransactionVersion;
         datarow["INTERCHANGEID"] = this.InterchangeID;
-        datarow["GROUP_CTRL_NO"] = this.GroupControlNumber;
+        if (table.Columns.Contains("GROUP_CTRL_NO"))
+          datarow["GROUP_CTRL_NO"] = this.GroupControlNumber;
         datarow["SENT_DATE"] = System.DateTime.Now.ToShortDateString();
         datarow["SENT_TIME"] = System.DateTime.Now.ToString("HH:mm:ss");
         datarow["EDI_STRING"] = (this.EDI_String.Length > 3000)
@@ -383,14 +385,14 @@ namespace EDI_Exchange.Classes
       CloseSQLConnection();
     }
     /// <summary>
-    /// Marks the record as sent and stores the send method. SENDOK is always set to 1, whatever
-    /// Success holds, and errors are ignored.
+    /// Marks the record as sent and stores the send method. SENDOK is 1 when Success holds and 0
+    /// otherwise, and errors are ignored.
     /// </summary>
     public void UpdateAfterSend(string LogID, string SendMethod, bool Success)
     {
       OpenSQLConnection(DbSettings, false);
       System.Data.Common.DbCommand command = provider.CreateCommand();
-      command.CommandText = "Update SEND_LOG SET SENDOK = 1," +
+      command.CommandText = "Update SEND_LOG SET SENDOK = " + (Success ? "1" : "0") + "," +
               "SENDMETHOD = '" + QuoteSqlValue(SendMethod) + "' " +
               "where ID = '" + QuoteSqlValue(LogID) + "'";
 

@@ -1885,9 +1885,9 @@ namespace EDI_Exchange.Classes {
                 WriteInRow(table, newRow, "TRANSACTIONSET_IDS", record.Field(9).StringValue);
                 WriteInRow(table, newRow, "EDI_STRING", record.Field(10).StringValue);
                 WriteInRow(table, newRow, "INTERCHANGEID", record.Field(11).StringValue);
-                // GROUP_CTRL_NO is written through WriteInRow. A SEND_LOG table without this
-                // column throws here, and the write fails.
-                WriteInRow(table, newRow, "GROUP_CTRL_NO", record.Field(12).StringValue);
+                // GROUP_CTRL_NO is optional, so it is written only where SEND_LOG has it.
+                if (table.Columns.Contains("GROUP_CTRL_NO"))
+                    WriteInRow(table, newRow, "GROUP_CTRL_NO", record.Field(12).StringValue);
 
                 //insert the row if it did't exist before
                 if (table.Rows.Count == 0)
@@ -2347,9 +2347,25 @@ namespace EDI_Exchange.Classes {
         }
 
         /// <summary>
+        /// A validation stopped by an error fails each row that it has not failed yet with the
+        /// error's message, so that no row is left looking valid without its checks.
+        /// </summary>
+        private static void FailRowsNotFailed(DataTable dt, string errorMessage, string status, Exception ex) {
+            if (dt == null || !dt.Columns.Contains(errorMessage) || !dt.Columns.Contains(status))
+                return;
+            foreach (DataRow aRow in dt.Rows) {
+                if (aRow[status].ToString() != "Failed") {
+                    aRow[status] = "Failed";
+                    aRow[errorMessage] = ex.Message;
+                }
+            }
+        }
+
+        /// <summary>
         /// Checks each imported row against the target table's schema: required values, string
         /// length, and whether bool, long, double, date, time or decimal values convert. Failing
-        /// rows get status "Failed" and a message. Rows that pass are left unchanged.
+        /// rows get status "Failed" and a message. Rows that pass are left unchanged; an error that
+        /// stops the checks fails the rows not failed yet.
         /// </summary>
         public void ValidateDataBeforeSave(DataTable dt, string tableName, string errorMessage, string status) {
             try {
@@ -2540,7 +2556,8 @@ namespace EDI_Exchange.Classes {
                     }
                 }
             }
-            catch (Exception) {
+            catch (Exception ex) {
+                FailRowsNotFailed(dt, errorMessage, status, ex);
             }
         }
 
@@ -2721,7 +2738,8 @@ namespace EDI_Exchange.Classes {
                     }
                 }
             }
-            catch (Exception) {
+            catch (Exception ex) {
+                FailRowsNotFailed(dt, errorMessage, status, ex);
             }
         }
 
@@ -2898,7 +2916,8 @@ namespace EDI_Exchange.Classes {
                     }
                 }
             }
-            catch (Exception) {
+            catch (Exception ex) {
+                FailRowsNotFailed(dt, "ErrorMessage", "Status", ex);
             }
         }
         #endregion

@@ -238,13 +238,13 @@ namespace HIPAA999Master.Classes
         }
 
       // A segment box is never split across pages. It moves whole to the next page when it does
-      // not fit.
+      // not fit; one taller than a whole page is drawn from the top of a fresh page.
       for (int i = currentSegment; i < currentTS.SegmentErrors.Count; i++)
         {
         IK3 currentSegment = currentTS.SegmentErrors[i];
         // This sets aside 10 units per element error, enough for the extra position line.
         int additionalHeight = 6 + currentSegment.ElementErrors.Count*10;
-        if (CheckForNewPage(additionalHeight))
+        if (CheckForNewPage(additionalHeight) && _segmentHeight > 18)
           {
           this.currentSegment = i;
           return false;

@@ -31,5 +31,34 @@ namespace Security.Tests.EdiExchange
                 db.CloseConnection();
             }
         }
+
+        /// <summary>
+        /// A send is logged in a SEND_LOG without the optional group control number column, and a failed send is
+        /// marked as not sent.
+        /// </summary>
+        [Fact]
+        public void ASendIsLoggedWithoutTheOptionalGroupControlNumberAndAFailedSendIsMarkedSo()
+        {
+            using (new ExchangeSettings())
+            using (var settings = new MariaDbSettings("SEND_LOG"))
+            {
+                var db = settings.CreateTables("SendLog");
+                db.ExecuteCommand("ALTER TABLE SEND_LOG DROP COLUMN GROUP_CTRL_NO");
+                // the entry SendFile makes of a file sent to the partner
+                var record = new DynamicArray();
+                record.Field(1).StringValue = "LOGGINGTP";
+                record.Field(2).StringValue = "271";
+                record.Field(5).StringValue = "sent.271";
+                record.Field(12).StringValue = "913131";
+
+                var sql = new SqlToArrayExchange();
+                Assert.True(sql.WriteInSendLog("LOGGINGTP*sent.271", record));
+                sql.CloseConnection();
+                new SendLog(new RecordingLog()).UpdateAfterSend("LOGGINGTP*sent.271", "FTP", false);
+
+                Assert.Equal("0|FTP", string.Join("|", db.GetData("SELECT SendOK, SENDMETHOD FROM SEND_LOG WHERE ID = 'LOGGINGTP*sent.271'").Rows[0].ItemArray));
+                db.CloseConnection();
+            }
+        }
     }
 }

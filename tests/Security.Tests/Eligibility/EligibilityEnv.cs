@@ -115,16 +115,13 @@ namespace Security.Tests.Eligibility
             SetFieldInArray(key, fields);
         }
 
-        /// <summary>
-        /// The archive database: this same one, in MariaDB's MSSQL mode, in which it takes the SQL Server
-        /// [column] names that the archive's INSERTs are written with.
-        /// </summary>
+        /// <summary>The archive database: this same one.</summary>
         public void SaveArchive()
         {
             Set("EligRequestHeaderArchive", Prefix + "EligRequestHeaderArchive");
             Set("EligRequestDetailArchive", Prefix + "EligRequestDetailArchive");
             Set("TypeArchive", this["Type"]);
-            Set("DSNArchive", "Security;INITSTMT=SET sql_mode='MSSQL'");
+            Set("DSNArchive", "Security");
             Set("DatabaseArchive", "security");
             Set("UsernameArchive", "security");
             Set("PasswordArchive", "security");

@@ -242,8 +242,9 @@ namespace Security.Tests.Eligibility
         }
 
         /// <summary>
-        /// An auto response of more than 1000 inquiries closes its transaction set after the thousandth; the next set
-        /// opens its own receiver loop under its own payer, also for the same receiver.
+        /// An auto response closes its transaction set after each thousandth inquiry, and its group counts the sets;
+        /// the next set opens its own receiver loop under its own payer, also for the same receiver. The same
+        /// instance starts its count again for the next interchange; the time is the 24-hour one.
         /// </summary>
         [Fact]
         public void Create271StringOpensANewReceiverLoopInTheSetAfterTheThousandthTransaction()
@@ -253,14 +254,29 @@ namespace Security.Tests.Eligibility
                 var db = CoverTheFirstSubscriber(env);
                 var record = EligibilityEnv.Parse(Request)[0];
                 var covered = new SqlToArrayCovered(db);
+                int Count(string text, string segment) => text.Split('~').Count(s => s.StartsWith(segment + "*", StringComparison.Ordinal));
 
                 var answer = new Create271String();
+                var before = DateTime.Now.ToString("HHmmss");
+                Assert.True(answer.Start271(Company(env, db), null, record, HandlerEligibility.version));
+                for (int i = 0; i < 1000; i++)
+                    answer.AutoresponseTransaction(record, covered.FindMember);
+                answer.WrapUp();
+                var after = DateTime.Now.ToString("HHmmss");
+                string gs05 = answer.ResultString.Split('~').Single(s => s.StartsWith("GS*", StringComparison.Ordinal)).Split('*')[5];
+                Assert.InRange(string.CompareOrdinal(gs05, before), 0, int.MaxValue);
+                Assert.InRange(string.CompareOrdinal(gs05, after), int.MinValue, 0);
+                Assert.Equal(new[] { 1, 1 }, new[] { Count(answer.ResultString, "ST"), Count(answer.ResultString, "SE") });
+                Assert.Contains("~GE*1*", answer.ResultString);
+
                 Assert.True(answer.Start271(Company(env, db), null, record, HandlerEligibility.version));
                 for (int i = 0; i <= 1000; i++)
                     answer.AutoresponseTransaction(record, covered.FindMember);
                 answer.WrapUp();
                 db.CloseConnection();
 
+                Assert.Equal(new[] { 2, 2 }, new[] { Count(answer.ResultString, "ST"), Count(answer.ResultString, "SE") });
+                Assert.Contains("~GE*2*", answer.ResultString);
                 string secondSet = answer.ResultString.Substring(answer.ResultString.LastIndexOf("ST*271*", StringComparison.Ordinal));
                 Assert.Contains("~HL*1**20*1~", secondSet);
                 Assert.Contains("~HL*2*1*21*1~", secondSet);

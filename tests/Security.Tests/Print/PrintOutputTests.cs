@@ -83,17 +83,18 @@ namespace Security.Tests.Print
         }
 
         /// <summary>
-        /// One ack whose one transaction set has the given number of segment errors.
+        /// One ack whose one transaction set has the given number of segment errors, each with the given number of
+        /// element errors.
         /// </summary>
-        private static string LongAck(Master999Env env, int segments)
+        private static string LongAck(Master999Env env, int segments, int elements = 1)
         {
             var ack = new StringBuilder();
             ack.Append("ISA*00*          *00*          *ZZ*PAYERID        *ZZ*SUBMITTERID    *240315*1230*^*00501*000000001*0*T*:~\n");
             ack.Append("GS*FA*PAYERAPP*SUBMITAPP*20240315*1230*1*X*005010X231A1~\nST*999*0001*005010X231A1~\n");
             ack.Append("AK1*HC*12345*005010X222A1~\nAK2*837*0001*005010X222A1~\n");
             for (var i = 1; i <= segments; i++)
-                ack.Append("IK3*NM1*" + (i * 10) + "*2010BA*8~\nIK4*8*66*7*XX~\n");
-            ack.Append("IK5*R*5~\nAK9*R*1*1*0~\nSE*" + (segments * 2 + 6) + "*0001~\nGE*1*1~\nIEA*1*000000001~\n");
+                ack.Append("IK3*NM1*" + (i * 10) + "*2010BA*8~\n" + string.Concat(Enumerable.Repeat("IK4*8*66*7*XX~\n", elements)));
+            ack.Append("IK5*R*5~\nAK9*R*1*1*0~\nSE*" + (segments * (elements + 1) + 6) + "*0001~\nGE*1*1~\nIEA*1*000000001~\n");
             var path = Path.Combine(env.Folder, "long.999");
             File.WriteAllText(path, ack.ToString());
             return path;
@@ -201,6 +202,19 @@ namespace Security.Tests.Print
                 {
                     printed.ForEach(File.Delete);
                 }
+            }
+        }
+
+        [Fact]
+        public void ASegmentBoxTallerThanAPageIsDrawnOnAPageOfItsOwn()
+        {
+            using (var env = new Master999Env(false))
+            {
+                SetImageOptions(env, "PDF");
+                // 30 element errors take more than a page: the header and the set's summary, then the box
+                RunCommandLine(LongAck(env, 1, 30) + ",I");
+
+                Assert.Equal(2, PdfPages(Images(env, "pdf").Single()));
             }
         }
 

@@ -24,7 +24,7 @@ namespace Security.Tests.Responder
             { "TransLogArchive", "TransLog" }, { "TransLogErrorsArchive", "TransLogErrors" }, { "RealtimeLogsArchive", "RealTime_Log" }
         };
 
-        private static string ArchiveTable(string key) => "members_" + key;
+        internal static string ArchiveTable(string key) => "members_" + key;
 
         private static void Press(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
 
@@ -138,19 +138,18 @@ namespace Security.Tests.Responder
         internal static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => All(c).Prepend(c));
 
         /// <summary>
-        /// The rows older than the cutoff are counted for the progress bar; the batch copy is
-        /// written in SQL Server's dialect ([column] names), which MariaDB refuses, so the batch is
-        /// rolled back and the rows stay.
+        /// The rows older than the cutoff are counted for the progress bar, then moved in batches
+        /// out of the table into its archive table, with no error shown.
         /// </summary>
-        private static void AssertRefusedAndKept(DialogWatcher watcher, ResponderEnv env, string table, int rows)
+        private static void AssertMoved(DialogWatcher watcher, ResponderEnv env, string key, int rows)
         {
-            Assert.True(Master999Env.WaitFor(() => watcher.Seen.Any(), 20));
-            Assert.Contains("You have an error in your SQL syntax", watcher.Seen.Last());
-            Assert.Equal(rows, Count(env, table));
+            Assert.Empty(watcher.Seen);
+            Assert.Equal(0, Count(env, env.Reg.RegistryValue(key)));
+            Assert.Equal(rows, Count(env, ArchiveTable(key + "Archive")));
         }
 
         [Fact]
-        public void RequestsAreCountedForTheProgressAndStopEndsARun()
+        public void RequestsAreCountedForTheProgressAndMovedAndStopEndsARun()
         {
             using (var env = new ResponderEnv(false))
             {
@@ -163,7 +162,6 @@ namespace Security.Tests.Responder
                 using (var watcher = new DialogWatcher(form))
                 {
                     form.Show();
-                    var header = env.Reg.RegistryValue("EligRequestHeader");
                     // Stop pressed as the run starts: it ends before its first batch
                     form.Controls.Find("archiveRequestOlderDaysTxt", true)[0].Text = "-1";
                     ((Button)form.Controls.Find("runRequestArchiveBtn", true)[0]).PerformClick();
@@ -174,15 +172,15 @@ namespace Security.Tests.Responder
                     // today's requests are newer than the cutoff a day back, and older than tomorrow's
                     Assert.Equal(new[] { "0" }, Run(form, "Request", "1", "countRequestHeaderForArchiveTxt"));
                     var bar = (ProgressBar)form.Controls.Find("requestArchiveProressBar", true)[0];
-                    Assert.Equal(new[] { "3", "0" }, Run(form, "Request", "-1", "countRequestHeaderForArchiveTxt", "archivedRequestHeaderCountTxt"));
+                    Assert.Equal(new[] { "3", "3" }, Run(form, "Request", "-1", "countRequestHeaderForArchiveTxt", "archivedRequestHeaderCountTxt"));
                     Assert.Equal(3, bar.Maximum);
-                    AssertRefusedAndKept(watcher, env, header, 3);
+                    AssertMoved(watcher, env, "EligRequestHeader", 3);
                 }
             }
         }
 
         [Fact]
-        public void ResponsesAreCountedForTheProgress()
+        public void ResponsesAreCountedForTheProgressAndMoved()
         {
             using (var env = new ResponderEnv(false))
             {
@@ -195,7 +193,7 @@ namespace Security.Tests.Responder
                 {
                     form.Show();
                     Assert.Equal(new[] { "1" }, Run(form, "Response", "-1", "countResponseHeaderForArchiveTxt"));
-                    AssertRefusedAndKept(watcher, env, env.Reg.RegistryValue("EligResponseMembers"), 3);
+                    AssertMoved(watcher, env, "EligResponseMembers", 3);
                 }
             }
         }

@@ -333,10 +333,11 @@ namespace Security.Tests.Responder
         }
 
         [Fact]
-        public void TheResponseEditorAsksForTheEligibilityAndKeepsTheMilitaryInformation()
+        public void TheResponseEditorAsksForTheEligibilityAndTheRejectedServiceTypeAndKeepsTheMilitaryInformation()
         {
             InWindow((env, form, watcher) =>
             {
+                var rejections = -1;
                 watcher.Act = window =>
                 {
                     if (window is FrmMPI)
@@ -354,6 +355,14 @@ namespace Security.Tests.Responder
                             // Add Benefit with no eligibility chosen, then Military Info, then Save.
                             ResponderEnv.Invoke(window, "BtnAddBenifit_Click", null, EventArgs.Empty);
                             ResponderEnv.Invoke(window, "BtnMPI_Click", null, EventArgs.Empty);
+                            // A 2110C rejection with its reason and follow-up but its service type cleared.
+                            ((RadioButton)window.Controls.Find("rdbSubInformationLevel", true)[0]).Checked = true;
+                            ((ComboBox)window.Controls.Find("cmbServiceTypeReject", true)[0]).SelectedIndex = -1;
+                            ((RadioButton)window.Controls.Find("rdbValid", true)[0]).Checked = true;
+                            ((ComboBox)window.Controls.Find("cmbRejectReason", true)[0]).SelectedIndex = 0;
+                            ((ComboBox)window.Controls.Find("cmbFollowupCode", true)[0]).SelectedIndex = 0;
+                            ResponderEnv.Invoke(window, "BtnAddRejection_Click", null, EventArgs.Empty);
+                            rejections = ((DataGridView)window.Controls.Find("dgvRejection", true)[0]).Rows.Count;
                             ((Button)window.Controls.Find("btnSaveResponse", true)[0]).PerformClick();
                             window.Close();
                         }));
@@ -365,6 +374,8 @@ namespace Security.Tests.Responder
                 ResponderEnv.Invoke(ResponderEnv.Field<CntrlManualProcess>(form, "_cntrlManualProcess"), "ViewResponses", 1);
 
                 Assert.Contains(watcher.Seen, s => s.EndsWith("Please give at least Eligibility Status Information"));
+                Assert.Contains(watcher.Seen, s => s.EndsWith("You have to give an Eligibility Status Code"));
+                Assert.Equal(0, rejections);
                 var mpi = new DynamicArray(HandlerEligibility.colEBI[1]);
                 Assert.Equal(Code(DictionariesEligibility.InformationStatusCode), mpi.Value(115, 1).StringValue);
                 Assert.Equal(Code(DictionariesEligibility.EmploymentStatusCode), mpi.Value(115, 2).StringValue);
